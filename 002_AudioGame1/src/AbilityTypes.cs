@@ -1,0 +1,9 @@
+namespace AudioGame1
+{
+    public enum AbilityTypes
+    {
+        None,
+        Active,
+        Passive
+    }
+}

@@ -1,0 +1,10 @@
+namespace AudioGame1
+{
+    public enum AbilityUsableIn
+    {
+        None,
+        All,
+        CombatOnly,
+        OutsideCombatOnly
+    }
+}

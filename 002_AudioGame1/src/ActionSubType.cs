@@ -1,0 +1,7 @@
+namespace AudioGame1
+{
+    public enum ActionSubType
+    {
+        None, Heal, Buff, Debuff, Damage, Raise
+    }
+}

@@ -1,0 +1,10 @@
+namespace AudioGame1
+{
+    public enum ActivationWorksOn
+    {
+        None,
+        All,
+        Actors,
+        Items
+    }
+}

@@ -1,0 +1,12 @@
+namespace AudioGame1
+{
+    public enum AttackResult
+    {
+        Miss,
+        Hit,
+        Absorbed,
+        Deflected,
+        Dodged,
+        Blocked
+    }
+}

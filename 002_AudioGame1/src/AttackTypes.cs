@@ -1,0 +1,10 @@
+namespace AudioGame1
+{
+    public enum AttackTypes
+    {
+        None,
+        Slash,
+        Pierce,
+        Crush
+    }
+}

@@ -1,0 +1,10 @@
+namespace AudioGame1
+{
+    public enum BodyPositions
+    {
+        Standing,
+        Sitting,
+        Prone,
+        Flying
+    }
+}

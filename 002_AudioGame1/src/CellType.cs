@@ -1,0 +1,10 @@
+namespace AudioGame1
+{
+    public enum CellType
+    {
+        Block,
+        Hall,
+        Room,
+        Door,
+    }
+}

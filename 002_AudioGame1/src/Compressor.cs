@@ -1,0 +1,52 @@
+namespace AudioGame1
+{
+    using System;
+    using System.IO;
+    using System.IO.Compression;
+
+    internal class Compressor
+    {
+        public Compressor()
+        {
+        }
+
+        /// <summary>
+        /// Returns a four-byte length prefix followed by the deflate stream. For example, 1000
+        /// input bytes that deflate to 300 bytes give a 304-byte result whose first four bytes hold
+        /// 1000.
+        /// </summary>
+        public static byte[] Compress(byte[] data)
+        {
+            var stream = new MemoryStream();
+            // The stream is left open so the buffered deflate output can still be read back after
+            // Close flushes it.
+            DeflateStream stream2 = new DeflateStream(stream, CompressionMode.Compress, true);
+            stream2.Write(data, 0, data.Length);
+            stream2.Close();
+            stream.Position = 0L;
+            byte[] dst = new byte[stream.Length + 4L];
+            // The prefix uses the machine's byte order from BitConverter, so Decompress has to run
+            // with the same endianness.
+            Buffer.BlockCopy(BitConverter.GetBytes(data.Length), 0, dst, 0, 4);
+            stream.Read(dst, 4, dst.Length - 4);
+            return dst;
+        }
+
+        /// <summary>
+        /// Expects the layout Compress produces: a four-byte original length, then deflate data.
+        /// The output array is sized from that prefix.
+        /// </summary>
+        public static byte[] Decompress(byte[] compressedData)
+        {
+            int count = BitConverter.ToInt32(compressedData, 0);
+            var stream = new MemoryStream();
+            stream.Write(compressedData, 4, compressedData.Length - 4);
+            byte[] buffer2 = new byte[count];
+            stream.Position = 0L;
+            DeflateStream stream2 = new DeflateStream(stream, CompressionMode.Decompress);
+            // The result is exactly the length named in the prefix.
+            stream2.Read(buffer2, 0, buffer2.Length);
+            return buffer2;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace AudioGame1
+{
+    public enum CreatureType
+    {
+        Unspecified,
+        Humanoid,
+        Animal,
+        Dragon,
+        Slime,
+        Insect,
+        Fungus,
+        Plant,
+        Elemental,
+    }
+}

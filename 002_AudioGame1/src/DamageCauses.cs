@@ -1,0 +1,7 @@
+namespace AudioGame1
+{
+    public enum DamageCauses
+    {
+        None, Attacker, Spell, Item
+    }
+}

@@ -1,0 +1,10 @@
+namespace AudioGame1
+{
+    public enum Direction
+    {
+        North,
+        South,
+        East,
+        West,
+    }
+}

@@ -1,0 +1,10 @@
+namespace AudioGame1
+{
+    public enum Disposition
+    {
+        Unknown,
+        Beneficial,
+        Harmful,
+        Neutral,
+    }
+}

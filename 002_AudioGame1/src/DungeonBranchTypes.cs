@@ -1,0 +1,14 @@
+namespace AudioGame1
+{
+    public enum DungeonBranchTypes
+    {
+        Main,
+        GoblinStronghold,
+        OldMineWorks,
+        AlyssandriaOssuary,
+        WallsOfNature,
+        OgmoksMound,
+        Neverkeep,
+        GatesOfAlyssandria
+    }
+}

@@ -1,0 +1,29 @@
+namespace AudioGame1
+{
+    public enum FortuneTellerMajorArcana
+    {
+        None,
+        TheFool,
+        TheMagician,
+        TheHighPriestess,
+        TheEmpress,
+        TheEmperor,
+        TheHierophant,
+        TheLovers,
+        TheChariot,
+        TheStrength,
+        TheHermit,
+        TheWheelOfFortune,
+        TheJustice,
+        TheHangedMan,
+        TheDeath,
+        TheTemperance,
+        TheDevil,
+        TheTower,
+        TheStar,
+        TheMoon,
+        TheSun,
+        TheJudgement,
+        TheWorld
+    }
+}

@@ -1,0 +1,11 @@
+namespace AudioGame1
+{
+    public enum FortuneTellerSuits
+    {
+        None,
+        Wands,
+        Cups,
+        Swords,
+        Coins
+    }
+}

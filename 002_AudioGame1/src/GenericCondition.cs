@@ -1,0 +1,93 @@
+using System;
+using System.Linq;
+
+namespace AudioGame1
+{
+    /// <summary>
+    /// Serializable so it can be saved with its target; the encounter link is marked NonSerialized
+    /// and comes back null after deserialization.
+    /// </summary>
+    [Serializable]
+    public class GenericCondition : ConditionMold
+    {
+        [NonSerialized]
+        private Encounter encounter;
+
+        public bool AppliesConditionOnCompletion { get; set; }
+        public ConditionMold ConditionToApply { get; set; }
+
+        public Encounter Encounter
+        {
+            get { return encounter; }
+            set { encounter = value; }
+        }
+
+        public GenericCondition()
+        {
+            Name = "Generic";
+            
+            activationType = ConditionActivationTypes.Constant;
+            BaseDuration = 200;
+            neverExpires = false;
+
+            basePower = 1;
+            ProcChance = 1f;
+        }
+
+
+        /// <summary>
+        /// Copies the name and messages from the passed condition and speaks the applied message
+        /// only when its first effect is not already active on a living target, so stacking is
+        /// silent.
+        /// </summary>
+        public override ConditionMold Apply(object target, ConditionMold condition)
+        {
+            
+            SpellTracker spellTracker = G.SpellTracker;
+            Actor targ = (Actor)condition.Target;
+
+            Name = condition.Name;
+            AppliedMessage = condition.AppliedMessage;
+            RemovedMessage = condition.RemovedMessage;
+
+            if (!spellTracker.EffectActiveOnActor(condition.Effect.Effects.ToArray()[0].Key, targ))
+            {
+                if (!targ.Dead)
+                {
+                    G.SpeakAsync(condition.AppliedMessage);
+                }
+            }
+
+            return condition;
+        }
+
+        public override void Remove()
+        {
+            // Speaks only while the effect is still active, so a second call stays silent.
+            if (effect.Active && !((Actor)Target).Dead) G.SpeakAsync(RemovedMessage);
+            effect.Active = false;
+
+            if (effect.Effects.Keys.Contains(SpellEffects.Charmed))
+            {
+                this.Effect.Active = false;
+                Actor targ = (Actor)Target;
+
+                // Charm flips which side the actor targets; removing it flips back, so this must
+                // run once per charm.
+                targ.AI.TargetNPC = !targ.AI.TargetNPC;
+
+                if (targ.ForcedAI)
+                {
+                    targ.ForcedAI = false;
+                    targ.AIOnly = false;
+                }
+            }
+
+            // Needs Encounter set after any load, since it is not serialized.
+            if (AppliesConditionOnCompletion)
+            {
+                this.Encounter.DelayedCondition = this.ConditionToApply;
+            }
+        }
+    }
+}

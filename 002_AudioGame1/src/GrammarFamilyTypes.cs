@@ -1,0 +1,9 @@
+namespace AudioGame1
+{
+    public enum GrammarFamilyTypes
+    {
+        Good,
+        Evil,
+        Place,
+    }
+}

@@ -1,0 +1,10 @@
+namespace AudioGame1
+{
+    public enum GrammarRuleTypes
+    {
+        C,
+        V,
+        Beginning,
+        Ending,
+    }
+}

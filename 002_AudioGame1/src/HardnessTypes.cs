@@ -1,0 +1,9 @@
+namespace AudioGame1
+{
+    public enum HardnessTypes
+    {
+        None,
+        Static,
+        BasedOnSkin,
+    }
+}

@@ -1,0 +1,10 @@
+namespace AudioGame1
+{
+    public enum HistoryType
+    {
+        None,
+        Figure,
+        Item,
+        Event,
+    }
+}

@@ -1,0 +1,8 @@
+namespace AudioGame1
+{
+    public enum InputTypes
+    {
+        None,
+        Numeric
+    }
+}

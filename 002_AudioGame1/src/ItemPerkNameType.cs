@@ -1,0 +1,10 @@
+namespace AudioGame1
+{
+    public enum ItemPerkNameType
+    {
+        None,
+        PrefixPossessive,
+        PrefixDescriptive,
+        Suffix
+    }
+}

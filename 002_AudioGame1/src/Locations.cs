@@ -1,0 +1,10 @@
+namespace AudioGame1
+{
+    public enum Locations
+    {
+        Nowhere,
+        World,
+        Dungeon,
+        Afterlife
+    }
+}

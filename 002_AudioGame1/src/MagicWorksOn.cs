@@ -1,0 +1,10 @@
+namespace AudioGame1
+{
+    public enum MagicWorksOn
+    {
+        None,
+        All,
+        Actors,
+        Items
+    }
+}

@@ -1,0 +1,30 @@
+namespace AudioGame1
+{
+    public enum MaterialTypes
+    {
+        None,
+        Iron,
+        Copper,
+        Bronze,
+        Silver,
+        Rosewood,
+        Leather,
+        Carnelian,
+        Basalt,
+        Ryolite,
+        Granite,
+        Quartz,
+        Obsidian,
+        Thread,
+        Sapphire,
+        Ruby,
+        Ironwood,
+        Ash,
+        Blackwood,
+        Larch,
+        Teak,
+        Steel,
+        BlackforgeSteel,
+        Mithril,
+    }
+}

@@ -1,0 +1,9 @@
+namespace AudioGame1
+{
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    public class class1
+    {
+    }
+}
