@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using G = AudioGame1.Game1;
-using MyMath = AudioGame1.Game1.MyMath;
+using G = AudioGame1.G;
+using MyMath = AudioGame1.MyMath;
 
 namespace AudioGame1
 {

@@ -11,8 +11,6 @@ using Microsoft.Xna.Framework.Input;
 using System.Speech.Synthesis;
 using System.Runtime.InteropServices;
 using System.Data.Linq;
-using SynthAIzer.LivingWorldDataContext;
-using WinFormsGraphicsDevice;
 using System.Net;
 using System.Windows.Forms;
 

@@ -1,4 +1,3 @@
-using CastleAndDungeon;
 using System;
 using System.Collections.Generic;
 using System.Linq;
