@@ -156,7 +156,8 @@ namespace AudioGame1
             Examine,
             ActorAction,
             CheckStats,
-            Blessed
+            Blessed,
+            InDropMode
         }
 
         MenuState menuState = MenuState.None;

@@ -658,7 +658,7 @@ case MenuType.ShopBuy:
                         Menu smenu = new Menu();
             smenu.Active = true;
                         smenu.Changed = true;
-                        smenu.Type = Game1.MenuType.MagicOutsideCombat;
+                        smenu.Type = MenuType.MagicOutsideCombat;
                         smenu.PreviousMenu = G.ActiveMenu;
                         smenu.ReturnToPrevious = true;
                         smenu.CanCancel = true;
@@ -681,7 +681,7 @@ case MenuType.ShopBuy:
                         Menu cmenu = new Menu();
                         cmenu.Active = true;
                         cmenu.Changed = true;
-                        cmenu.Type = Game1.MenuType.ChooseMagicSchool;
+                        cmenu.Type = MenuType.ChooseMagicSchool;
                         cmenu.PreviousMenu = G.ActiveMenu;
                         cmenu.ReturnToPrevious = true;
                         cmenu.CanCancel = true;

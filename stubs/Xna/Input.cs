@@ -14,7 +14,7 @@ namespace Microsoft.Xna.Framework.Input
         A = 65, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
         NumPad0 = 96, NumPad1, NumPad2, NumPad3, NumPad4, NumPad5, NumPad6, NumPad7, NumPad8, NumPad9,
         LeftShift = 160, RightShift = 161, LeftControl = 162, RightControl = 163, LeftAlt = 164, RightAlt = 165,
-        OemMinus = 189, OemPeriod = 190, OemOpenBrackets = 219,
+        OemComma = 188, OemMinus = 189, OemPeriod = 190, OemOpenBrackets = 219,
     }
 
     public struct KeyboardState
