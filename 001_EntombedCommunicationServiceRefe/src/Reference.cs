@@ -23,6 +23,9 @@ namespace EntombedCommunication.ServiceReference1 {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Special = 5,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Character = 6,
     }
 
 

@@ -41,7 +41,7 @@ namespace AudioGame1
             G.soundBank.PlayCue("GhostlyPass");
             // Blocks the game thread so the cue is heard before any rot is applied.
             Thread.Sleep(800);
-            foreach (Actor p in aa.Encounter.Heroes.Where(p => p.Undead == UndeadType.None && !p.Dead))
+            foreach (Actor p in aa.Encounter.Heroes.Where(p => p.Undead == UndeadTypes.None && !p.Dead))
             {
                 // A hero is infected only when the roll beats GeneralResistance, so about 40
                 // percent of eligible heroes are infected when the roll is uniform in 0 to 1.

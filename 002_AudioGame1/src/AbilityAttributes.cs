@@ -14,6 +14,7 @@ namespace AudioGame1
 
         Encounter encounter;
         Job actingJob;
+        Actor actingActor;
         Actor target;
         PartLocation location;
         Part targetPart;
@@ -29,6 +30,15 @@ namespace AudioGame1
         {
             get { return actingJob; }
             set { actingJob = value; }
+        }
+
+        /// <summary>
+        /// The fighter using the ability, when it is not the ability's Host.
+        /// </summary>
+        public Actor ActingActor
+        {
+            get { return actingActor; }
+            set { actingActor = value; }
         }
 
         public Actor Target

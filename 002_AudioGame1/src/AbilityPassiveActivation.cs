@@ -11,5 +11,6 @@ namespace AudioGame1
         OnCast,
         AfterCast,
         BeforeAttack,
+        OnAction,
     }
 }

@@ -11,6 +11,9 @@ namespace AudioGame1 {
             failReason = result;
         }
 
+        public CastResult(bool successful) : this(successful, "") {
+        }
+
         public bool SpellCast {
             get { return spellCast; }
             set { spellCast = value; }

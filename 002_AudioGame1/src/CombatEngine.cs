@@ -104,7 +104,7 @@ namespace AudioGame1
             {
                 // Takes the first matching Protect condition. The guard already saw the effect, so
                 // a match is expected here.
-                ConditionMold cm = a.Encounter.SpellsTracker.ActiveConditions.Where(p => p.Key.Effects.Keys.Contains(SpellEffects.Protect) && p.Value.Target.ID == a.Defender.ID).Select(p => p.Value).FirstOrDefault();
+                ConditionMold cm = a.Encounter.SpellsTracker.ActiveConditions.Where(p => p.Key.Effects.Keys.Contains(SpellEffects.Protect) && ((Actor)p.Value.Target).ID == a.Defender.ID).Select(p => p.Value).FirstOrDefault();
                 Actor actor = cm.Instigator;
                 damageReductionModifier = ((AbilityProtect)cm.ActingAbility).DamageMultiplier;
                 G.SpeakAsync(actor.Name + " protects " + a.Defender.Name + "!");
@@ -225,12 +225,12 @@ namespace AudioGame1
             {
                 // Only the first matching defensive and first matching offensive condition count.
                 // Any more are ignored.
-                ConditionMold accuracyMod = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsMeleeAccuracyDefensively && c.Value.Target.ID == a.Defender.ID).Select(c => c.Value).FirstOrDefault();
+                ConditionMold accuracyMod = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsMeleeAccuracyDefensively && ((Actor)c.Value.Target).ID == a.Defender.ID).Select(c => c.Value).FirstOrDefault();
                 if (accuracyMod != null)
                 {
                     shortRoll = (int)(shortRoll * accuracyMod.MeleeAccuracyChangeDefensively);
                 }
-                accuracyMod = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsMeleeAccuracyOffensively && c.Value.Target.ID == a.Attacker.ID).Select(c => c.Value).FirstOrDefault();
+                accuracyMod = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsMeleeAccuracyOffensively && ((Actor)c.Value.Target).ID == a.Attacker.ID).Select(c => c.Value).FirstOrDefault();
                 if (accuracyMod != null)
                 {
                     shortRoll = (int)(shortRoll * accuracyMod.MeleeAccuracyChangeOffensively);
@@ -553,12 +553,12 @@ namespace AudioGame1
 
                         // Melee damage conditions are applied last, after the hit result and
                         // assassination are settled.
-                        ConditionMold accuracyMod = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsMeleeDamageDefensively && c.Value.Target.ID == a.Defender.ID).Select(c => c.Value).FirstOrDefault();
+                        ConditionMold accuracyMod = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsMeleeDamageDefensively && ((Actor)c.Value.Target).ID == a.Defender.ID).Select(c => c.Value).FirstOrDefault();
                         if (accuracyMod != null)
                         {
                             damage *= accuracyMod.MeleeDamageChangeDefensively;
                         }
-                        accuracyMod = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsMeleeDamageOffensively && c.Value.Target.ID == a.Attacker.ID).Select(c => c.Value).FirstOrDefault();
+                        accuracyMod = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsMeleeDamageOffensively && ((Actor)c.Value.Target).ID == a.Attacker.ID).Select(c => c.Value).FirstOrDefault();
                         if (accuracyMod != null)
                         {
                             damage *= accuracyMod.MeleeDamageChangeOffensively;

@@ -6,5 +6,8 @@ namespace AudioGame1
         Beneficial,
         Harmful,
         Neutral,
+        Helpful,
+        Harmless,
+        Hurtful,
     }
 }

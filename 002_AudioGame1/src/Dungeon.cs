@@ -34,6 +34,11 @@ namespace AudioGame1
         private int floor;
         private int sparseness = 7;
 
+        /// <summary>
+        /// Shared by every floor: the items that Age puts away for each culture.
+        /// </summary>
+        public static StockpileCollection Stockpiles = new StockpileCollection();
+
         public Dungeon()
         {
             SetupSizes();

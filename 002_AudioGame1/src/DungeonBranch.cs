@@ -14,6 +14,15 @@ namespace AudioGame1
         {
 
         }
+        int id;
+        /// <summary>
+        /// Identifies the branch point; each description in Branches carries it as BranchID.
+        /// </summary>
+        public int Id
+        {
+            get { return id; }
+            set { id = value; }
+        }
         IntRange ldr;
         public IntRange LevelRange
         {
@@ -69,6 +78,15 @@ namespace AudioGame1
     {
         public DungeonBranchDescription()
         {
+        }
+        int branchID;
+        /// <summary>
+        /// The Id of the DungeonBranch whose Branches list holds this description.
+        /// </summary>
+        public int BranchID
+        {
+            get { return branchID; }
+            set { branchID = value; }
         }
         int monsterLevelBoost;
         public int MonsterLevelBoost

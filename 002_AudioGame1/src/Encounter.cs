@@ -633,7 +633,7 @@ namespace AudioGame1
                 string battleName = c.Fighter.Name;
                 if (!c.Fighter.Named)
                 {
-                    string race = c.Fighter.Job[0].Type != JobTypes.Commoner ? c.Fighter.Race.Name + " " + c.Fighter.Job.Name() : c.Fighter.Race.Name;
+                    string race = c.Fighter.Job[0].Type != Jobs.None ? c.Fighter.Race.Name + " " + c.Fighter.Job.Name() : c.Fighter.Race.Name;
                     // The fighter is already in foes, so MoreThanOne counts it. Numbers continue
                     // from the counter built by NameCombatants. The counter key is the race name
                     // even when the label includes the job.
@@ -736,7 +736,7 @@ namespace AudioGame1
                 string battleName = f.Name;
                 if (!f.Named)
                 {
-                    string race = f.Job[0].Type != JobTypes.Commoner ? f.Race.Name + " " + f.Job.Name() : f.Race.Name;
+                    string race = f.Job[0].Type != Jobs.None ? f.Race.Name + " " + f.Job.Name() : f.Race.Name;
                     if (MoreThanOne(race))
                     {
                         if (raceNumbers.ContainsKey(f.Race.Name))
@@ -780,7 +780,7 @@ namespace AudioGame1
             {
                 if (a.Race.Name == race && !a.Named)
                     rn += 1;
-                else if (!a.Named && a.Job[0].Type != JobTypes.Commoner && a.Race.Name + " " + a.Job.Name() == race)
+                else if (!a.Named && a.Job[0].Type != Jobs.None && a.Race.Name + " " + a.Job.Name() == race)
                     rn += 1;
                 if (rn > 1)
                     return true;

@@ -647,6 +647,11 @@ namespace AudioGame1
 		UnholyLight,
 		RockFall,
 		Surge,
+		/// <summary>
+		/// The shaman's Animal Form technique (AbilityShapeChange): how strong and how long the
+		/// change into a beast is.
+		/// </summary>
+		AnimalForm,
 	}
 
 	/// <summary>
@@ -792,6 +797,10 @@ namespace AudioGame1
 		CountDown,
 		Primed,
 		Stasis,
+		/// <summary>
+		/// A changed form (fever, animal form, unstable form).
+		/// </summary>
+		ShapeChange,
 	}
 
 	/// <summary>
@@ -1007,6 +1016,7 @@ namespace AudioGame1
 		ZombieRot,
 		Poison,
 		Petrify,
+		ShapeChange,
 	}
 
 	/// <summary>

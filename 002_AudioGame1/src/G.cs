@@ -554,6 +554,11 @@ namespace AudioGame1
 
         public static GameData_Sdf GameData = new GameData_Sdf("Data Source=" + Environment.CurrentDirectory + "\\Data\\GameData.sdf; Password=YOUR_DB_PASSWORD");
         public static UnlockedList UnlockedList = new UnlockedList();
+        public static Settings Settings = new Settings();
+        /// <summary>
+        /// The most items one player may have listed in the bazaar at a time.
+        /// </summary>
+        public static int Max_Listings_In_Bazaar = 10;
         public static float Element_Effect_Probability = 1f;
         public static Dictionary<MonsterTypes, List<Jobs>> MonsterJobCompatibility = new Dictionary<MonsterTypes, List<Jobs>>();
         public static Dictionary<MonsterTypes, List<AbilityMold>> RaceAbilities = new Dictionary<MonsterTypes, List<AbilityMold>>();

@@ -81,7 +81,7 @@ namespace AudioGame1
         int runningDayTotal = 0;
 
         HighScoreList highScoreList = new HighScoreList();
-        UnlockedList unlockedList = new UnlockedList();
+        UnlockedList unlockedList = G.UnlockedList;
         WorldData worldData  = new WorldData();
 
         Dictionary<SkillTypes, int> skillInitialValues = new Dictionary<SkillTypes, int>();

@@ -422,10 +422,10 @@ case MenuType.ShopBuy:
 			                {
 			                    for(int i=0;i<G.ActiveMenu.MenuItems.Count;i++)
 			                    {
-			                        // The loop looks for ID 6 but always removes selection 0.
-			                        // RemoveSelection is given a selection ID, which must match
-			                        // the ID being tested.
-			                        if (G.ActiveMenu.MenuItems[i].ID == 6) G.ActiveMenu.RemoveSelection(0);
+			                        // The entry with ID 6 is taken out where it stands. RemoveAt
+			                        // keeps the other entries' IDs, which the CharacterDetailsMain
+			                        // case switches on (RemoveSelection would renumber them).
+			                        if (G.ActiveMenu.MenuItems[i].ID == 6) { G.ActiveMenu.MenuItems.RemoveAt(i); break; }
 			                    }
 			                }
 			                G.ActiveMenu.Changed = true;

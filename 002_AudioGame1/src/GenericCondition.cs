@@ -16,6 +16,13 @@ namespace AudioGame1
         public bool AppliesConditionOnCompletion { get; set; }
         public ConditionMold ConditionToApply { get; set; }
 
+        /// <summary>
+        /// Run once when the condition ends, to undo what its ability did (a shape change
+        /// reverts the form). System.Action is named in full because AudioGame1 has its own
+        /// Action class.
+        /// </summary>
+        public System.Action RemoveMethod { get; set; }
+
         public Encounter Encounter
         {
             get { return encounter; }
@@ -64,8 +71,15 @@ namespace AudioGame1
         public override void Remove()
         {
             // Speaks only while the effect is still active, so a second call stays silent.
+            bool wasActive = effect.Active;
             if (effect.Active && !((Actor)Target).Dead) G.SpeakAsync(RemovedMessage);
             effect.Active = false;
+
+            // The undo runs only on the call that actually ends the effect.
+            if (wasActive && RemoveMethod != null)
+            {
+                RemoveMethod();
+            }
 
             if (effect.Effects.Keys.Contains(SpellEffects.Charmed))
             {

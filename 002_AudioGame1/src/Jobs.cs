@@ -23,5 +23,12 @@ namespace AudioGame1
         Assassin,
         Alchemist,
         Paladin,
+        Pets_Cat,
+        Pets_Dog,
+        Pets_Horse,
+        Pets_Monster,
+        Pets_Ostrich,
+        Pets_Parrot,
+        Pets_Tiger,
     }
 }

@@ -103,6 +103,33 @@ namespace AudioGame1
             return true;
         }
 
+        /// <summary>
+        /// True when o is something this spell can be aimed at: an actor for actor spells (living,
+        /// unless the spell also takes the dead), an item for item spells, either for All, and
+        /// nothing for None; then Filter has the last word.
+        /// </summary>
+        public bool IsValidTarget(Object o)
+        {
+            if (o == null) return false;
+            switch (WorksOn)
+            {
+                case MagicWorksOn.Actors:
+                    if (!(o is Actor)) return false;
+                    if (((Actor)o).Dead && !IncludeDeadTargets) return false;
+                    break;
+                case MagicWorksOn.Items:
+                    if (!(o is Item)) return false;
+                    break;
+                case MagicWorksOn.All:
+                    if (!(o is Actor) && !(o is Item)) return false;
+                    if (o is Actor && ((Actor)o).Dead && !IncludeDeadTargets) return false;
+                    break;
+                default:
+                    return false;
+            }
+            return Filter(o);
+        }
+
         public bool CantBeScroll { get; set; }
 
         public int ScrollLevel { get; set; }

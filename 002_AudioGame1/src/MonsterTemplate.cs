@@ -9,7 +9,7 @@ namespace AudioGame1
     /// creatures are built from, with separate stat ranges for when the creature is a player
     /// character. Clone gives variants that share reference-typed members with their source.
     /// </summary>
-    public class MonsterTemplate
+    public partial class MonsterTemplate
     {
         public int BonusLevelsAtCreation { get; set; }
         public bool CanBePC { get; set; }

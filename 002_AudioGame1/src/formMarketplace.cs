@@ -518,14 +518,14 @@ namespace AudioGame1
                 case SkillTypes.MartialArts:
                 case SkillTypes.Whips:
                 case SkillTypes.ShortSwords:
-                case SkillTypes.LightArmor:
+                case SkillTypes.Light:
                 case SkillTypes.Bucklers:
                 case SkillTypes.Shields:
-                case SkillTypes.LeatherArmor:
+                case SkillTypes.Leather:
                 case SkillTypes.HideArmor:
-                case SkillTypes.ChainArmor:
-                case SkillTypes.ScaleArmor:   
-                case SkillTypes.PlateArmor:
+                case SkillTypes.Chain:
+                case SkillTypes.Scale:   
+                case SkillTypes.Plate:
                 case SkillTypes.MacesAndFlails:
                 case SkillTypes.Spears:
                     return true;

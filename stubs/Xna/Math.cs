@@ -1,6 +1,7 @@
 // Stand-in for XNA's Point, Vector2 and Vector3, written for this game.
 namespace Microsoft.Xna.Framework
 {
+    [System.Serializable]
     public struct Point : System.IEquatable<Point>
     {
         public int X;
@@ -15,6 +16,7 @@ namespace Microsoft.Xna.Framework
         public override string ToString() { return "{X:" + X + " Y:" + Y + "}"; }
     }
 
+    [System.Serializable]
     public struct Vector2
     {
         public float X;
@@ -24,6 +26,7 @@ namespace Microsoft.Xna.Framework
         public override string ToString() { return "{X:" + X + " Y:" + Y + "}"; }
     }
 
+    [System.Serializable]
     public struct Vector3
     {
         public float X;
