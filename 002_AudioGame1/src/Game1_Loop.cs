@@ -521,6 +521,7 @@ namespace AudioGame1
         void SpeakIntroduction()
         {
             G.Speak(new SpeakAttributes() { Text = "|0| wakes in the dark on the first floor of the dungeon. The way back up is sealed. Use the arrow keys to walk, and press escape for the options menu.", Item0 = player.Hero[0].Name });
+            DescribeLocation(true);
         }
 
         /// <summary>

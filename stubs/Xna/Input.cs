@@ -83,7 +83,10 @@ namespace Microsoft.Xna.Framework.Input
 
         static void Add(Keys k, bool down)
         {
-            if (down ? !physical.Add(k) : !physical.Remove(k)) return;
+            // A key seen down again was let go while another window (a dialog) had the
+            // keyboard, so its release never came here: it counts as a new press.
+            if (down && physical.Contains(k) && events.Count < 256) events.Add(new KeyValuePair<Keys, bool>(k, false));
+            else if (down ? !physical.Add(k) : !physical.Remove(k)) return;
             if (events.Count < 256) events.Add(new KeyValuePair<Keys, bool>(k, down));
         }
 
