@@ -211,6 +211,25 @@ CREATE TABLE SkillMaster (
 -- the scale of G.Base_Stat_Increase_*, hp_growth and mp_growth on that of G.Base_HP/MP_Increase_*.
 -- Jobs above 13 need the full version (Game1_DoMenus drops them otherwise); Fortune Teller,
 -- Adventurer and Druid are unlocked by the key items 2, 3 and 4.
+INSERT INTO JobCrimes (job_id, source) VALUES (2, 'was entombed for brawling in the king''s hall.');
+INSERT INTO JobCrimes (job_id, source) VALUES (3, 'was entombed for casting forbidden spells.');
+INSERT INTO JobCrimes (job_id, source) VALUES (4, 'was entombed for healing a condemned rebel.');
+INSERT INTO JobCrimes (job_id, source) VALUES (5, 'was entombed for speaking with banished spirits.');
+INSERT INTO JobCrimes (job_id, source) VALUES (6, 'was entombed for stealing from the royal treasury.');
+INSERT INTO JobCrimes (job_id, source) VALUES (7, 'was entombed for foretelling the king''s death.');
+INSERT INTO JobCrimes (job_id, source) VALUES (8, 'was entombed for trespassing on the king''s land.');
+INSERT INTO JobCrimes (job_id, source) VALUES (9, 'was entombed for poaching the king''s deer.');
+INSERT INTO JobCrimes (job_id, source) VALUES (10, 'was entombed for robbing graves.');
+INSERT INTO JobCrimes (job_id, source) VALUES (11, 'was entombed for looting a noble''s tomb.');
+INSERT INTO JobCrimes (job_id, source) VALUES (12, 'was entombed for burning the king''s orchards.');
+INSERT INTO JobCrimes (job_id, source) VALUES (13, 'was entombed for swindling a magistrate.');
+INSERT INTO JobCrimes (job_id, source) VALUES (14, 'was entombed for breaking a guard captain''s jaw.');
+INSERT INTO JobCrimes (job_id, source) VALUES (15, 'was entombed for singing a song that mocked the queen.');
+INSERT INTO JobCrimes (job_id, source) VALUES (16, 'was entombed for refusing to bow to the king.');
+INSERT INTO JobCrimes (job_id, source) VALUES (17, 'was entombed for razing a border village.');
+INSERT INTO JobCrimes (job_id, source) VALUES (18, 'was entombed for murdering a magistrate.');
+INSERT INTO JobCrimes (job_id, source) VALUES (19, 'was entombed for poisoning a nobleman''s wine.');
+INSERT INTO JobCrimes (job_id, source) VALUES (20, 'was entombed for defying the high priest.');
 INSERT INTO JobMaster (job_id, job_name, strength, intelligence, creativity, speed, fitness, coordination, description, fortune, must_unlock, hp_growth, mp_growth, starting_mp, starting_ap, npc_damage, requires_full, ai_only) VALUES (2, 'Fighter', 0.05, 0.025, 0.025, 0.025, 0.05, 0.025, 'A warrior trained in weapons and armor, who can strike twice in one turn.', 0.025, 0, 8.0, 1.0, 0, 3, 1.0, 0, 0);
 INSERT INTO JobMaster (job_id, job_name, strength, intelligence, creativity, speed, fitness, coordination, description, fortune, must_unlock, hp_growth, mp_growth, starting_mp, starting_ap, npc_damage, requires_full, ai_only) VALUES (3, 'Mage', 0.025, 0.05, 0.05, 0.025, 0.025, 0.025, 'A scholar of magic who fights with spells.', 0.025, 0, 3.0, 10.0, 50, 3, 1.0, 0, 0);
 INSERT INTO JobMaster (job_id, job_name, strength, intelligence, creativity, speed, fitness, coordination, description, fortune, must_unlock, hp_growth, mp_growth, starting_mp, starting_ap, npc_damage, requires_full, ai_only) VALUES (4, 'Healer', 0.025, 0.05, 0.025, 0.025, 0.025, 0.025, 'A caster who mends wounds and restores allies.', 0.05, 0, 3.0, 10.0, 50, 3, 1.0, 0, 0);
