@@ -163,6 +163,9 @@ namespace AudioGame1
                     LeaveUpwards();
                     break;
                 case Keys.OemMinus:
+                    // The marketplace trades with other players through the online service.
+                    formMarketplace market = new formMarketplace();
+                    market.ShowDialog();
                     break;
             }
         }
