@@ -187,6 +187,10 @@ namespace AudioGame1
             {
                 DescribeSelection(menu);
             }
+            else if (menu.Type == MenuType.Equipment && input.KeyPress(Keys.E))
+            {
+                EquipmentMenu(menu.CategoryID + 1);
+            }
             else if (input.KeyPress(Keys.Enter))
             {
                 G.SpeakCancel();
