@@ -423,7 +423,6 @@ namespace AudioGame1
             dp = new DungeonPopulation();
             DungeonPopulation.TotalPopulation = worldData.DungeonPopulation_;
             DungeonPopulation.MajorEncounters = worldData.DungeonMajorEncounters_;
-            Calendar.SetDate(save.Date);
             player = save.ThePlayer;
             Player.players.Clear();
             Player.players.Add(player);
@@ -587,6 +586,7 @@ namespace AudioGame1
             else if (input.KeyPress(Keys.Left) || input.KeyPress(Keys.NumPad4)) Walk(Direction.West);
             else if (input.KeyPress(Keys.OemPeriod)) TakeStairs(true);
             else if (input.KeyPress(Keys.OemComma)) TakeStairs(false);
+            else if (input.KeyPress(Keys.Enter) && ShopHere() != null) ShopMenu(ShopHere());
             else if (input.KeyPress(Keys.Enter) || input.KeyPress(Keys.G)) PickUpMenu();
             else if (input.KeyPress(Keys.I)) InventoryMenu();
             else if (input.KeyPress(Keys.D)) DropMenu();
@@ -597,6 +597,30 @@ namespace AudioGame1
             else if (input.KeyPress(Keys.Q)) QuestMenu();
             else if (input.KeyPress(Keys.W)) DescribeLocation(true);
             else if (input.KeyPress(Keys.Escape)) OptionsMenu();
+        }
+
+        Shop ShopHere()
+        {
+            Dungeon d = G.Dungeon[player.Floor];
+            Cell cell = d.InflatedGrid[player.Position.X, player.Position.Y];
+            Room room = cell.Room ? d.Rooms.FirstOrDefault(r => r.ID == cell.RoomID) : null;
+            return room != null && room.IsShop ? room.Shop : null;
+        }
+
+        /// <summary>
+        /// A shop in the dungeon: buy, sell, identify or leave.
+        /// </summary>
+        void ShopMenu(Shop shop)
+        {
+            G.CurrentShop = shop;
+            G.Speak(new SpeakAttributes() { Text = "You enter |0|.", Item0 = shop.Name });
+            Menu m = NewMenu(MenuType.ShopMain, true);
+            m.Name = shop.Name;
+            m.MenuItems.Add(new MenuItem("Buy.", 0));
+            m.MenuItems.Add(new MenuItem("Sell.", 1));
+            m.MenuItems.Add(new MenuItem("Identify.", 3));
+            m.MenuItems.Add(new MenuItem("Leave.", 2));
+            G.ActiveMenu = m;
         }
 
         void OptionsMenu()
