@@ -1463,7 +1463,8 @@ G.ActiveMenu.Changed=true;
 			        // The menu ID is used as an index into MenuItems, so IDs must match positions.
 			        var chosen_drop = (Item)G.ActiveMenu.MenuItems[G.ActiveMenu.GetSelectionID()].Element;
 			        G.Dungeon[player.Floor].Ground[player.Position.X, player.Position.Y].Items.Add(chosen_drop);
-			        Inventory.PlayerItemRemove(player,chosen_drop);
+			        Inventory.PlayerItemRemove(chosen_drop);
+			        G.ActiveMenu.RemoveSelection(G.ActiveMenu.GetSelectionID());
 			        G.SpeakAsync("You've dropped " + SH.AAn(chosen_drop.Name) + chosen_drop.Name + ".");
 			        break;
 			    }

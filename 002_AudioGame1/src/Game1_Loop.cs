@@ -678,7 +678,7 @@ namespace AudioGame1
             var heroes = player.ActiveHeroes;
             if (heroes.Count == 0) return;
             heroIndex = heroIndex % heroes.Count;
-            Menu m = new Menu(heroes[heroIndex].GetEquipableParts());
+            Menu m = new Menu(heroes[heroIndex].Body.Where(p => p.CanWield || p.CanWear).ToList());
             m.Type = MenuType.Equipment;
             m.Name = heroes[heroIndex].Name;
             m.CategoryID = heroIndex;
@@ -846,12 +846,11 @@ namespace AudioGame1
                 G.SpeakAsync("The stairs end in rubble.");
                 return;
             }
-            if (player.Floor + 1 == G.MainTownLevel && !G.InTown && G.TownEntered != TownEnterState.FromAbove)
+            if (player.Floor + 1 == G.MainTownLevel && !G.InTown)
             {
                 EnterTown(TownEnterState.FromAbove);
                 return;
             }
-            G.TownEntered = TownEnterState.None;
             G.soundBank.PlayCue("chaindoorclose");
             player.Floor += 1;
             player.Descend(G.Dungeon[player.Floor]);
@@ -865,12 +864,11 @@ namespace AudioGame1
                 G.SpeakAsync("The way out is sealed.");
                 return;
             }
-            if (player.Floor == G.MainTownLevel && G.TownEntered != TownEnterState.FromBelow)
+            if (player.Floor == G.MainTownLevel)
             {
                 EnterTown(TownEnterState.FromBelow);
                 return;
             }
-            G.TownEntered = TownEnterState.None;
             G.soundBank.PlayCue("chaindoorclose");
             player.Floor -= 1;
             player.Ascend(G.Dungeon[player.Floor]);

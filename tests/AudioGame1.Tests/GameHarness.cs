@@ -81,6 +81,9 @@ namespace AudioGame1.Tests
         /// </summary>
         public Actor NewGame(MonsterTypes race, Jobs job)
         {
+            // A new game follows the program's start or the end of the last one, each with a new party.
+            Player.players.Clear();
+            Set("player", new Player());
             Set("genderChosen", OneCharResult.Male);
             Set("characterInCreation", new Actor { FirstName = "Ann", LastName = "Tester", Named = true });
             var races = new System.Collections.Generic.List<MonsterTemplate> { MonsterTemplate.Template(race) };
