@@ -888,6 +888,26 @@ INSERT INTO RaceSkillDistro (skill_id, race_id, level, max_power, cost, acquire_
 
 -- The abilities that AbilityDistro and RaceAbilityDistro hand out; ability_id is the AbilityID value.
 INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (2, 'Double Attack', 'Strike twice in one turn.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (5, 'Lightning', 'A bolt of lightning strikes a foe.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (6, 'Heal', 'Mend the wounds of an ally.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (3, 'Grow', 'Make a creature larger and stronger.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (4, 'Shrink', 'Make a creature smaller and weaker.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (7, 'Harm', 'Wither the body of a foe with dark magic.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (8, 'Reattach', 'Join a severed limb back to its body.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (18, 'Reincarnate', 'Bring a fallen ally back in a new body.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (19, 'Polymorph', 'Turn a foe into a lesser beast for a time.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (20, 'Charm', 'Turn a foe into a friend for a time.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (21, 'Summon Bones', 'Raise a skeleton to fight for you.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (22, 'Ice Blast', 'A blast of cold strikes a foe.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (23, 'Banish Undead', 'Drive the undead from this world.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (25, 'Fire Bolt', 'A bolt of fire strikes a foe.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (26, 'Summon Animal', 'Call an animal to fight beside you.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (27, 'Regeneration', 'Wounds close slowly over time.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (46, 'Confusion', 'Muddle the mind of a foe.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (47, 'Sleep', 'Put a foe to sleep.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (50, 'Web', 'Bind a foe in sticky strands.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (51, 'Rock Fall', 'Bring stones down on a foe.');
+INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (55, 'Curse', 'Lay a curse on a foe.');
 INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (9, 'Critical Hit', 'A chance to strike a vital spot for extra damage.');
 INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (11, 'Hide', 'Slip out of sight.');
 INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (12, 'Draw Card', 'Draw cards from the deck and unleash their power.');
@@ -910,8 +930,34 @@ INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES
 INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (48, 'Berzerk', 'Fly into a battle rage.');
 INSERT INTO AbilityMaster (ability_id, ability_name, ability_description) VALUES (49, 'Haste', 'Act more quickly for a time.');
 
--- Each ability at the job and level that its class names in UsedBy.
+-- Each ability at the job and level that its class names in UsedBy; spells name no job, so each
+-- casting job gets the spells of its schools here.
 INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (2, 2, 1);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (5, 3, 1);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (6, 4, 1);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (25, 3, 1);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (22, 3, 3);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (3, 3, 2);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (4, 3, 2);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (19, 3, 5);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (27, 4, 2);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (8, 4, 3);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (23, 4, 4);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (18, 4, 6);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (26, 5, 1);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (27, 5, 3);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (7, 10, 1);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (21, 10, 2);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (55, 10, 3);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (26, 12, 1);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (27, 12, 2);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (50, 12, 2);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (51, 12, 4);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (46, 13, 1);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (47, 13, 2);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (20, 13, 3);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (6, 20, 2);
+INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (23, 20, 3);
 INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (9, 6, 1);
 INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (12, 7, 1);
 INSERT INTO AbilityDistro (ability_id, job_id, level) VALUES (13, 7, 1);

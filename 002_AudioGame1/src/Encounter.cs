@@ -1339,7 +1339,7 @@ namespace AudioGame1
                     float damage = ad.Damage;
                     if (damage > targetPart.HP)
                     {
-                        target.HP -= targetPart.HP;
+                        target.HP -= Math.Max(targetPart.HP, 0);
                     }
                     else
                     {
@@ -1619,7 +1619,7 @@ namespace AudioGame1
                     // mangling or severing.
                     if (damage > target.HP)
                     {
-                        a.Defender.HP -= target.HP;
+                        a.Defender.HP -= Math.Max(target.HP, 0);
                     }
                     else
                     {
@@ -2115,7 +2115,7 @@ namespace AudioGame1
                     // remaining HP, and the part may go negative.
                     if (damage > t.HP)
                     {
-                        a.HP -= t.HP;
+                        a.HP -= Math.Max(t.HP, 0);
                     }
                     else
                     {

@@ -123,6 +123,9 @@ namespace Microsoft.Xna.Framework
                 gameTotal += step;
                 lastTick = now;
                 GameTime time = new GameTime(gameTotal, step) { TotalRealTime = now, ElapsedRealTime = real };
+                // When a dialog has closed, the game window takes the keyboard back, as Windows
+                // gives the focus back to the window below.
+                if (!form.ContainsFocus && Application.OpenForms.Count == 1) { form.Activate(); form.Focus(); }
                 Keyboard.NextFrame();
                 Update(time);
                 if (!exiting) Draw(time);

@@ -1,0 +1,241 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using EntombedCommunication;
+using EntombedCommunication.ServiceReference1;
+using Xunit;
+
+namespace AudioGame1.Tests
+{
+    /// <summary>
+    /// The account screens, the online scores and the bazaar against the stand-in servers
+    /// (stubs/Servers), started for each test on the port this project's App.config names.
+    /// The dialogs the game opens modally are answered as the player would answer them.
+    /// </summary>
+    [Collection("Game")]
+    public class OnlineTests : IDisposable
+    {
+        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+        readonly GameHarness h;
+        readonly Process server;
+
+        public OnlineTests(GameHarness harness)
+        {
+            h = harness;
+            // As Program.Main does.
+            G.Communicator = ConfigurationManager.AppSettings["Communicator"];
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(OnlineTests).Assembly.Location), "EntombedServers.exe");
+            server = Process.Start(new ProcessStartInfo(exe, new Uri(G.Communicator).Port.ToString())
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string line;
+            while ((line = server.StandardOutput.ReadLine()) != null && line != "Stand-in servers ready.") { }
+            Assert.NotNull(line);
+            server.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+            h.Heard();
+        }
+
+        public void Dispose()
+        {
+            server.Kill();
+            server.WaitForExit();
+        }
+
+        [Fact]
+        public void AnAccountMadeInTheGameLogsInAndItsRegistrationIsRefused()
+        {
+            formLogIn login = null;
+            var create = new formCreateNewAccount();
+            Fill(create, "textBoxNickname", "AnnT", "textBoxFirstName", "Ann", "textBoxLastName", "Tester",
+                "textBoxEmail", "ann@example.org", "textBoxPassword", "secret", "textBoxVerifyPassword", "secret");
+            Submit(create, "buttonCreate_Click",
+                // The login window the game opens after the account is made.
+                // Under Mono the login window ignores the close asked for while its transaction
+                // dialog is still up, so the player leaves it with Escape; here it is closed.
+                Answer<formLogIn>(f => { login = f; Fill(f, "textBoxNickname", "AnnT", "textBoxPassword", "secret"); Press(f, "buttonLogIn_Click"); if (f.Visible) f.Close(); }),
+                // "Open a browser to the payment page?" No, a purchase was made.
+                Answer<formYesNo>(f => Press(f, "formYesNo_KeyDown", new KeyEventArgs(Keys.N))),
+                // The transaction ID, typed and accepted with Enter.
+                Answer<form_Textbox>(f => { f.Textbox.Text = "TX-1"; Press(f, "form_Textbox_KeyDown", new KeyEventArgs(Keys.Return)); }));
+            string heard = h.Heard();
+            Assert.Contains("Account created.", heard);
+            Assert.DoesNotContain("Invalid user name or password", heard);
+            Assert.True((int)typeof(formLogIn).GetField("user_id", Any).GetValue(login) > 0);
+            Assert.Contains("No current payment found.", heard);
+            Assert.Contains("I couldn't find a valid payment with that information either.", heard);
+            Assert.DoesNotContain("Full version enabled", heard);
+            Assert.Empty(G.GameData.LocalUsers);
+        }
+
+        [Fact]
+        public void ATakenNicknameOrEmailIsRefused()
+        {
+            MakeAccount("Bob", "bob@example.org", "pw");
+            var create = new formCreateNewAccount();
+            Fill(create, "textBoxNickname", "BOB", "textBoxFirstName", "B", "textBoxLastName", "C",
+                "textBoxEmail", "other@example.org", "textBoxPassword", "x", "textBoxVerifyPassword", "x");
+            Submit(create, "buttonCreate_Click");
+            Assert.Contains("That nickname is already taken.", h.Heard());
+            Fill(create, "textBoxNickname", "Rob", "textBoxEmail", "bob@example.org");
+            Submit(create, "buttonCreate_Click");
+            Assert.Contains("That email address is already in use.", h.Heard());
+        }
+
+        [Fact]
+        public void APasswordChanges()
+        {
+            MakeAccount("Cy", "cy@example.org", "old");
+            var change = new formPasswordChange();
+            Fill(change, "textBoxNickName", "Cy", "textBoxCurrentPassword", "wrong", "textBoxNewPassword", "new", "textBoxNewPasswordConfirm", "new");
+            Submit(change, "buttonSubmit_Click");
+            Assert.Contains("Connection or login failure.", h.Heard());
+            Fill(change, "textBoxNickName", "Cy", "textBoxCurrentPassword", "old");
+            Submit(change, "buttonSubmit_Click");
+            Assert.Contains("Password successfully changed!", h.Heard());
+
+            var login = new formLogIn();
+            Fill(login, "textBoxNickname", "Cy", "textBoxPassword", "old");
+            Submit(login, "buttonLogIn_Click");
+            Assert.Contains("Invalid user name or password.", h.Heard());
+            Fill(login, "textBoxPassword", "new");
+            Submit(login, "buttonLogIn_Click",
+                Answer<formYesNo>(f => Press(f, "formYesNo_KeyDown", new KeyEventArgs(Keys.Escape))),
+                Answer<form_Textbox>(f => Press(f, "form_Textbox_KeyDown", new KeyEventArgs(Keys.Escape))));
+            Assert.DoesNotContain("Invalid user name or password.", h.Heard());
+        }
+
+        [Fact]
+        public void TheMainMenusOnlineScoresAskTheServer()
+        {
+            h.Call("MainMenu");
+            h.Choose(7);
+            string heard = h.Heard();
+            Assert.Contains("There are no scores currently! Grab first place!", heard);
+            Assert.DoesNotContain("Unable to retrieve scores", heard);
+            Assert.Equal(MenuType.Main, G.ActiveMenu.Type);
+        }
+
+        [Fact]
+        public void AListedItemShowsInTheBazaarAndIsBoughtWithBankedCoins()
+        {
+            const int seller = 1, buyer = 2;
+            Item sword = ItemMaker.RandomWeapon(MonsterTypes.Human, new GameDate());
+            sword.ID = 4242;
+            // As formMarketplace lists an item from the inventory.
+            var ms = new MemoryStream();
+            new BinaryFormatter().Serialize(ms, sword);
+            Assert.True(Marketplace.PlaceItem(new MarketplaceItem
+            {
+                ID = sword.ID,
+                Hex = Compressor("Compress", ms.ToArray()).ToHexString(),
+                Type = MarketplaceType.Character,
+                FloorGenerated = sword.FloorGenerated,
+                UseType = (int)sword.UseSkill,
+                Cost = 30,
+                UserID = seller,
+                QualityLevel = 0
+            }));
+            Assert.Equal(sword.ID, Marketplace.GetItemsByUserID(seller).Single().ID);
+            Assert.Equal(1, Marketplace.NumberOfListings(seller));
+
+            // As formMarketplace finds and reads the listings of others.
+            MarketplaceItem found = Marketplace.GetItemsByUseSkill((int)sword.UseSkill, sword.FloorGenerated, buyer, 0, 0).Single();
+            Assert.Equal(30, found.Cost);
+            Item bought = (Item)new BinaryFormatter().Deserialize(new MemoryStream(Compressor("Decompress", found.Hex.HexToByteArray())));
+            Assert.Equal(sword.Name, bought.Name);
+
+            // As formMarketplace buys it.
+            Assert.Equal(50, Marketplace.AdjustPlayerBankedGold(buyer, 50));
+            Assert.True(Marketplace.GetPlayerBankedGold(buyer) >= found.Cost);
+            Marketplace.AdjustPlayerBankedGold(buyer, -found.Cost);
+            Assert.True(Marketplace.PurchaseItem(bought.ID, buyer, bought.Name, found.Cost));
+            Assert.Equal(20, Marketplace.GetPlayerBankedGold(buyer));
+            Assert.Equal(30, Marketplace.GetPlayerBankedGold(seller));
+            Assert.Empty(Marketplace.GetItemsByUseSkill((int)sword.UseSkill, sword.FloorGenerated, buyer, 0, 0));
+        }
+
+        /// <summary>Makes an account through the game's sign-up window, closing the login window it opens.</summary>
+        void MakeAccount(string nickname, string email, string password)
+        {
+            var create = new formCreateNewAccount();
+            Fill(create, "textBoxNickname", nickname, "textBoxFirstName", "First", "textBoxLastName", "Tester",
+                "textBoxEmail", email, "textBoxPassword", password, "textBoxVerifyPassword", password);
+            Submit(create, "buttonCreate_Click",
+                Answer<formLogIn>(f => Press(f, "formLogIn_KeyDown", new KeyEventArgs(Keys.Escape))));
+            Assert.Contains("Account created.", h.Heard());
+        }
+
+        /// <summary>The game's (internal) Compressor, which formMarketplace packs listings with.</summary>
+        static byte[] Compressor(string method, byte[] data)
+        {
+            return (byte[])typeof(Game1).Assembly.GetType("AudioGame1.Compressor").GetMethod(method).Invoke(null, new object[] { data });
+        }
+
+        static void Fill(Form form, params string[] boxAndText)
+        {
+            for (int i = 0; i < boxAndText.Length; i += 2)
+                ((Control)form.GetType().GetField(boxAndText[i], Any).GetValue(form)).Text = boxAndText[i + 1];
+        }
+
+        /// <summary>Calls a form's private event handler, with (sender, args) as the form would.</summary>
+        static void Press(Form form, string handler, EventArgs args = null)
+        {
+            try { form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { form, args ?? EventArgs.Empty }); }
+            catch (TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        static KeyValuePair<Type, System.Action<Form>> Answer<T>(System.Action<T> answer) where T : Form
+        {
+            return new KeyValuePair<Type, System.Action<Form>>(typeof(T), f => answer((T)f));
+        }
+
+        /// <summary>
+        /// Calls the form's submit handler. Each dialog the game shows modally meanwhile is
+        /// answered, once it is up, by the answer for its type, and must close when answered. A
+        /// dialog with no answer, or that stays open a second after its answer, is closed and fails
+        /// the test.
+        /// </summary>
+        static void Submit(Form form, string handler, params KeyValuePair<Type, System.Action<Form>>[] answers)
+        {
+            var seen = new HashSet<Form>();
+            var answered = new Dictionary<Form, DateTime>();
+            var faults = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    DateTime at;
+                    if (answered.TryGetValue(f, out at) && DateTime.Now - at > TimeSpan.FromSeconds(1))
+                    {
+                        faults.Add(f.GetType().Name + " stayed open");
+                        answered.Remove(f);
+                        f.Close();
+                    }
+                    if (!seen.Add(f)) continue;
+                    System.Action<Form> answer = answers.Where(a => a.Key == f.GetType()).Select(a => a.Value).FirstOrDefault()
+                        ?? (x => { faults.Add(x.GetType().Name + " was not expected"); x.Close(); });
+                    // Posted, so that a dialog the answer opens runs its own loop outside this tick.
+                    f.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        try { answer(f); }
+                        catch (Exception x) { faults.Add(f.GetType().Name + ": " + x.Message); }
+                        answered[f] = DateTime.Now;
+                    }));
+                }
+            };
+            timer.Start();
+            try { Press(form, handler); }
+            finally { timer.Dispose(); }
+            Assert.Empty(faults);
+        }
+    }
+}
