@@ -136,6 +136,8 @@ namespace AudioGame1
             else if (gameActive && !encounter.Active)
             {
                 if (menuState == MenuState.InDropMode) menuState = MenuState.None;
+                // Outside battle the spells and conditions run on game time.
+                spellTracker.Update(false, (int)gameTime.ElapsedGameTime.TotalMilliseconds);
                 UpdateExploration(gameTime);
             }
             base.Update(gameTime);
