@@ -276,7 +276,15 @@ namespace AudioGame1
 
         Menu NewMenu(MenuType type, bool canCancel)
         {
-            Menu m = new Menu();
+            return Opened(new Menu(), type, canCancel);
+        }
+
+        /// <summary>
+        /// Makes a menu the one to open: opened from an active menu, Escape goes back to it;
+        /// opened from the dungeon, Escape closes it.
+        /// </summary>
+        Menu Opened(Menu m, MenuType type, bool canCancel)
+        {
             m.Type = type;
             m.Active = true;
             m.Changed = true;
@@ -421,10 +429,9 @@ namespace AudioGame1
                 if (!gameActive) MainMenu();
                 return;
             }
-            LoadWorld();
+            // A new DungeonPopulation clears the shared population, so it comes before LoadWorld.
             dp = new DungeonPopulation();
-            DungeonPopulation.TotalPopulation = worldData.DungeonPopulation_;
-            DungeonPopulation.MajorEncounters = worldData.DungeonMajorEncounters_;
+            LoadWorld();
             player = save.ThePlayer;
             Player.players.Clear();
             Player.players.Add(player);
@@ -553,15 +560,19 @@ namespace AudioGame1
         /// </summary>
         void UpdateAmbience()
         {
+            UpdateSide(cueNorth, doorNorth, Direction.North);
+            UpdateSide(cueSouth, doorSouth, Direction.South);
+            UpdateSide(cueEast, doorEast, Direction.East);
+            UpdateSide(cueWest, doorWest, Direction.West);
+        }
+
+        void UpdateSide(Cue wind, Cue door, Direction dir)
+        {
             Dungeon d = G.Dungeon[player.Floor];
-            SetCue(cueNorth, d.PathTo(player.Position, Direction.North) && d.AdjacentTo(player.Position, Direction.North) != CellType.Door);
-            SetCue(cueSouth, d.PathTo(player.Position, Direction.South) && d.AdjacentTo(player.Position, Direction.South) != CellType.Door);
-            SetCue(cueEast, d.PathTo(player.Position, Direction.East) && d.AdjacentTo(player.Position, Direction.East) != CellType.Door);
-            SetCue(cueWest, d.PathTo(player.Position, Direction.West) && d.AdjacentTo(player.Position, Direction.West) != CellType.Door);
-            SetCue(doorNorth, d.PathTo(player.Position, Direction.North) && d.AdjacentTo(player.Position, Direction.North) == CellType.Door);
-            SetCue(doorSouth, d.PathTo(player.Position, Direction.South) && d.AdjacentTo(player.Position, Direction.South) == CellType.Door);
-            SetCue(doorEast, d.PathTo(player.Position, Direction.East) && d.AdjacentTo(player.Position, Direction.East) == CellType.Door);
-            SetCue(doorWest, d.PathTo(player.Position, Direction.West) && d.AdjacentTo(player.Position, Direction.West) == CellType.Door);
+            bool open = d.PathTo(player.Position, dir);
+            bool isDoor = d.AdjacentTo(player.Position, dir) == CellType.Door;
+            SetCue(wind, open && !isDoor);
+            SetCue(door, open && isDoor);
         }
 
         static void SetCue(Cue c, bool on)
@@ -588,7 +599,7 @@ namespace AudioGame1
             else if (input.KeyPress(Keys.Left) || input.KeyPress(Keys.NumPad4)) Walk(Direction.West);
             else if (input.KeyPress(Keys.OemPeriod)) TakeStairs(true);
             else if (input.KeyPress(Keys.OemComma)) TakeStairs(false);
-            else if (input.KeyPress(Keys.Enter) && ShopHere() != null) ShopMenu(ShopHere());
+            else if (input.KeyPress(Keys.Enter) && ShopHere() is Shop shop) ShopMenu(shop);
             else if (input.KeyPress(Keys.Enter) || input.KeyPress(Keys.G)) PickUpMenu();
             else if (input.KeyPress(Keys.I)) InventoryMenu();
             else if (input.KeyPress(Keys.D)) DropMenu();
@@ -601,11 +612,19 @@ namespace AudioGame1
             else if (input.KeyPress(Keys.Escape)) OptionsMenu();
         }
 
-        Shop ShopHere()
+        /// <summary>
+        /// The room the party stands in, or null in a hallway.
+        /// </summary>
+        Room RoomHere()
         {
             Dungeon d = G.Dungeon[player.Floor];
             Cell cell = d.InflatedGrid[player.Position.X, player.Position.Y];
-            Room room = cell.Room ? d.Rooms.FirstOrDefault(r => r.ID == cell.RoomID) : null;
+            return cell.Room ? d.Rooms.FirstOrDefault(r => r.ID == cell.RoomID) : null;
+        }
+
+        Shop ShopHere()
+        {
+            Room room = RoomHere();
             return room != null && room.IsShop ? room.Shop : null;
         }
 
@@ -645,12 +664,7 @@ namespace AudioGame1
                 G.SpeakAsync("There is nothing here to pick up.");
                 return;
             }
-            Menu m = new Menu(new List<Item>(items));
-            m.Type = MenuType.PickUp;
-            m.Active = true;
-            m.Changed = true;
-            m.CanCancel = true;
-            m.ReturnToPrevious = false;
+            Menu m = Opened(new Menu(new List<Item>(items)), MenuType.PickUp, true);
             G.ActiveMenu = m;
         }
 
@@ -662,12 +676,7 @@ namespace AudioGame1
                 G.SpeakAsync("You have nothing to drop.");
                 return;
             }
-            Menu m = new Menu(items);
-            m.Type = MenuType.Drop;
-            m.Active = true;
-            m.Changed = true;
-            m.CanCancel = true;
-            m.ReturnToPrevious = false;
+            Menu m = Opened(new Menu(items), MenuType.Drop, true);
             menuState = MenuState.InDropMode;
             G.ActiveMenu = m;
         }
@@ -699,13 +708,8 @@ namespace AudioGame1
                 G.SpeakAsync("No one in your party knows any spells that can be cast here.");
                 return;
             }
-            Menu m = new Menu(casters);
-            m.Type = MenuType.CharactersWithMagic;
+            Menu m = Opened(new Menu(casters), MenuType.CharactersWithMagic, true);
             m.Name = "Who casts?";
-            m.Active = true;
-            m.Changed = true;
-            m.CanCancel = true;
-            m.ReturnToPrevious = false;
             G.ActiveMenu = m;
         }
 
@@ -768,9 +772,7 @@ namespace AudioGame1
         /// </summary>
         void DescribeLocation(bool full)
         {
-            Dungeon d = G.Dungeon[player.Floor];
-            Cell cell = d.InflatedGrid[player.Position.X, player.Position.Y];
-            Room room = cell.Room ? d.Rooms.FirstOrDefault(r => r.ID == cell.RoomID) : null;
+            Room room = RoomHere();
             if (full)
             {
                 G.Speak(new SpeakAttributes() { Text = "You are on the |0| floor.", Item0 = (player.Floor + 1).ToString() + SH.strd(player.Floor + 1) });
@@ -826,9 +828,7 @@ namespace AudioGame1
 
         void TakeStairs(bool down)
         {
-            Dungeon d = G.Dungeon[player.Floor];
-            Cell cell = d.InflatedGrid[player.Position.X, player.Position.Y];
-            Room room = cell.Room ? d.Rooms.FirstOrDefault(r => r.ID == cell.RoomID) : null;
+            Room room = RoomHere();
             if (room == null || (down && !room.Downstair) || (!down && !room.Upstair))
             {
                 G.SpeakAsync(down ? "There are no stairs leading down here." : "There are no stairs leading up here.");

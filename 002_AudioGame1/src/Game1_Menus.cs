@@ -36,16 +36,8 @@ namespace AudioGame1
                 G.Speak("You aren't carrying anything.");
                 return;
             }
-            var menu = new Menu(items.ToList());
-            menu.Type = MenuType.Inventory;
+            var menu = Opened(new Menu(items.ToList()), MenuType.Inventory, true);
             menu.Name = "Inventory";
-            menu.Active = true;
-            menu.Changed = true;
-            // Opened from an active menu (the battle menu), Escape goes back to it; opened from
-            // the dungeon or a closed context menu, Escape closes it.
-            menu.PreviousMenu = (G.ActiveMenu != null && G.ActiveMenu.Active) ? G.ActiveMenu : null;
-            menu.ReturnToPrevious = menu.PreviousMenu != null;
-            menu.CanCancel = true;
             G.ActiveMenu = menu;
         }
 
@@ -195,16 +187,8 @@ namespace AudioGame1
         void CharacterStatusMenu()
         {
             if (player.Hero.Count == 0) return;
-            var menu = new Menu(player.Hero.ToList());
-            menu.Type = (encounter != null && encounter.Active) ? MenuType.CharacterStatus : MenuType.CharacterDetails;
+            var menu = Opened(new Menu(player.Hero.ToList()), (encounter != null && encounter.Active) ? MenuType.CharacterStatus : MenuType.CharacterDetails, true);
             menu.Name = "Characters";
-            menu.Active = true;
-            menu.Changed = true;
-            // Opened from an active menu (the battle menu), Escape goes back to it; opened from
-            // the dungeon or a closed context menu, Escape closes it.
-            menu.PreviousMenu = (G.ActiveMenu != null && G.ActiveMenu.Active) ? G.ActiveMenu : null;
-            menu.ReturnToPrevious = menu.PreviousMenu != null;
-            menu.CanCancel = true;
             G.ActiveMenu = menu;
         }
 
