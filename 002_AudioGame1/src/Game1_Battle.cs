@@ -32,9 +32,8 @@ namespace AudioGame1
             if (!endTurn)
             {
                 if (!encounter.Active || encounter.HeroInAction == null) return;
-                G.ActiveMenu = encounter.HeroInAction.GetBattleMenu();
-                G.ActiveMenu.Active = true;
-                G.ActiveMenu.Changed = true;
+                // GetBattleMenu makes the hero's menu the active one.
+                encounter.HeroInAction.GetBattleMenu();
                 return;
             }
             encounter.CheckBattleCompletion(player);
