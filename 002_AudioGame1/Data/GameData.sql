@@ -1167,7 +1167,7 @@ INSERT INTO KeyItemUnlockables (id, name, description) VALUES (3, 'Sapphire Card
 INSERT INTO KeyItemUnlockables (id, name, description) VALUES (4, 'Nature Card', 'The ranger''s affinity to nature and the healer''s selflessness. The Druid job is available.');
 
 -- Words for the |&tag| slots: animal, animalverb and thing (AbilityReadFortune), EvilAdjective
--- (QuestGenerator, AbilityDivide).
+-- (QuestGenerator, AbilityDivide), Relative (QuestGenerator).
 INSERT INTO Labels (name, lable_type) VALUES ('wolf', 'animal');
 INSERT INTO Labels (name, lable_type) VALUES ('raven', 'animal');
 INSERT INTO Labels (name, lable_type) VALUES ('serpent', 'animal');
@@ -1184,6 +1184,12 @@ INSERT INTO Labels (name, lable_type) VALUES ('Wicked', 'EvilAdjective');
 INSERT INTO Labels (name, lable_type) VALUES ('Vile', 'EvilAdjective');
 INSERT INTO Labels (name, lable_type) VALUES ('Cruel', 'EvilAdjective');
 INSERT INTO Labels (name, lable_type) VALUES ('Treacherous', 'EvilAdjective');
+INSERT INTO Labels (name, lable_type) VALUES ('brother', 'Relative');
+INSERT INTO Labels (name, lable_type) VALUES ('sister', 'Relative');
+INSERT INTO Labels (name, lable_type) VALUES ('father', 'Relative');
+INSERT INTO Labels (name, lable_type) VALUES ('mother', 'Relative');
+INSERT INTO Labels (name, lable_type) VALUES ('son', 'Relative');
+INSERT INTO Labels (name, lable_type) VALUES ('daughter', 'Relative');
 
 -- Per-level gains of the playable races (Actor.LevelUp), the middle of G's base increase ranges;
 -- other monsters have no row and grow by a random step.

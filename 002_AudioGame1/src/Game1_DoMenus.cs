@@ -1742,6 +1742,8 @@ CastSpellInEncounter(kbs, gspell);
 			            G.SpeakAsync("It appears this item is " + SH.AAn( useItem.SingularName) + useItem.SingularName + ".");
 			            if (useItem.Stackable) Player.GetPlayer().IdentifiedGroups.Add(useItem.StackType);
 			        }
+                    // Outside battle, a party felled by the item ends the adventure.
+                    if (!wasActive && player.AllHeroesDefeated) EndGame();
                     // If using the item ended the game, stop before any menu is touched.
                     if (gameEnded) return;
 			        G.ActiveMenu = G.ActiveMenu.PreviousMenu;

@@ -88,7 +88,7 @@ namespace AudioGame1
             cueEast.SetVariable("Volume", preferences.EastWind);
             cueWest.SetVariable("Volume", preferences.WestWind);
             foreach (Cue door in new[] { doorNorth, doorSouth, doorEast, doorWest }) door.SetVariable("Volume", preferences.Doors);
-            G.audioEngine.SetGlobalVariable("Volume", preferences.Sounds);
+            G.audioEngine.SetGlobalVariable("GlobalVolume", preferences.Sounds);
 
             gameMedia = new GameMedia();
             G.MainTheme = new GameMusic(content.Load<Song>("MainTheme"), 0f);
@@ -128,6 +128,8 @@ namespace AudioGame1
                 FinishEncounter();
                 return;
             }
+            // Outside battle the adventure ends as soon as no hero stands, whatever felled them.
+            if (gameActive && !encounter.Active && player.AllHeroesDefeated) EndGame();
 
             if (G.ActiveMenu != null && G.ActiveMenu.Active)
             {
@@ -885,6 +887,7 @@ namespace AudioGame1
             lastRoomID = -1;
             G.Rain.SetVariable("Volume", player.Floor == 0 ? G.RainAmbienceLevel1 : G.RainAmbienceLevel2);
             DescribeLocation(true);
+            new SaveGameData(player, wp, G.Dungeon, craftsmen, spellTracker, dungeonBranches, true);
         }
 
         /// <summary>

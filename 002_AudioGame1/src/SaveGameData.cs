@@ -45,6 +45,13 @@ namespace AudioGame1
             {
                 world.AutoSave();
                 AutoSave();
+                // A hard-mode game may load this autosave once; Load clears row 1 when it does.
+                if (p.HardMode)
+                {
+                    EntombedStatus status = G.GameData.EntombedStatus.Where(d => d.Id == 1).FirstOrDefault();
+                    status.Value = true;
+                    G.GameData.SubmitChanges();
+                }
             }
             else
             {

@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.Xna.Framework;
 using Xunit;
 
@@ -89,6 +92,47 @@ namespace AudioGame1.Tests
             LeaveTown("LeaveUpwards");
             Assert.Equal(1, h.Player.Floor);
             Assert.Equal(Corner(down1), h.Player.Position);
+        }
+
+        // "Get a Quest" in the tavern: each notice is read and answered Y, and Q in the dungeon
+        // lists the quests taken. A visit is repeated (a new town's wall) until a notice has used
+        // the "killed my |&Relative|" text, one of three.
+        [Fact]
+        public void AQuestTakenInTheTavernIsListedByQ()
+        {
+            h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+            h.Player.Quests.Clear();
+            h.Heard();
+            string heard = "";
+            var seen = new HashSet<Form>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var f in Application.OpenForms.OfType<form_OneCharTextbox>().Where(f => f.Visible && seen.Add(f)).ToList())
+                        f.BeginInvoke((MethodInvoker)(() => typeof(form_OneCharTextbox).GetMethod("form_OneCharTextbox_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(Keys.Y) })));
+                };
+                timer.Start();
+                for (int visit = 0; visit < 6 && !heard.Contains(" killed my "); visit++)
+                {
+                    G.MainTownForm.Town = new TownInfo();
+                    var tavern = new formTavern();
+                    try { typeof(formTavern).GetMethod("getQuest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tavern, new object[] { tavern, EventArgs.Empty }); }
+                    catch (TargetInvocationException x) { throw x.InnerException; }
+                    tavern.Dispose();
+                    heard += h.Heard();
+                }
+            }
+            Assert.Contains(" killed my ", heard);
+            Assert.DoesNotContain("&", heard);
+            Assert.Contains("You accept the quest.", heard);
+            Assert.NotEmpty(h.Player.Quests);
+
+            h.Call("QuestMenu");
+            Assert.Equal(MenuType.QuestList, G.ActiveMenu.Type);
+            Assert.Equal(h.Player.Quests.Select(q => q.Name), G.ActiveMenu.MenuItems.Select(m => m.Name));
+            h.ChooseElement(e => e == h.Player.Quests[0]);
+            Assert.Contains(h.Player.Quests[0].Description, h.Heard());
         }
 
         static Point Corner(Room r) { return new Point(r.X * 2 + 1, r.Y * 2 + 1); }
@@ -238,6 +282,24 @@ namespace AudioGame1.Tests
             h.ChooseElement(e => e == potions);
             h.ChooseElement(e => e == hero);
             Assert.DoesNotContain(potions, hero.Inv.Items);
+        }
+
+        [Fact]
+        public void ALoneHeroKilledByHisOwnScrollOutsideBattleEndsTheAdventure()
+        {
+            Actor hero = h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+            hero.HP = hero.MaxHP * hero.Threshold + 0.5f;
+            var scroll = new ItemScroll { Level = 1 };
+            scroll.Spell = new MagicRockFall();
+            hero.Inv.Items.Add(scroll);
+
+            h.Call("InventoryMenu");
+            h.ChooseElement(e => e == scroll);
+            h.ChooseElement(e => e == hero);
+            Assert.True(hero.Dead);
+            Assert.Contains("Your adventure has ended.", h.Heard());
+            Assert.Equal(MenuType.ViewScore, G.ActiveMenu.Type);
+            Assert.False(h.Get<bool>("gameActive"));
         }
 
         [Fact]

@@ -136,6 +136,7 @@ namespace AudioGame1.Tests
             h.NewGame(MonsterTypes.Human, Jobs.Fighter);
             string saves = Path.Combine(Environment.GetEnvironmentVariable("XNA_STORAGE_ROOT"), "EntombedSaves");
             File.Delete(Path.Combine(saves, "EntombedSave.sav"));
+            File.Delete(Path.Combine(saves, "AutoSave.sav"));
             h.Call("OptionsMenu");
             h.Choose(1);
             Assert.Contains("There is no saved game to load.", h.Heard());
@@ -153,6 +154,8 @@ namespace AudioGame1.Tests
 
             h.Player.Gold = 5;
             h.Call("GoUp");
+            // The autosave made on the way up is newer, and loading would ask which to load.
+            File.Delete(Path.Combine(saves, "AutoSave.sav"));
             h.Call("AdvanceTime", G.DayChangeThreshold / 100);
             h.Call("OptionsMenu");
             h.Choose(1);
@@ -165,6 +168,36 @@ namespace AudioGame1.Tests
             Assert.Equal(1, p.Floor);
             Assert.Equal(position, p.Position);
             Assert.Equal(date, Today());
+        }
+
+        // Reaching another floor autosaves; a hard-mode game may load its autosave once.
+        [Fact]
+        public void ReachingAnotherFloorAutosavesAndAHardModeAutosaveLoadsOnce()
+        {
+            G.InTown = false;
+            h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+            string saves = Path.Combine(Environment.GetEnvironmentVariable("XNA_STORAGE_ROOT"), "EntombedSaves");
+            File.Delete(Path.Combine(saves, "EntombedSave.sav"));
+            G.GameData.EntombedStatus.Single(s => s.Id == 1).Value = false;
+            G.GameData.SubmitChanges();
+            h.Player.HardMode = true;
+            h.Player.Gold = 77;
+            h.Call("GoDown");
+            Assert.True(File.Exists(Path.Combine(saves, "AutoSave.sav")));
+            Assert.True(File.Exists(Path.Combine(saves, "EntombedAutoWorld.dat")));
+            Point position = h.Player.Position;
+            h.Player.Gold = 5;
+
+            h.Call("OptionsMenu");
+            h.Choose(1);
+            Assert.Contains("Game loaded.", h.Heard());
+            Assert.True(h.Player.HardMode);
+            Assert.Equal(77, h.Player.Gold);
+            Assert.Equal(1, h.Player.Floor);
+            Assert.Equal(position, h.Player.Position);
+            h.Call("OptionsMenu");
+            h.Choose(1);
+            Assert.Contains("There is no saved game to load.", h.Heard());
         }
 
         [Fact]
@@ -186,6 +219,39 @@ namespace AudioGame1.Tests
             h.Choose(3);
             Assert.Equal(MenuType.CharacterJobList, G.ActiveMenu.Type);
             Assert.Equal("Fighter", G.ActiveMenu.MenuItems.Single().Name);
+        }
+
+        [Fact]
+        public void OneSkillPointIsSpokenInTheSingular()
+        {
+            Actor hero = h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+            hero.SkillPoints = 1;
+            h.Call("CharacterStatusMenu");
+            h.ChooseElement(e => e == hero);
+            h.Choose(6);
+            Assert.Contains("Ann Tester has 1 skill point to spend.", h.Heard());
+        }
+
+        // The Sounds volume saved from the preferences is the audio engine's GlobalVolume again
+        // once the game has loaded its content at the next start.
+        [Fact]
+        public void ASavedSoundsVolumeIsPutBackAtTheNextStart()
+        {
+            Preferences prefs = G.Preferences;
+            int sounds = prefs.Sounds;
+            try
+            {
+                prefs.Sounds = sounds == 40 ? 30 : 40;
+                prefs.Save();
+                G.audioEngine.SetGlobalVariable("GlobalVolume", 100f);
+                h.Call("LoadContent");
+                Assert.Equal(prefs.Sounds, G.audioEngine.GetGlobalVariable("GlobalVolume"));
+            }
+            finally
+            {
+                prefs.Sounds = sounds;
+                prefs.Save();
+            }
         }
 
         // Right spends a point on the chosen skill and Left takes back only what was spent since
