@@ -379,6 +379,7 @@ namespace AudioGame1
                 }
                 wp = new WorldPopulation();
                 dp = new DungeonPopulation(true);
+                PlaceMajorEncounters();
                 Shop.PlaceShops(G.Dungeon);
                 DungeonCache.Distribute(G.Dungeon);
                 Calendar.RandomizeMonthDay();
@@ -593,6 +594,7 @@ namespace AudioGame1
         /// </summary>
         void UpdateExploration(GameTime gameTime)
         {
+            UpdateBroadcasts(gameTime);
             if (input.KeyPress(Keys.Up) || input.KeyPress(Keys.NumPad8)) Walk(Direction.North);
             else if (input.KeyPress(Keys.Down) || input.KeyPress(Keys.NumPad2)) Walk(Direction.South);
             else if (input.KeyPress(Keys.Right) || input.KeyPress(Keys.NumPad6)) Walk(Direction.East);
@@ -610,6 +612,38 @@ namespace AudioGame1
             else if (input.KeyPress(Keys.Q)) QuestMenu();
             else if (input.KeyPress(Keys.W)) DescribeLocation(true);
             else if (input.KeyPress(Keys.Escape)) OptionsMenu();
+        }
+
+        /// <summary>
+        /// One dragon's lair on each floor of the dungeon in the dragon's floor range.
+        /// </summary>
+        void PlaceMajorEncounters()
+        {
+            IntRange floors = MonsterTemplate.Template(MonsterTypes.Dragon).FloorRange;
+            for (int i = floors.Lower; i <= floors.Upper && i < G.Max_Dungeon_Depth; i++)
+            {
+                dp.CreateMajorEncounter(G.Dungeon[i], i);
+            }
+        }
+
+        /// <summary>
+        /// Each time the broadcast timer runs out, every active, broadcasting major encounter on
+        /// this floor is heard: its broadcast actor's Encountered sound, louder the shorter the
+        /// walk to its lair.
+        /// </summary>
+        void UpdateBroadcasts(GameTime gameTime)
+        {
+            broadcastTimer -= gameTime.ElapsedGameTime.TotalMilliseconds;
+            if (broadcastTimer > 0) return;
+            broadcastTimer = 10000;
+            pathFinder = new PathFinder(G.Dungeon[player.Floor].Walkmap);
+            foreach (MajorEncounter m in DungeonPopulation.MajorEncounters[player.Floor].Where(e => e.Active && e.Broadcast))
+            {
+                majorEncounterDistances[m] = pathFinder.FindPath(player.Position, m.Lair).Count;
+                Cue call = G.soundBank.GetCue(m.BroadcastActor.Sounds.Encountered.Cue);
+                call.SetVariable("Volume", Math.Max(0, 100 - majorEncounterDistances[m]));
+                call.Play();
+            }
         }
 
         /// <summary>

@@ -264,6 +264,8 @@ namespace AudioGame1
             t.SkinMakeUp = SkinOf(type, r.Kind, r.Body);
             SetResistances(t, type, r.Kind);
             if (type == MT.Goblin) t.SpecialTreasureDrops.Add(SpecialTreasureType.GoblinCard);
+            // The dragon is not a beast, but its call is heard from its lair.
+            if (type == MT.Dragon) t.Sounds.Encountered = new EventSound("DragonEncounter");
             return t;
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for XNA's XACT audio types (AudioEngine, WaveBank, SoundBank, Cue, AudioEmitter,
 // AudioListener, AudioStopOptions), written for this game. Nothing is heard: each cue started
-// prints "[cue] name" on standard output, and the sound files need not exist.
+// prints "[cue] name" on standard output, followed by ", volume N" when its Volume variable is
+// set, and the sound files need not exist.
 using System;
 using System.Collections.Generic;
 
@@ -54,7 +55,7 @@ namespace Microsoft.Xna.Framework.Audio
 
         public void Play()
         {
-            Console.WriteLine("[cue] " + Name);
+            Console.WriteLine("[cue] " + Name + (variables.ContainsKey("Volume") ? ", volume " + variables["Volume"] : ""));
             playing = true; paused = false; stopped = false;
         }
         public void Pause() { if (playing) paused = true; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.Xna.Framework;
 using Xunit;
 
 namespace AudioGame1.Tests
@@ -178,6 +179,55 @@ namespace AudioGame1.Tests
             Assert.True(hero.MP < hero.MaxMP);
             Assert.Contains("feels", h.Heard());
             Assert.False(G.ActiveMenu.Active);
+        }
+
+        [Fact]
+        public void BeatingTheDragonInItsLairUnlocksTheCrystalCard()
+        {
+            G.UnlockedList.Clear();
+            Actor hero = h.NewGame(MonsterTypes.Human, Jobs.Mage);
+            int floor = Enumerable.Range(0, G.Max_Dungeon_Depth).First(f => DungeonPopulation.MajorEncounters[f].Count > 0);
+            MajorEncounter lair = DungeonPopulation.MajorEncounters[floor][0];
+            Actor dragon = lair.BroadcastActor;
+
+            // One step onto the lair from a cell beside it.
+            h.Player.Floor = floor;
+            Dungeon d = G.Dungeon[floor];
+            var steps = new[] { Direction.North, Direction.South, Direction.East, Direction.West }
+                .Select(dir => new { dir, from = dir == Direction.North ? new Point(lair.Lair.X, lair.Lair.Y + 1) : dir == Direction.South ? new Point(lair.Lair.X, lair.Lair.Y - 1) : dir == Direction.East ? new Point(lair.Lair.X - 1, lair.Lair.Y) : new Point(lair.Lair.X + 1, lair.Lair.Y) });
+            var step = steps.First(s => d.Walkmap.IsWalkable(s.from.X, s.from.Y) && d.PathTo(s.from, s.dir));
+            h.Player.Position = step.from;
+            h.Heard();
+            h.Call("Walk", step.dir);
+            Assert.Contains("You are attacked by a Dragon!", h.Heard());
+            Assert.True(h.Encounter.Active);
+
+            // A dragon one blow from death, slower than the mage.
+            dragon.HP = dragon.MaxHP * dragon.Threshold + 0.5f;
+            hero.Speed = dragon.Speed * 2 + 1;
+            for (int turn = 0; turn < 20 && h.Encounter.Active; turn++)
+            {
+                NextHeroTurn();
+                if (!HeroMenu()) break;
+                hero.MP = hero.MaxMP;
+                h.Choose(8);
+                h.ChooseElement(e => e is MagicLightning);
+                h.ChooseElement(e => e == dragon);
+            }
+            h.Tick();
+            string said = h.Heard();
+            Assert.True(dragon.Dead);
+            Assert.Contains("You've defeated the dreaded dragon!", said);
+            Assert.Contains("You've unlocked the Crystal Card key item.", said);
+            Assert.False(lair.Active || lair.Broadcast);
+
+            // Its call is heard no more, and the Crystal Card is listed among the key items.
+            h.Set("broadcastTimer", 0.0);
+            h.Tick();
+            Assert.DoesNotContain("[cue] DragonEncounter", h.Heard());
+            h.Call("MainMenu");
+            h.Choose(3);
+            Assert.Contains(G.ActiveMenu.MenuItems, m => m.ID == 2 && m.Name == "Crystal Card");
         }
 
         [Fact]

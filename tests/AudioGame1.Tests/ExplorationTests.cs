@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Microsoft.Xna.Framework;
 using Xunit;
 
@@ -132,6 +133,42 @@ namespace AudioGame1.Tests
             Assert.False(door.Hidden);
             h.Call("Walk", spot.dir);
             Assert.Equal(spot.n, h.Player.Position);
+        }
+
+        /// <summary>The volume of the last dragon's call heard, or -1 when none was heard.</summary>
+        static float DragonCall(string heard)
+        {
+            var m = Regex.Matches(heard, @"\[cue\] DragonEncounter, volume (\d+)");
+            return m.Count == 0 ? -1 : float.Parse(m[m.Count - 1].Groups[1].Value);
+        }
+
+        [Fact]
+        public void ANewGameHasADragonsLairWhoseCallIsLouderNearer()
+        {
+            h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+            IntRange range = MonsterTemplate.Template(MonsterTypes.Dragon).FloorRange;
+            var floors = Enumerable.Range(0, G.Max_Dungeon_Depth).Where(f => DungeonPopulation.MajorEncounters[f].Count > 0);
+            Assert.Equal(Enumerable.Range(range.Lower, range.Upper - range.Lower + 1), floors);
+            int floor = floors.First();
+            MajorEncounter lair = DungeonPopulation.MajorEncounters[floor].Single();
+            Assert.Equal(MonsterTypes.Dragon, lair.BroadcastActor.Race.MonsterType);
+
+            // From the stairs up, then halfway along the walk to the lair.
+            h.Player.Floor = floor;
+            h.Player.Position = Corner(Here.Rooms.First(r => r.Upstair));
+            var path = new PathFinder(Here.Walkmap).FindPath(h.Player.Position, lair.Lair);
+            Assert.NotEmpty(path);
+            h.Heard();
+            h.Set("broadcastTimer", 0.0);
+            h.Tick();
+            float far = DragonCall(h.Heard());
+            h.Tick();
+            Assert.Equal(-1, DragonCall(h.Heard())); // not again until the timer runs out
+            h.Player.Position = path[path.Count / 2];
+            h.Set("broadcastTimer", 0.0);
+            h.Tick();
+            float near = DragonCall(h.Heard());
+            Assert.True(far >= 0 && near > far, "far " + far + ", near " + near);
         }
 
         [Fact]
