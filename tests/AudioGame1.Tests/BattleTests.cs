@@ -190,6 +190,10 @@ namespace AudioGame1.Tests
             MajorEncounter lair = DungeonPopulation.MajorEncounters[floor][0];
             Actor dragon = lair.BroadcastActor;
 
+            // A dragon one blow from death, slower than the mage.
+            dragon.HP = dragon.MaxHP * dragon.Threshold + 0.5f;
+            hero.Speed = dragon.Speed * 2 + 1;
+
             // One step onto the lair from a cell beside it.
             h.Player.Floor = floor;
             Dungeon d = G.Dungeon[floor];
@@ -201,10 +205,6 @@ namespace AudioGame1.Tests
             h.Call("Walk", step.dir);
             Assert.Contains("You are attacked by a Dragon!", h.Heard());
             Assert.True(h.Encounter.Active);
-
-            // A dragon one blow from death, slower than the mage.
-            dragon.HP = dragon.MaxHP * dragon.Threshold + 0.5f;
-            hero.Speed = dragon.Speed * 2 + 1;
             for (int turn = 0; turn < 20 && h.Encounter.Active; turn++)
             {
                 NextHeroTurn();
@@ -216,7 +216,7 @@ namespace AudioGame1.Tests
             }
             h.Tick();
             string said = h.Heard();
-            Assert.True(dragon.Dead);
+            Assert.True(dragon.Dead, said);
             Assert.Contains("You've defeated the dreaded dragon!", said);
             Assert.Contains("You've unlocked the Crystal Card key item.", said);
             Assert.False(lair.Active || lair.Broadcast);
