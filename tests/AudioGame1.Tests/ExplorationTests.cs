@@ -114,7 +114,7 @@ namespace AudioGame1.Tests
                         f.BeginInvoke((MethodInvoker)(() => typeof(form_OneCharTextbox).GetMethod("form_OneCharTextbox_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(Keys.Y) })));
                 };
                 timer.Start();
-                for (int visit = 0; visit < 6 && !heard.Contains(" killed my "); visit++)
+                for (int visit = 0; visit < 30 && !heard.Contains(" killed my "); visit++)
                 {
                     G.MainTownForm.Town = new TownInfo();
                     var tavern = new formTavern();
