@@ -328,17 +328,17 @@ namespace AudioGame1
             Firestorm.SetNewHpMaximum(700);
             Firestorm.HP = Firestorm.MaxHP;
             Firestorm.SetLevel(3);
-            // The resistance dictionaries are used directly through Add, not through
-            // AddResistance. Adding a key the template already has may throw.
+            // The resistance dictionaries are used directly through Add, except for the effects
+            // the elemental template already resists, which go through AddResistance.
             Firestorm.Resistances.MagicResistances.Add(Magics.Sleep, 1.0F);
             Firestorm.Resistances.MagicResistances.Add(Magics.Polymorph, 1.0F);
             Firestorm.Resistances.MagicResistances.Add(Magics.Paralyze, 1.0F);
             Firestorm.Resistances.MagicResistances.Add(Magics.Petrify, 1.0F);
             Firestorm.Resistances.MagicResistances.Add(Magics.Charm, 1.0F);
-            Firestorm.Resistances.SpellResistances.Add(SpellEffects.Paralyze, 1.0F);
+            Firestorm.Resistances.AddResistance(SpellEffects.Paralyze, 1.0F);
             Firestorm.Resistances.SpellResistances.Add(SpellEffects.Petrify, 1.0F);
-            Firestorm.Resistances.SpellResistances.Add(SpellEffects.Poison, 1.0F);
-            Firestorm.Resistances.SpellResistances.Add(SpellEffects.ZombieRot, 1.0F);
+            Firestorm.Resistances.AddResistance(SpellEffects.Poison, 1.0F);
+            Firestorm.Resistances.AddResistance(SpellEffects.ZombieRot, 1.0F);
             #endregion // Firestorm
             #region Torrent
             Actor Torrent = new Actor();
@@ -357,10 +357,10 @@ namespace AudioGame1
             Torrent.Resistances.MagicResistances.Add(Magics.Paralyze, 1.0F);
             Torrent.Resistances.MagicResistances.Add(Magics.Petrify, 1.0F);
             Torrent.Resistances.MagicResistances.Add(Magics.Charm, 1.0F);
-            Torrent.Resistances.SpellResistances.Add(SpellEffects.Paralyze, 1.0F);
+            Torrent.Resistances.AddResistance(SpellEffects.Paralyze, 1.0F);
             Torrent.Resistances.SpellResistances.Add(SpellEffects.Petrify, 1.0F);
-            Torrent.Resistances.SpellResistances.Add(SpellEffects.Poison, 1.0F);
-            Torrent.Resistances.SpellResistances.Add(SpellEffects.ZombieRot, 1.0F);
+            Torrent.Resistances.AddResistance(SpellEffects.Poison, 1.0F);
+            Torrent.Resistances.AddResistance(SpellEffects.ZombieRot, 1.0F);
             #endregion // Torrent
             #region Tornado
             Actor Tornado = new Actor();
@@ -379,10 +379,10 @@ namespace AudioGame1
             Tornado.Resistances.MagicResistances.Add(Magics.Paralyze, 1.0F);
             Tornado.Resistances.MagicResistances.Add(Magics.Petrify, 1.0F);
             Tornado.Resistances.MagicResistances.Add(Magics.Charm, 1.0F);
-            Tornado.Resistances.SpellResistances.Add(SpellEffects.Paralyze, 1.0F);
+            Tornado.Resistances.AddResistance(SpellEffects.Paralyze, 1.0F);
             Tornado.Resistances.SpellResistances.Add(SpellEffects.Petrify, 1.0F);
-            Tornado.Resistances.SpellResistances.Add(SpellEffects.Poison, 1.0F);
-            Tornado.Resistances.SpellResistances.Add(SpellEffects.ZombieRot, 1.0F);
+            Tornado.Resistances.AddResistance(SpellEffects.Poison, 1.0F);
+            Tornado.Resistances.AddResistance(SpellEffects.ZombieRot, 1.0F);
             #endregion // Tornado
             #region Earthquake
             Actor Earthquake = new Actor();
@@ -401,10 +401,10 @@ namespace AudioGame1
             Earthquake.Resistances.MagicResistances.Add(Magics.Paralyze, 1.0F);
             Earthquake.Resistances.MagicResistances.Add(Magics.Petrify, 1.0F);
             Earthquake.Resistances.MagicResistances.Add(Magics.Charm, 1.0F);
-            Earthquake.Resistances.SpellResistances.Add(SpellEffects.Paralyze, 1.0F);
+            Earthquake.Resistances.AddResistance(SpellEffects.Paralyze, 1.0F);
             Earthquake.Resistances.SpellResistances.Add(SpellEffects.Petrify, 1.0F);
-            Earthquake.Resistances.SpellResistances.Add(SpellEffects.Poison, 1.0F);
-            Earthquake.Resistances.SpellResistances.Add(SpellEffects.ZombieRot, 1.0F);
+            Earthquake.Resistances.AddResistance(SpellEffects.Poison, 1.0F);
+            Earthquake.Resistances.AddResistance(SpellEffects.ZombieRot, 1.0F);
             #endregion // Earthquake
             // Each of the four gets the same EntityName, so the combine ability ties them to one
             // shared entity. Changing the name for only one breaks that link.

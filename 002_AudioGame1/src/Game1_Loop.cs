@@ -397,6 +397,7 @@ namespace AudioGame1
             G.Dungeon[0].Explored[player.Position.X, player.Position.Y] = true;
             lastRoomID = -1;
             encounter = new Encounter();
+            MakeBranchPointsAndFinalBattle();
         }
 
         /// <summary>
@@ -449,7 +450,7 @@ namespace AudioGame1
             G.Rain = G.soundBank.GetCue("Rain");
             G.Rain.SetVariable("Volume", G.RainAmbienceLevel1);
             G.Rain.Play();
-            gameMedia.Play(gameMedia.UpperDungeonBackground);
+            gameMedia.Play(FloorTheme());
             if (G.InTown)
             {
                 EnterTown(G.MainTownForm.Town.TownEntered);
@@ -839,6 +840,126 @@ namespace AudioGame1
         }
 
         /// <summary>
+        /// A few branch points below the town and above the dungeon's last floor, each offering a
+        /// couple of branches with their boss battles; a new dungeon also gets the final battle in
+        /// a room of G.FinalLevel, where the dungeon has that floor.
+        /// </summary>
+        void MakeBranchPointsAndFinalBattle()
+        {
+            if (!worldData.Loaded && G.FinalLevel < G.Max_Dungeon_Depth) PlaceEncounter(G.Dungeon[G.FinalLevel], BranchEncounter.TheGatesOfAlyssandria());
+            var offers = new[]
+            {
+                new[] { BranchOffer(0, "The Goblin Stronghold", DungeonBranchTypes.GoblinStronghold, BranchEncounter.GoblinStronghold(), 10, 10, 30), BranchOffer(0, "The Old Mine-Works", DungeonBranchTypes.OldMineWorks, BranchEncounter.OldMineWorks(), 12, 8, 60) },
+                new[] { BranchOffer(1, "The Ossuary of Alyssandria", DungeonBranchTypes.AlyssandriaOssuary, BranchEncounter.Ossuary(), 10, 10, 20), BranchOffer(1, "The Walls of Nature", DungeonBranchTypes.WallsOfNature, BranchEncounter.TheElements(), 12, 12, 10) },
+                new[] { BranchOffer(2, "Ogmok's Mound", DungeonBranchTypes.OgmoksMound, BranchEncounter.OgmoksMound(), 8, 8, 40), BranchOffer(2, "The Neverkeep", DungeonBranchTypes.Neverkeep, BranchEncounter.TheNeverkeep(), 10, 10, 0) }
+            };
+            // Each point has a span of floors of its own: its Level, then its 2 or 3 branch floors,
+            // which end above the dungeon's last floor so that the boss has a down stair to guard.
+            int span = (G.Max_Dungeon_Depth - 2 - G.MainTownLevel) / offers.Length;
+            dungeonBranches = new List<DungeonBranch>();
+            for (int i = 0; i < offers.Length; i++)
+            {
+                int top = G.MainTownLevel + 1 + i * span;
+                var point = new DungeonBranch { Id = i, LevelRange = new IntRange(top, top + span - 3), DepthRange = new IntRange(2, 4), Branches = offers[i].ToList() };
+                point.Level = point.LevelRange.GetRandom();
+                point.Depth = point.DepthRange.GetRandom();
+                point.BottomLevel = point.Level + point.Depth;
+                dungeonBranches.Add(point);
+            }
+        }
+
+        DungeonBranchDescription BranchOffer(int pointId, string name, DungeonBranchTypes type, EncounterSpecific boss, int sizeX, int sizeY, int straightness)
+        {
+            return new DungeonBranchDescription { BranchID = pointId, Name = name, BranchType = type, BossBattle = boss, DungeonSize = new IntRange(sizeX, sizeY), DungeonRoomSize = new IntRange(2, 3), DungeonNumberOfRoomsPerFloor = new IntRange(3, 6), DungeonHallStraightness = straightness, DungeonHallSparcity = 7, ThemeAsset = "MainTheme", ThemeVolume = 0f };
+        }
+
+        /// <summary>
+        /// The down stair of a branch point's Level first offers the point's branches (Escape
+        /// stays). The branch menu's choice sets the branch on the party while it still stands on
+        /// the Level (arriving there clears it): the floors down to BottomLevel are then made in
+        /// the branch's shape, with its boss guarding the last down stair.
+        /// </summary>
+        bool OfferBranches()
+        {
+            DungeonBranch point = dungeonBranches.FirstOrDefault(b => b.Level == player.Floor);
+            if (point == null) return false;
+            if (point.ChosenBranch == null)
+            {
+                Menu m = NewMenu(MenuType.ChooseBranch, true);
+                m.Name = "The way down divides. Choose a branch";
+                foreach (DungeonBranchDescription b in point.Branches) m.MenuItems.Add(new MenuItem(b.Name, m.MenuItems.Count, b));
+                G.ActiveMenu = m;
+                return true;
+            }
+            if (player.CurrentDungeonBranch == point)
+            {
+                DungeonBranchDescription b = point.ChosenBranch;
+                for (int f = point.Level + 1; f <= point.BottomLevel; f++)
+                {
+                    G.Dungeon[f] = new Dungeon(b.DungeonSize, b.DungeonRoomSize, b.DungeonNumberOfRoomsPerFloor, b.DungeonHallStraightness, b.DungeonHallSparcity, f, true);
+                }
+                PlaceEncounter(G.Dungeon[point.BottomLevel], b.BossBattle);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Puts a boss battle in its room as a lair, with its text and exploit: on the down stair,
+        /// or in any room but the one with the up stair. A mirror encounter fights copies of the
+        /// party's heroes.
+        /// </summary>
+        void PlaceEncounter(Dungeon d, EncounterSpecific e)
+        {
+            Cell cell = e.LocationType == LocationTypes.StairDown ? Dungeon.GetRoomDownStairCell(d) : Dungeon.GetRandomRoomCell(d, false, false);
+            Room room = d.Rooms.First(r => r.ID == cell.RoomID);
+            room.Guardians = e.Special == SpecialEncounters.MirrorEncounter ? MirrorImages() : e.Actors;
+            room.EncounterText = e.EncounterText;
+            room.EncounterExploit = e.EncounterExploit;
+            room.EncounterActive = false;
+        }
+
+        /// <summary>
+        /// The party's mirror image: a copy of each hero with its statistics, a little weaker,
+        /// clumsier and slower.
+        /// </summary>
+        List<Actor> MirrorImages()
+        {
+            var images = new List<Actor>();
+            foreach (Actor hero in player.ActiveHeroes)
+            {
+                Actor image = (Actor)hero.Clone();
+                image.IsClone = true;
+                image.IsPlayerCharacter = false;
+                image.ControlledBy = null;
+                image.FirstName = hero.Name.Trim() + "'s reflection";
+                image.LastName = "";
+                image.Strength *= .9f;
+                image.Coordination *= .9f;
+                image.Speed *= .9f;
+                images.Add(image);
+            }
+            return images;
+        }
+
+        /// <summary>
+        /// The party is in a branch on the floors below its point's Level down to BottomLevel,
+        /// and hears the branch's theme there.
+        /// </summary>
+        void EnterBranchOfFloor()
+        {
+            player.CurrentDungeonBranch = dungeonBranches.FirstOrDefault(b => b.ChosenBranch != null && player.Floor > b.Level && player.Floor <= b.BottomLevel);
+            gameMedia.FadeOutAndGoto(FloorTheme(), G.Fade_Standard);
+        }
+
+        GameMusic FloorTheme()
+        {
+            if (player.CurrentDungeonBranch == null) return gameMedia.UpperDungeonBackground;
+            DungeonBranchDescription b = player.CurrentDungeonBranch.ChosenBranch;
+            if (b.BranchTheme == null) b.BranchTheme = new GameMusic(content.Load<Song>(b.ThemeAsset), b.ThemeVolume);
+            return b.BranchTheme;
+        }
+
+        /// <summary>
         /// Down one floor; the town lies between the floor above G.MainTownLevel and that floor.
         /// </summary>
         void GoDown()
@@ -853,6 +974,7 @@ namespace AudioGame1
                 EnterTown(TownEnterState.FromAbove);
                 return;
             }
+            if (OfferBranches()) return;
             G.soundBank.PlayCue("chaindoorclose");
             player.Floor += 1;
             player.Descend(G.Dungeon[player.Floor]);
@@ -883,6 +1005,7 @@ namespace AudioGame1
             G.Dungeon[player.Floor].Explored[player.Position.X, player.Position.Y] = true;
             player.StepsSinceLastEncounter = 0;
             lastRoomID = -1;
+            EnterBranchOfFloor();
             G.Rain.SetVariable("Volume", player.Floor == 0 ? G.RainAmbienceLevel1 : G.RainAmbienceLevel2);
             DescribeLocation(true);
         }
@@ -947,6 +1070,7 @@ namespace AudioGame1
             EncounterTypes type = EncounterTypes.Lair;
             if (player.Quests.Any(q => q.RoomID == room.ID && q.Floor == player.Floor)) type = EncounterTypes.Quest;
             else if (room.Friendlies != null && room.Friendlies.Count > 0) type = EncounterTypes.Rescue;
+            else if (player.Floor == G.FinalLevel) type = EncounterTypes.FinalBattle;
             if (!string.IsNullOrEmpty(room.EncounterText)) G.Speak(room.EncounterText);
             room.EncounterActive = true;
             StartEncounter(type, room, room.Guardians.Where(a => !a.Dead).ToList());
@@ -1001,7 +1125,7 @@ namespace AudioGame1
                 return;
             }
             foreach (Actor h in player.Hero) h.ResetBattle();
-            gameMedia.FadeOutAndGoto(gameMedia.UpperDungeonBackground, G.Fade_Standard);
+            gameMedia.FadeOutAndGoto(FloorTheme(), G.Fade_Standard);
             DescribeLocation(false);
         }
 

@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Xunit;
+
+namespace AudioGame1.Tests
+{
+    /// <summary>
+    /// The dungeon's branches, chosen on a branch point's down stair, and the final battle.
+    /// </summary>
+    [Collection("Game")]
+    public class BranchTests
+    {
+        readonly GameHarness h;
+        public BranchTests(GameHarness harness) { h = harness; }
+
+        bool HeroMenu() { return G.ActiveMenu.Type == MenuType.Battle && !G.ActiveMenu.Wait && G.ActiveMenu.MenuItems.Count > 1; }
+
+        static Point Corner(Room r) { return new Point(r.X * 2 + 1, r.Y * 2 + 1); }
+
+        [Fact]
+        public void ABranchPointsDownStairOffersItsBranchesAndLeadsIntoTheChosenOne()
+        {
+            G.InTown = false;
+            h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+            DungeonBranch point = h.Get<List<DungeonBranch>>("dungeonBranches")[0];
+            h.Player.Floor = point.Level;
+            h.Player.Position = Corner(G.Dungeon[point.Level].Rooms.First(r => r.Downstair));
+            h.Heard();
+            h.Call("TakeStairs", true);
+            Assert.Equal(MenuType.ChooseBranch, G.ActiveMenu.Type);
+            Assert.Equal(point.Level, h.Player.Floor);
+            h.Tick();
+            Assert.Contains("Choose a branch. " + point.Branches[0].Name, h.Heard());
+
+            DungeonBranchDescription chosen = point.Branches[1];
+            h.ChooseElement(e => e == chosen);
+            Assert.Equal(point.Level + 1, h.Player.Floor);
+            Assert.Same(point, h.Player.CurrentDungeonBranch);
+            Assert.Same(chosen, point.ChosenBranch);
+            Assert.Equal(chosen.DungeonSize.Lower, G.Dungeon[point.Level + 1].MaxSizeX);
+            Assert.Contains("[song] " + chosen.ThemeAsset, h.Heard());
+            Room lair = G.Dungeon[point.BottomLevel].Rooms.First(r => r.Downstair);
+            Assert.Equal(chosen.BossBattle.EncounterText, lair.EncounterText);
+            Assert.Same(chosen.BossBattle.Actors, lair.Guardians);
+
+            // Saved in the branch, the party comes back into it after going up and out of it.
+            h.Call("OptionsMenu");
+            h.Choose(0);
+            h.Call("GoUp");
+            Assert.Null(h.Player.CurrentDungeonBranch);
+            h.Call("OptionsMenu");
+            h.Choose(1);
+            Assert.Contains("Game loaded.", h.Heard());
+            Assert.Equal(point.Level + 1, h.Player.Floor);
+            Assert.Same(h.Get<List<DungeonBranch>>("dungeonBranches")[0], h.Player.CurrentDungeonBranch);
+            Assert.Equal(chosen.Name, h.Player.CurrentDungeonBranch.ChosenBranch.Name);
+        }
+
+        [Fact]
+        public void WinningTheFinalBattleAtTheGatesRunsTheEnding()
+        {
+            // The full version's dungeon, as registering makes it, reaches G.FinalLevel. As in a
+            // session that registers before its first game, the floors' item cache (sized on
+            // first use) has a list for each floor.
+            int depth = G.Max_Dungeon_Depth;
+            G.Max_Dungeon_Depth = G.Full_Final + 1;
+            G.Dungeon = new Dungeon[G.Max_Dungeon_Depth];
+            PropertyInfo cache = typeof(Game1).Assembly.GetType("AudioGame1.DungeonCache").GetProperty("Cache");
+            object lists = cache.GetValue(null);
+            cache.SetValue(null, Enumerable.Range(0, G.Max_Dungeon_Depth).Select(i => new List<Item>()).ToArray());
+            try
+            {
+                h.Set("worldData", new WorldData()); // a new dungeon, as making a character starts one
+                Actor hero = h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+                Dungeon d = G.Dungeon[G.FinalLevel];
+                Room gates = d.Rooms.Single(r => r.Guardians.Count > 0);
+                h.Player.Floor = G.FinalLevel;
+                h.Player.Position = Corner(gates);
+                hero.Speed = gates.Guardians.Max(f => f.Speed) * 2 + 1; // the hero acts first
+                h.Heard();
+                Assert.True((bool)h.Call("CheckRoomEncounter", d));
+                Assert.Equal(EncounterTypes.FinalBattle, h.Encounter.Type);
+                Assert.Contains(gates.EncounterText, h.Heard());
+
+                // The foes fall during the hero's turn; the hero's action then ends the battle.
+                for (int i = 0; i < 200 && !HeroMenu(); i++) h.Tick();
+                foreach (Actor foe in h.Encounter.Foes) foe.Dead = true;
+                h.Choose(1);
+                h.Tick();
+                string said = h.Heard();
+                Assert.Contains("The lich floats softly to the ground", said);
+                Assert.Contains("Your adventure has ended.", said);
+                Assert.Contains("Escaped the dungeon!", h.Player.Exploits);
+                Assert.Equal(MenuType.ViewScore, G.ActiveMenu.Type);
+            }
+            finally
+            {
+                G.Max_Dungeon_Depth = depth;
+                G.Dungeon = new Dungeon[depth];
+                cache.SetValue(null, lists);
+            }
+        }
+    }
+}
