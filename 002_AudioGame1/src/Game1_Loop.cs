@@ -931,6 +931,7 @@ namespace AudioGame1
                 image.IsClone = true;
                 image.IsPlayerCharacter = false;
                 image.ControlledBy = null;
+                image.AI.TargetNPC = false;
                 image.FirstName = hero.Name.Trim() + "'s reflection";
                 image.LastName = "";
                 image.Strength *= .9f;

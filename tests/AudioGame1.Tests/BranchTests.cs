@@ -23,8 +23,9 @@ namespace AudioGame1.Tests
         public void ABranchPointsDownStairOffersItsBranchesAndLeadsIntoTheChosenOne()
         {
             G.InTown = false;
-            h.NewGame(MonsterTypes.Human, Jobs.Fighter);
-            DungeonBranch point = h.Get<List<DungeonBranch>>("dungeonBranches")[0];
+            Actor hero = h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+            // The point that offers the branch whose boss is the party's mirror image.
+            DungeonBranch point = h.Get<List<DungeonBranch>>("dungeonBranches").First(p => p.Branches.Any(b => b.BossBattle.Special == SpecialEncounters.MirrorEncounter));
             h.Player.Floor = point.Level;
             h.Player.Position = Corner(G.Dungeon[point.Level].Rooms.First(r => r.Downstair));
             h.Heard();
@@ -34,16 +35,13 @@ namespace AudioGame1.Tests
             h.Tick();
             Assert.Contains("Choose a branch. " + point.Branches[0].Name, h.Heard());
 
-            DungeonBranchDescription chosen = point.Branches[1];
+            DungeonBranchDescription chosen = point.Branches.First(b => b.BossBattle.Special == SpecialEncounters.MirrorEncounter);
             h.ChooseElement(e => e == chosen);
             Assert.Equal(point.Level + 1, h.Player.Floor);
             Assert.Same(point, h.Player.CurrentDungeonBranch);
             Assert.Same(chosen, point.ChosenBranch);
             Assert.Equal(chosen.DungeonSize.Lower, G.Dungeon[point.Level + 1].MaxSizeX);
             Assert.Contains("[song] " + chosen.ThemeAsset, h.Heard());
-            Room lair = G.Dungeon[point.BottomLevel].Rooms.First(r => r.Downstair);
-            Assert.Equal(chosen.BossBattle.EncounterText, lair.EncounterText);
-            Assert.Same(chosen.BossBattle.Actors, lair.Guardians);
 
             // Saved in the branch, the party comes back into it after going up and out of it.
             h.Call("OptionsMenu");
@@ -54,8 +52,22 @@ namespace AudioGame1.Tests
             h.Choose(1);
             Assert.Contains("Game loaded.", h.Heard());
             Assert.Equal(point.Level + 1, h.Player.Floor);
-            Assert.Same(h.Get<List<DungeonBranch>>("dungeonBranches")[0], h.Player.CurrentDungeonBranch);
+            Assert.Same(h.Get<List<DungeonBranch>>("dungeonBranches").Single(p => p.Id == point.Id), h.Player.CurrentDungeonBranch);
             Assert.Equal(chosen.Name, h.Player.CurrentDungeonBranch.ChosenBranch.Name);
+
+            // The boss guards the bottom floor's down stair: here the party's mirror image, which
+            // fights the party.
+            Room lair = G.Dungeon[point.BottomLevel].Rooms.First(r => r.Downstair);
+            h.Player.Floor = point.BottomLevel;
+            h.Player.Position = Corner(lair);
+            h.Heard();
+            Assert.True((bool)h.Call("CheckRoomEncounter", G.Dungeon[point.BottomLevel]));
+            Assert.Contains(chosen.BossBattle.EncounterText, h.Heard());
+            Actor image = Assert.Single(h.Encounter.Foes);
+            Assert.Equal(hero.Name + "'s reflection", image.Name);
+            Assert.Same(h.Encounter.Heroes, h.Encounter.GetMyEnemyList(image));
+            h.Encounter.Active = false;
+            h.Tick();
         }
 
         [Fact]
