@@ -933,6 +933,20 @@ namespace AudioGame1
                 for (int f = point.Level + 1; f <= point.BottomLevel; f++)
                 {
                     G.Dungeon[f] = new Dungeon(b.DungeonSize, b.DungeonRoomSize, b.DungeonNumberOfRoomsPerFloor, b.DungeonHallStraightness, b.DungeonHallSparcity, f, true);
+                    // A lair on the floor that was there moves to a free cell of the new one.
+                    foreach (MajorEncounter major in DungeonPopulation.MajorEncounters[f])
+                    {
+                        Cell free = Dungeon.GetRandomFreeCell(G.Dungeon[f], false);
+                        major.Lair = new Point(free.X, free.Y);
+                    }
+                    // So do the foes of a quest taken for this floor.
+                    foreach (Quest q in player.Quests.Where(q => q.Floor == f && !q.Completed))
+                    {
+                        Room room = G.Dungeon[f].Rooms.First(r => r.Guardians.Count == 0 && !r.Downstair && !r.Upstair);
+                        room.Guardians = q.Foes;
+                        room.EncounterText = "You've found " + q.Foes[0].Named.The() + q.Foes[0].Name + ". A quest objective!";
+                        q.RoomID = room.ID;
+                    }
                 }
                 PlaceEncounter(G.Dungeon[point.BottomLevel], b.BossBattle);
             }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
@@ -48,6 +50,8 @@ namespace AudioGame1.Tests
             h.Choose(0);
             h.Call("GoUp");
             Assert.Null(h.Player.CurrentDungeonBranch);
+            // The autosave made on the way up is newer, and loading would ask which to load.
+            File.Delete(Path.Combine(Environment.GetEnvironmentVariable("XNA_STORAGE_ROOT"), "EntombedSaves", "AutoSave.sav"));
             h.Call("OptionsMenu");
             h.Choose(1);
             Assert.Contains("Game loaded.", h.Heard());
