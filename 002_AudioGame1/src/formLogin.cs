@@ -314,7 +314,9 @@ namespace AudioGame1
                 {
                     G.SpeakNoAsync("Unfortunately, I couldn't find a valid payment with that information either. Not to worry though. Please contact Pinecrest Studio at www.pinecrest-studio.example for assistance. Thank you. This will now close.");
                 }catch { }
-                this.Close();
+                // The transaction ID box is still the modal window here, so the close is posted
+                // to take effect once it has closed.
+                this.BeginInvoke((MethodInvoker)this.Close);
             }
             else
             {

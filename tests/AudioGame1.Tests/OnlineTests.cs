@@ -53,14 +53,17 @@ namespace AudioGame1.Tests
         public void AnAccountMadeInTheGameLogsInAndItsRegistrationIsRefused()
         {
             formLogIn login = null;
-            var create = new formCreateNewAccount();
-            Fill(create, "textBoxNickname", "AnnT", "textBoxFirstName", "Ann", "textBoxLastName", "Tester",
-                "textBoxEmail", "ann@example.org", "textBoxPassword", "secret", "textBoxVerifyPassword", "secret");
-            Submit(create, "buttonCreate_Click",
+            h.Call("MainMenu");
+            Submit(() => h.Choose(6),
+                Answer<formLogInOrCreate>(f => Press(f, "buttonCreate_Click")),
+                Answer<formCreateNewAccount>(f =>
+                {
+                    Fill(f, "textBoxNickname", "AnnT", "textBoxFirstName", "Ann", "textBoxLastName", "Tester",
+                        "textBoxEmail", "ann@example.org", "textBoxPassword", "secret", "textBoxVerifyPassword", "secret");
+                    Press(f, "buttonCreate_Click");
+                }),
                 // The login window the game opens after the account is made.
-                // Under Mono the login window ignores the close asked for while its transaction
-                // dialog is still up, so the player leaves it with Escape; here it is closed.
-                Answer<formLogIn>(f => { login = f; Fill(f, "textBoxNickname", "AnnT", "textBoxPassword", "secret"); Press(f, "buttonLogIn_Click"); if (f.Visible) f.Close(); }),
+                Answer<formLogIn>(f => { login = f; Fill(f, "textBoxNickname", "AnnT", "textBoxPassword", "secret"); Press(f, "buttonLogIn_Click"); }),
                 // "Open a browser to the payment page?" No, a purchase was made.
                 Answer<formYesNo>(f => Press(f, "formYesNo_KeyDown", new KeyEventArgs(Keys.N))),
                 // The transaction ID, typed and accepted with Enter.
@@ -73,6 +76,10 @@ namespace AudioGame1.Tests
             Assert.Contains("I couldn't find a valid payment with that information either.", heard);
             Assert.DoesNotContain("Full version enabled", heard);
             Assert.Empty(G.GameData.LocalUsers);
+            // Every account window has closed, and the player is back at the main menu with its keys.
+            Assert.Empty(Application.OpenForms.Cast<Form>().Where(f => f.Visible));
+            Assert.Equal(MenuType.Main, G.ActiveMenu.Type);
+            Assert.False(G.InputDisabled);
         }
 
         [Fact]
@@ -205,6 +212,12 @@ namespace AudioGame1.Tests
         /// </summary>
         static void Submit(Form form, string handler, params KeyValuePair<Type, System.Action<Form>>[] answers)
         {
+            Submit(() => Press(form, handler), answers);
+        }
+
+        /// <summary>As above, for a step that opens the first dialog itself.</summary>
+        static void Submit(System.Action step, params KeyValuePair<Type, System.Action<Form>>[] answers)
+        {
             var seen = new HashSet<Form>();
             var answered = new Dictionary<Form, DateTime>();
             var faults = new List<string>();
@@ -233,7 +246,7 @@ namespace AudioGame1.Tests
                 }
             };
             timer.Start();
-            try { Press(form, handler); }
+            try { step(); }
             finally { timer.Dispose(); }
             Assert.Empty(faults);
         }
