@@ -274,7 +274,7 @@ namespace AudioGame1
 
         private void RefreshInventoryDataGrid()
         {
-            this.dataGridInventory.DataSource = "";
+            this.dataGridInventory.DataSource = null;
             this.dataGridInventory.DataSource = Inventory.PlayerInventory(Player.GetPlayer()).Items.Where(it => !it.IsPhantom && !it.Stackable && it.UseSkill != 0 && !it.NotSellable && it.Worth > 9 && !it.InUse).Select(it => new { Name = it.Name + " - " + (Math.Round(it.Worth * 3)) + " trade coins.", Value = Math.Round(it.Worth * 3), ID = it.ID }).ToList();
             if (dataGridInventory.Rows.Count > 0)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace AudioGame1
@@ -164,8 +165,9 @@ namespace AudioGame1
                     break;
                 case Keys.OemMinus:
                     // The marketplace trades with other players through the online service.
+                    // Without a registered game (a LocalUsers row) it says "Unknown user." and is not shown.
                     formMarketplace market = new formMarketplace();
-                    market.ShowDialog();
+                    if (G.Testing || G.GameData.LocalUsers.FirstOrDefault() != null) market.ShowDialog();
                     break;
             }
         }

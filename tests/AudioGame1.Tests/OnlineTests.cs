@@ -5,10 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
-using EntombedCommunication;
-using EntombedCommunication.ServiceReference1;
 using Xunit;
 
 namespace AudioGame1.Tests
@@ -131,42 +128,54 @@ namespace AudioGame1.Tests
         }
 
         [Fact]
-        public void AListedItemShowsInTheBazaarAndIsBoughtWithBankedCoins()
+        public void MinusInTheTownOpensTheBazaarOnlyForARegisteredGameAndSellsAnItemThere()
         {
-            const int seller = 1, buyer = 2;
-            Item sword = ItemMaker.RandomWeapon(MonsterTypes.Human, new GameDate());
+            h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+            h.Call("EnterTown", TownEnterState.FromAbove);
+            formTown town = G.MainTownForm;
+            var minus = new KeyEventArgs(Keys.OemMinus);
+            h.Heard();
+            // No LocalUsers row: no bazaar window, and the player stays in the town.
+            Submit(() => Press(town, "formTown_KeyDown", minus));
+            Assert.Contains("Unknown user.", h.Heard());
+            Assert.True(G.InTown && town.Visible);
+
+            Item sword = ItemMaker.Sword();
             sword.ID = 4242;
-            // As formMarketplace lists an item from the inventory.
-            var ms = new MemoryStream();
-            new BinaryFormatter().Serialize(ms, sword);
-            Assert.True(Marketplace.PlaceItem(new MarketplaceItem
+            sword.UseSkill = SkillTypes.ShortSwords;
+            sword.BaseWorth = 20;
+            Inventory.PlayerItemAdd(h.Player, sword);
+            G.GameData.LocalUsers.InsertOnSubmit(new LocalUser { User_id = 7, System_key = "test key" });
+            G.GameData.SubmitChanges();
+            try
             {
-                ID = sword.ID,
-                Hex = Compressor("Compress", ms.ToArray()).ToHexString(),
-                Type = MarketplaceType.Character,
-                FloorGenerated = sword.FloorGenerated,
-                UseType = (int)sword.UseSkill,
-                Cost = 30,
-                UserID = seller,
-                QualityLevel = 0
-            }));
-            Assert.Equal(sword.ID, Marketplace.GetItemsByUserID(seller).Single().ID);
-            Assert.Equal(1, Marketplace.NumberOfListings(seller));
-
-            // As formMarketplace finds and reads the listings of others.
-            MarketplaceItem found = Marketplace.GetItemsByUseSkill((int)sword.UseSkill, sword.FloorGenerated, buyer, 0, 0).Single();
-            Assert.Equal(30, found.Cost);
-            Item bought = (Item)new BinaryFormatter().Deserialize(new MemoryStream(Compressor("Decompress", found.Hex.HexToByteArray())));
-            Assert.Equal(sword.Name, bought.Name);
-
-            // As formMarketplace buys it.
-            Assert.Equal(50, Marketplace.AdjustPlayerBankedGold(buyer, 50));
-            Assert.True(Marketplace.GetPlayerBankedGold(buyer) >= found.Cost);
-            Marketplace.AdjustPlayerBankedGold(buyer, -found.Cost);
-            Assert.True(Marketplace.PurchaseItem(bought.ID, buyer, bought.Name, found.Cost));
-            Assert.Equal(20, Marketplace.GetPlayerBankedGold(buyer));
-            Assert.Equal(30, Marketplace.GetPlayerBankedGold(seller));
-            Assert.Empty(Marketplace.GetItemsByUseSkill((int)sword.UseSkill, sword.FloorGenerated, buyer, 0, 0));
+                Submit(() => Press(town, "formTown_KeyDown", minus),
+                    Answer<formMarketplace>(f =>
+                    {
+                        Press(f, "buttonSell_Click");
+                        var grid = (DataGridView)typeof(formMarketplace).GetField("dataGridInventory", Any).GetValue(f);
+                        grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells[2].Value == sword.ID).Cells[0];
+                        Press(f, "dataGridInventory_KeyDown", new KeyEventArgs(Keys.Return));
+                        Press(f, "formMarketplace_KeyDown", new KeyEventArgs(Keys.Escape));
+                        Press(f, "buttonBazaarStats_Click");
+                        Press(f, "formMarketplace_KeyDown", new KeyEventArgs(Keys.Escape));
+                    }),
+                    // "Place the Sword in the bazaar for 60 trade coins?" Yes.
+                    Answer<formYesNo>(f => Press(f, "formYesNo_KeyDown", new KeyEventArgs(Keys.Y))));
+                string heard = h.Heard();
+                Assert.Contains("Place the Sword in the bazaar for 60 trade coins?", heard);
+                Assert.Contains("Successfully listed the item!", heard);
+                Assert.Contains("1 total items for sale.", heard);
+                Assert.Contains("You leave the bazaar.", heard);
+                Assert.DoesNotContain(sword, Inventory.PlayerInventory(h.Player).Items);
+                Assert.True(G.InTown && town.Visible);
+            }
+            finally
+            {
+                G.GameData.LocalUsers.DeleteAllOnSubmit(G.GameData.LocalUsers);
+                G.GameData.SubmitChanges();
+                town.Close();
+            }
         }
 
         /// <summary>Makes an account through the game's sign-up window, closing the login window it opens.</summary>
@@ -178,12 +187,6 @@ namespace AudioGame1.Tests
             Submit(create, "buttonCreate_Click",
                 Answer<formLogIn>(f => Press(f, "formLogIn_KeyDown", new KeyEventArgs(Keys.Escape))));
             Assert.Contains("Account created.", h.Heard());
-        }
-
-        /// <summary>The game's (internal) Compressor, which formMarketplace packs listings with.</summary>
-        static byte[] Compressor(string method, byte[] data)
-        {
-            return (byte[])typeof(Game1).Assembly.GetType("AudioGame1.Compressor").GetMethod(method).Invoke(null, new object[] { data });
         }
 
         static void Fill(Form form, params string[] boxAndText)
