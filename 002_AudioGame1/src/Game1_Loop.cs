@@ -491,6 +491,24 @@ namespace AudioGame1
             var score = new HighScore { Leader = player.Hero[0].Name + "'s party", Score = player.Score, ScoreDetails = details };
             highScoreList.Add(score);
             highScoreList.Save();
+            // A registered game (a LocalUsers row) also sends the score to the online scores, in
+            // the fields that the main menu's "getscores" reads back.
+            var localUser = G.GameData.LocalUsers.FirstOrDefault();
+            if (localUser != null)
+            {
+                try
+                {
+                    var data = new System.Collections.Specialized.NameValueCollection();
+                    data.Add("type", "addscore");
+                    data.Add("userid", localUser.User_id.ToString());
+                    data.Add("leader", player.Hero[0].Name);
+                    data.Add("party", "party");
+                    data.Add("score", player.Score.ToString());
+                    data.Add("details", details);
+                    new System.Net.WebClient().UploadValues(G.Communicator, data);
+                }
+                catch { }
+            }
             G.Speak(new SpeakAttributes() { Text = "Your adventure has ended. Your score is |0|.", Item0 = player.Score.ToString() });
             Menu m = new Menu();
             m.Type = MenuType.ViewScore;

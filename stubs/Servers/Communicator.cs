@@ -1,7 +1,7 @@
 // Stand-in for the game's servers, written for this game: the account communicator that
 // G.Communicator names. The game posts forms to it (WebClient.UploadValues) with a "type" field,
-// and reads the reply as key=value pairs joined by '&' (Extensions.GetResponseDictionary).
-// Registration and payment checks always refuse.
+// and reads the reply as key=value pairs joined by '&' (Extensions.GetResponseDictionary), or, for
+// "getscores", as the score list. Registration and payment checks always refuse.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -92,8 +92,8 @@ namespace EntombedServers
                 case "login": reply = LogIn(form); break;
                 case "changepassword": reply = ChangePassword(form); break;
                 case "resetpassword": reply = ResetPassword(form); break;
-                // The game sends no scores, so the stand-in holds none; this is its "no scores".
-                case "getscores": reply = "scores=failure"; break;
+                case "addscore": reply = AddScore(form); break;
+                case "getscores": reply = Scores(); break;
                 // No registration key is ever on file, no key is counted, and no payment or
                 // transaction is ever found: registration always fails.
                 case "checkcpukey": reply = "result=failure"; break;
@@ -132,6 +132,41 @@ namespace EntombedServers
             string newPassword = Field(form, "newpassword");
             if (newPassword == "") return "result=failure";
             return data.ChangePassword(Field(form, "login").Trim(), Field(form, "password"), newPassword) ? "result=success" : "result=failure";
+        }
+
+        /// <summary>
+        /// Keeps the score a registered game sends at the end of an adventure.
+        /// </summary>
+        private string AddScore(Dictionary<string, string> form)
+        {
+            long points;
+            if (Field(form, "leader") == "" || !long.TryParse(Field(form, "score"), out points)) return "result=failure";
+            data.AddScore(new ServerData.Score
+            {
+                UserID = IntField(form, "userid"),
+                Leader = Field(form, "leader"),
+                Party = Field(form, "party"),
+                Points = points,
+                Details = Field(form, "details")
+            });
+            return "result=success";
+        }
+
+        /// <summary>
+        /// The scores, highest first, as the game reads them: "scores=" and then, for each, "|"
+        /// and the fields user ID, leader, party, score and details joined by "!" (which, like "|",
+        /// is taken out of the text). "scores=failure" when there are none.
+        /// </summary>
+        private string Scores()
+        {
+            ServerData.Score[] scores = data.Scores();
+            if (scores.Length == 0) return "scores=failure";
+            return "scores=" + string.Concat(scores.Select(s => "|" + string.Join("!", s.UserID.ToString(), Clean(s.Leader), Clean(s.Party), s.Points.ToString(), Clean(s.Details))));
+        }
+
+        private static string Clean(string text)
+        {
+            return text.Replace('!', '.').Replace('|', ' ');
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ using EntombedCommunication.ServiceReference1;
 namespace EntombedServers
 {
     /// <summary>
-    /// Accounts, bazaar listings, banked trade coins and players' messages. Every member locks
+    /// Accounts, online scores, bazaar listings, banked trade coins and players' messages. Every member locks
     /// the whole store, so the communicator and the marketplace service can use it at once.
     /// </summary>
     public class ServerData
@@ -30,6 +30,7 @@ namespace EntombedServers
         private readonly List<MarketplaceItem> listings = new List<MarketplaceItem>();
         private readonly Dictionary<int, long> bankedGold = new Dictionary<int, long>();
         private readonly Dictionary<int, List<string>> messages = new Dictionary<int, List<string>>();
+        private readonly List<Score> scores = new List<Score>();
         private int nextUserID = 1;
 
         #region accounts
@@ -114,6 +115,37 @@ namespace EntombedServers
             lock (sync)
             {
                 account.Password = password;
+            }
+        }
+
+        #endregion
+
+        #region scores
+
+        /// <summary>One ended adventure as the game sends it: the two parts of the leader's name, the score and the details.</summary>
+        public class Score
+        {
+            public int UserID;
+            public string Leader;
+            public string Party;
+            public long Points;
+            public string Details;
+        }
+
+        public void AddScore(Score score)
+        {
+            lock (sync)
+            {
+                scores.Add(score);
+            }
+        }
+
+        /// <summary>The scores sent so far, highest first.</summary>
+        public Score[] Scores()
+        {
+            lock (sync)
+            {
+                return scores.OrderByDescending(s => s.Points).ToArray();
             }
         }
 

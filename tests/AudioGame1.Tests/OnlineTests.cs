@@ -117,7 +117,7 @@ namespace AudioGame1.Tests
         }
 
         [Fact]
-        public void TheMainMenusOnlineScoresAskTheServer()
+        public void TheMainMenusOnlineScoresListTheAdventuresOfARegisteredGame()
         {
             h.Call("MainMenu");
             h.Choose(7);
@@ -125,6 +125,34 @@ namespace AudioGame1.Tests
             Assert.Contains("There are no scores currently! Grab first place!", heard);
             Assert.DoesNotContain("Unable to retrieve scores", heard);
             Assert.Equal(MenuType.Main, G.ActiveMenu.Type);
+
+            // An unregistered game's adventure is not sent; a registered one's is.
+            QuitAndBeScored();
+            h.Choose(7);
+            Assert.Contains("There are no scores currently!", h.Heard());
+            G.GameData.LocalUsers.InsertOnSubmit(new LocalUser { User_id = 7, System_key = "test key" });
+            G.GameData.SubmitChanges();
+            try { QuitAndBeScored(); }
+            finally
+            {
+                G.GameData.LocalUsers.DeleteAllOnSubmit(G.GameData.LocalUsers);
+                G.GameData.SubmitChanges();
+            }
+            h.Choose(7);
+            Assert.Equal(MenuType.BrowseHighScores, G.ActiveMenu.Type);
+            Assert.Equal("1st: Ann Tester's party", G.ActiveMenu.MenuItems.Single().Name);
+            h.Choose(0);
+            Assert.Contains("Ann Tester was a Human Fighter", h.Heard());
+        }
+
+        /// <summary>A new game, ended at once with "quit and be scored", then back to the main menu.</summary>
+        void QuitAndBeScored()
+        {
+            h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+            h.Call("OptionsMenu");
+            h.Choose(3);
+            Assert.Contains("Your adventure has ended.", h.Heard());
+            h.Choose(1);
         }
 
         [Fact]
