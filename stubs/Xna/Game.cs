@@ -123,9 +123,10 @@ namespace Microsoft.Xna.Framework
                 gameTotal += step;
                 lastTick = now;
                 GameTime time = new GameTime(gameTotal, step) { TotalRealTime = now, ElapsedRealTime = real };
-                // When a dialog has closed, the game window takes the keyboard back, as Windows
-                // gives the focus back to the window below.
-                if (!form.ContainsFocus && Application.OpenForms.Count == 1) { form.Activate(); form.Focus(); }
+                // When a dialog has closed, the window below it (the game window, or the window the
+                // dialog was opened from) takes the keyboard back, as Windows gives the focus back to it.
+                Form below = Application.OpenForms[Application.OpenForms.Count - 1];
+                if (!below.ContainsFocus) { below.Activate(); below.Focus(); }
                 Keyboard.NextFrame();
                 Update(time);
                 if (!exiting) Draw(time);
