@@ -5,10 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
-using EntombedCommunication;
-using EntombedCommunication.ServiceReference1;
 using Xunit;
 
 namespace AudioGame1.Tests
@@ -53,14 +50,17 @@ namespace AudioGame1.Tests
         public void AnAccountMadeInTheGameLogsInAndItsRegistrationIsRefused()
         {
             formLogIn login = null;
-            var create = new formCreateNewAccount();
-            Fill(create, "textBoxNickname", "AnnT", "textBoxFirstName", "Ann", "textBoxLastName", "Tester",
-                "textBoxEmail", "ann@example.org", "textBoxPassword", "secret", "textBoxVerifyPassword", "secret");
-            Submit(create, "buttonCreate_Click",
+            h.Call("MainMenu");
+            Submit(() => h.Choose(6),
+                Answer<formLogInOrCreate>(f => Press(f, "buttonCreate_Click")),
+                Answer<formCreateNewAccount>(f =>
+                {
+                    Fill(f, "textBoxNickname", "AnnT", "textBoxFirstName", "Ann", "textBoxLastName", "Tester",
+                        "textBoxEmail", "ann@example.org", "textBoxPassword", "secret", "textBoxVerifyPassword", "secret");
+                    Press(f, "buttonCreate_Click");
+                }),
                 // The login window the game opens after the account is made.
-                // Under Mono the login window ignores the close asked for while its transaction
-                // dialog is still up, so the player leaves it with Escape; here it is closed.
-                Answer<formLogIn>(f => { login = f; Fill(f, "textBoxNickname", "AnnT", "textBoxPassword", "secret"); Press(f, "buttonLogIn_Click"); if (f.Visible) f.Close(); }),
+                Answer<formLogIn>(f => { login = f; Fill(f, "textBoxNickname", "AnnT", "textBoxPassword", "secret"); Press(f, "buttonLogIn_Click"); }),
                 // "Open a browser to the payment page?" No, a purchase was made.
                 Answer<formYesNo>(f => Press(f, "formYesNo_KeyDown", new KeyEventArgs(Keys.N))),
                 // The transaction ID, typed and accepted with Enter.
@@ -73,6 +73,10 @@ namespace AudioGame1.Tests
             Assert.Contains("I couldn't find a valid payment with that information either.", heard);
             Assert.DoesNotContain("Full version enabled", heard);
             Assert.Empty(G.GameData.LocalUsers);
+            // Every account window has closed, and the player is back at the main menu with its keys.
+            Assert.Empty(Application.OpenForms.Cast<Form>().Where(f => f.Visible));
+            Assert.Equal(MenuType.Main, G.ActiveMenu.Type);
+            Assert.False(G.InputDisabled);
         }
 
         [Fact]
@@ -113,7 +117,7 @@ namespace AudioGame1.Tests
         }
 
         [Fact]
-        public void TheMainMenusOnlineScoresAskTheServer()
+        public void TheMainMenusOnlineScoresListTheAdventuresOfARegisteredGame()
         {
             h.Call("MainMenu");
             h.Choose(7);
@@ -121,45 +125,85 @@ namespace AudioGame1.Tests
             Assert.Contains("There are no scores currently! Grab first place!", heard);
             Assert.DoesNotContain("Unable to retrieve scores", heard);
             Assert.Equal(MenuType.Main, G.ActiveMenu.Type);
+
+            // An unregistered game's adventure is not sent; a registered one's is.
+            QuitAndBeScored();
+            h.Choose(7);
+            Assert.Contains("There are no scores currently!", h.Heard());
+            G.GameData.LocalUsers.InsertOnSubmit(new LocalUser { User_id = 7, System_key = "test key" });
+            G.GameData.SubmitChanges();
+            try { QuitAndBeScored(); }
+            finally
+            {
+                G.GameData.LocalUsers.DeleteAllOnSubmit(G.GameData.LocalUsers);
+                G.GameData.SubmitChanges();
+            }
+            h.Choose(7);
+            Assert.Equal(MenuType.BrowseHighScores, G.ActiveMenu.Type);
+            Assert.Equal("1st: Ann Tester's party", G.ActiveMenu.MenuItems.Single().Name);
+            h.Choose(0);
+            Assert.Contains("Ann Tester was a Human Fighter", h.Heard());
+        }
+
+        /// <summary>A new game, ended at once with "quit and be scored", then back to the main menu.</summary>
+        void QuitAndBeScored()
+        {
+            h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+            h.Call("OptionsMenu");
+            h.Choose(3);
+            Assert.Contains("Your adventure has ended.", h.Heard());
+            h.Choose(1);
         }
 
         [Fact]
-        public void AListedItemShowsInTheBazaarAndIsBoughtWithBankedCoins()
+        public void MinusInTheTownOpensTheBazaarOnlyForARegisteredGameAndSellsAnItemThere()
         {
-            const int seller = 1, buyer = 2;
-            Item sword = ItemMaker.RandomWeapon(MonsterTypes.Human, new GameDate());
+            h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+            h.Call("EnterTown", TownEnterState.FromAbove);
+            formTown town = G.MainTownForm;
+            var minus = new KeyEventArgs(Keys.OemMinus);
+            h.Heard();
+            // No LocalUsers row: no bazaar window, and the player stays in the town.
+            Submit(() => Press(town, "formTown_KeyDown", minus));
+            Assert.Contains("Unknown user.", h.Heard());
+            Assert.True(G.InTown && town.Visible);
+
+            Item sword = ItemMaker.Sword();
             sword.ID = 4242;
-            // As formMarketplace lists an item from the inventory.
-            var ms = new MemoryStream();
-            new BinaryFormatter().Serialize(ms, sword);
-            Assert.True(Marketplace.PlaceItem(new MarketplaceItem
+            sword.UseSkill = SkillTypes.ShortSwords;
+            sword.BaseWorth = 20;
+            Inventory.PlayerItemAdd(h.Player, sword);
+            G.GameData.LocalUsers.InsertOnSubmit(new LocalUser { User_id = 7, System_key = "test key" });
+            G.GameData.SubmitChanges();
+            try
             {
-                ID = sword.ID,
-                Hex = Compressor("Compress", ms.ToArray()).ToHexString(),
-                Type = MarketplaceType.Character,
-                FloorGenerated = sword.FloorGenerated,
-                UseType = (int)sword.UseSkill,
-                Cost = 30,
-                UserID = seller,
-                QualityLevel = 0
-            }));
-            Assert.Equal(sword.ID, Marketplace.GetItemsByUserID(seller).Single().ID);
-            Assert.Equal(1, Marketplace.NumberOfListings(seller));
-
-            // As formMarketplace finds and reads the listings of others.
-            MarketplaceItem found = Marketplace.GetItemsByUseSkill((int)sword.UseSkill, sword.FloorGenerated, buyer, 0, 0).Single();
-            Assert.Equal(30, found.Cost);
-            Item bought = (Item)new BinaryFormatter().Deserialize(new MemoryStream(Compressor("Decompress", found.Hex.HexToByteArray())));
-            Assert.Equal(sword.Name, bought.Name);
-
-            // As formMarketplace buys it.
-            Assert.Equal(50, Marketplace.AdjustPlayerBankedGold(buyer, 50));
-            Assert.True(Marketplace.GetPlayerBankedGold(buyer) >= found.Cost);
-            Marketplace.AdjustPlayerBankedGold(buyer, -found.Cost);
-            Assert.True(Marketplace.PurchaseItem(bought.ID, buyer, bought.Name, found.Cost));
-            Assert.Equal(20, Marketplace.GetPlayerBankedGold(buyer));
-            Assert.Equal(30, Marketplace.GetPlayerBankedGold(seller));
-            Assert.Empty(Marketplace.GetItemsByUseSkill((int)sword.UseSkill, sword.FloorGenerated, buyer, 0, 0));
+                Submit(() => Press(town, "formTown_KeyDown", minus),
+                    Answer<formMarketplace>(f =>
+                    {
+                        Press(f, "buttonSell_Click");
+                        var grid = (DataGridView)typeof(formMarketplace).GetField("dataGridInventory", Any).GetValue(f);
+                        grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells[2].Value == sword.ID).Cells[0];
+                        Press(f, "dataGridInventory_KeyDown", new KeyEventArgs(Keys.Return));
+                        Press(f, "formMarketplace_KeyDown", new KeyEventArgs(Keys.Escape));
+                        Press(f, "buttonBazaarStats_Click");
+                        Press(f, "formMarketplace_KeyDown", new KeyEventArgs(Keys.Escape));
+                    }),
+                    // "Place the Sword in the bazaar for 60 trade coins?" Yes.
+                    Answer<formYesNo>(f => Press(f, "formYesNo_KeyDown", new KeyEventArgs(Keys.Y))));
+                string heard = h.Heard();
+                Assert.Contains("Place the Sword in the bazaar for 60 trade coins?", heard);
+                Assert.Contains("Successfully listed the item!", heard);
+                Assert.Contains("1 total items for sale.", heard);
+                Assert.Contains("You leave the bazaar.", heard);
+                Assert.DoesNotContain(sword, Inventory.PlayerInventory(h.Player).Items);
+                Assert.True(G.InTown && town.Visible);
+            }
+            finally
+            {
+                G.GameData.LocalUsers.DeleteAllOnSubmit(G.GameData.LocalUsers);
+                G.GameData.SubmitChanges();
+                town.Close();
+            }
         }
 
         /// <summary>Makes an account through the game's sign-up window, closing the login window it opens.</summary>
@@ -171,12 +215,6 @@ namespace AudioGame1.Tests
             Submit(create, "buttonCreate_Click",
                 Answer<formLogIn>(f => Press(f, "formLogIn_KeyDown", new KeyEventArgs(Keys.Escape))));
             Assert.Contains("Account created.", h.Heard());
-        }
-
-        /// <summary>The game's (internal) Compressor, which formMarketplace packs listings with.</summary>
-        static byte[] Compressor(string method, byte[] data)
-        {
-            return (byte[])typeof(Game1).Assembly.GetType("AudioGame1.Compressor").GetMethod(method).Invoke(null, new object[] { data });
         }
 
         static void Fill(Form form, params string[] boxAndText)
@@ -204,6 +242,12 @@ namespace AudioGame1.Tests
         /// the test.
         /// </summary>
         static void Submit(Form form, string handler, params KeyValuePair<Type, System.Action<Form>>[] answers)
+        {
+            Submit(() => Press(form, handler), answers);
+        }
+
+        /// <summary>As above, for a step that opens the first dialog itself.</summary>
+        static void Submit(System.Action step, params KeyValuePair<Type, System.Action<Form>>[] answers)
         {
             var seen = new HashSet<Form>();
             var answered = new Dictionary<Form, DateTime>();
@@ -233,7 +277,7 @@ namespace AudioGame1.Tests
                 }
             };
             timer.Start();
-            try { Press(form, handler); }
+            try { step(); }
             finally { timer.Dispose(); }
             Assert.Empty(faults);
         }
