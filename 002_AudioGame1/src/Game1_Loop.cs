@@ -1164,7 +1164,7 @@ namespace AudioGame1
             encounter = new Encounter(type, related, G.Dungeon[player.Floor], player, spellTracker, unlockedList, gameMedia);
             encounter.Heroes = player.Hero.Where(h => !h.Dead).ToList();
             encounter.Foes = foes;
-            G.Speak(new SpeakAttributes() { Text = "You are attacked by |0|!", Item0 = foes.Select(f => SH.AAn(f.Name) + f.Name).ToList().Aggregate((a, b) => a + ", " + b) });
+            G.Speak(new SpeakAttributes() { Text = "You are attacked by |0|!", Item0 = foes.Select(f => SH.AAn(f) + f.Name).ToList().Aggregate((a, b) => a + ", " + b) });
             encounter.Initialize();
             encounter.Active = true;
             encounterWasActive = true;
