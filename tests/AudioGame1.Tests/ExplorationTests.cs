@@ -95,9 +95,11 @@ namespace AudioGame1.Tests
             Assert.Equal(Corner(down1), h.Player.Position);
         }
 
-        // "Get a Quest" in the tavern: each notice is read and answered Y, and Q in the dungeon
-        // lists the quests taken. A visit is repeated (a new town's wall) until a notice has used
-        // the "killed my |&Relative|" text, one of three.
+        // "Get a Quest" in the tavern: each notice is read and answered, Y for one that has used
+        // the "killed my |&Relative|" text (one of three) and N for the others, and Q in the
+        // dungeon lists the quests taken. A visit is repeated (a new town's wall) until such a
+        // notice came up; the notices passed on give their rooms back, as a wall's refresh does,
+        // so the floors keep rooms free for new notices.
         [Fact]
         public void AQuestTakenInTheTavernIsListedByQ()
         {
@@ -111,7 +113,7 @@ namespace AudioGame1.Tests
                 timer.Tick += (s, e) =>
                 {
                     foreach (var f in Application.OpenForms.OfType<form_OneCharTextbox>().Where(f => f.Visible && seen.Add(f)).ToList())
-                        f.BeginInvoke((MethodInvoker)(() => typeof(form_OneCharTextbox).GetMethod("form_OneCharTextbox_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(Keys.Y) })));
+                        f.BeginInvoke((MethodInvoker)(() => typeof(form_OneCharTextbox).GetMethod("form_OneCharTextbox_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(((Quest)f.Thing).Description.Contains(" killed my ") ? Keys.Y : Keys.N) })));
                 };
                 timer.Start();
                 for (int visit = 0; visit < 30 && !heard.Contains(" killed my "); visit++)
@@ -121,6 +123,7 @@ namespace AudioGame1.Tests
                     try { typeof(formTavern).GetMethod("getQuest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tavern, new object[] { tavern, EventArgs.Empty }); }
                     catch (TargetInvocationException x) { throw x.InnerException; }
                     tavern.Dispose();
+                    foreach (Quest q in G.MainTownForm.Town.CurrentQuestNotices.Where(n => !n.Accepted)) q.Deallocate();
                     heard += h.Heard();
                 }
             }

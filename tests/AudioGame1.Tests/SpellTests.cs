@@ -154,8 +154,9 @@ namespace AudioGame1.Tests
             Assert.Contains(goblin.Name + " is unable to move!", heard);
 
             // Distraction (3 + 7 turns) and the curse (2 + 7) run out on the goblin's own turns,
-            // all of which the paralysis (21 or more) takes from it.
-            for (int i = 0; i < 30 && !heard.Contains("is no longer distracted"); i++)
+            // all of which the paralysis (21 or more) takes from it. The goblin may get more than
+            // one turn between the two casts, so either may run out first.
+            for (int i = 0; i < 30 && !(heard.Contains("is no longer distracted") && heard.Contains("is no longer cursed")); i++)
             {
                 Defend(hero);
                 heard += h.Heard();
