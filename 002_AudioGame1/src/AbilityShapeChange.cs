@@ -58,11 +58,11 @@ namespace AudioGame1
 
         public override void Act(AbilityAttributes aa)
         {
-            Host = aa.ActingActor;
+            if (aa.ActingActor != null)
+                Host = aa.ActingActor;
 
-            // Requires the actor to have an AnimalForm skill. Without one, FirstOrDefault gives a
-            // default pair whose Value is null, and reading Level would throw.
-            int skillLevel = Host.GetSkills().Where(p => p.Value.Type == SkillTypes.AnimalForm).FirstOrDefault().Value.Level;
+            // An actor without an AnimalForm skill (a foe whose job gives none) changes at level 0.
+            int skillLevel = Host.GetSkills().Where(p => p.Value.Type == SkillTypes.AnimalForm).Select(p => p.Value.Level).FirstOrDefault();
 
             // Checked before base.Act and before the delay is added, so a failed attempt costs no
             // delay.

@@ -235,8 +235,13 @@ namespace AudioGame1.Tests
         {
             Actor hero = h.NewGame(MonsterTypes.Human, Jobs.Fighter);
             int scores = h.Get<HighScoreList>("highScoreList").Count;
-            h.Call("StartEncounter", EncounterTypes.None, null, new List<Actor> { new Actor(MonsterTemplate.Template(MonsterTypes.Ogre), false) });
+            Actor ogre = new Actor(MonsterTemplate.Template(MonsterTypes.Ogre), false);
+            h.Call("StartEncounter", EncounterTypes.None, null, new List<Actor> { ogre });
             hero.HP = hero.MaxHP * hero.Threshold + 0.5f;
+            // With no magic power or ability points the ogre only strikes: a berzerk rage it
+            // cast would let the hero fight, and win, on its own.
+            ogre.MP = 0;
+            ogre.AbilityPoints = 0;
             h.Heard();
             for (int turn = 0; turn < 100 && h.Encounter.Active; turn++)
             {

@@ -41,7 +41,8 @@ namespace AudioGame1.Tests
             foreach (SkillTypes t in skills) a.RaceSkills.Add(new Skill { Type = t, Level = 7 });
         }
 
-        static Actor Goblin() { return new Actor(MonsterTemplate.Template(MonsterTypes.Goblin), false); }
+        /// <summary>A goblin with no ability points, so a job's technique (a shaman's Animal Form) does not change it before it is held.</summary>
+        static Actor Goblin() { return new Actor(MonsterTemplate.Template(MonsterTypes.Goblin), false) { AbilityPoints = 0 }; }
 
         static void Wound(Actor a)
         {
