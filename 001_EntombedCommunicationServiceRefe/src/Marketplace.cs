@@ -105,11 +105,15 @@ namespace EntombedCommunication
 
         /// <summary>
         /// Makes one call on a new client and closes it. A communication failure or time-out aborts
-        /// the client and gives the failure value.
+        /// the client and gives the failure value. The call waits on the bazaar window's thread, so
+        /// it runs without that window's synchronization context, to which the web request could
+        /// otherwise hand its reply and wait for it until the time-out.
         /// </summary>
         private static T Call<T>(Func<Service1SoapClient, T> call, T failure)
         {
             Service1SoapClient client = null;
+            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 client = new Service1SoapClient();
@@ -126,6 +130,10 @@ namespace EntombedCommunication
             {
                 if (client != null) client.Abort();
                 return failure;
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             }
         }
     }
