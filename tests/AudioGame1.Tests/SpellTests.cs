@@ -41,7 +41,8 @@ namespace AudioGame1.Tests
             foreach (SkillTypes t in skills) a.RaceSkills.Add(new Skill { Type = t, Level = 7 });
         }
 
-        static Actor Goblin() { return new Actor(MonsterTemplate.Template(MonsterTypes.Goblin), false); }
+        /// <summary>A goblin with no ability points, so a job's technique (a shaman's Animal Form) does not change it before it is held.</summary>
+        static Actor Goblin() { return new Actor(MonsterTemplate.Template(MonsterTypes.Goblin), false) { AbilityPoints = 0 }; }
 
         static void Wound(Actor a)
         {
@@ -154,8 +155,9 @@ namespace AudioGame1.Tests
             Assert.Contains(goblin.Name + " is unable to move!", heard);
 
             // Distraction (3 + 7 turns) and the curse (2 + 7) run out on the goblin's own turns,
-            // all of which the paralysis (21 or more) takes from it.
-            for (int i = 0; i < 30 && !heard.Contains("is no longer distracted"); i++)
+            // all of which the paralysis (21 or more) takes from it. The goblin may get more than
+            // one turn between the two casts, so either may run out first.
+            for (int i = 0; i < 30 && !(heard.Contains("is no longer distracted") && heard.Contains("is no longer cursed")); i++)
             {
                 Defend(hero);
                 heard += h.Heard();
