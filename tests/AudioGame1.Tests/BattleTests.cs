@@ -12,19 +12,17 @@ namespace AudioGame1.Tests
         readonly GameHarness h;
         public BattleTests(GameHarness harness) { h = harness; }
 
-        bool HeroMenu() { return G.ActiveMenu.Type == MenuType.Battle && !G.ActiveMenu.Wait && G.ActiveMenu.MenuItems.Count > 1; }
-
         /// <summary>Ticks until the hero's battle menu is up or the battle is over.</summary>
         void NextHeroTurn()
         {
-            for (int i = 0; i < 200 && h.Encounter.Active && !HeroMenu(); i++) h.Tick();
+            for (int i = 0; i < 200 && h.Encounter.Active && !h.HeroMenu(); i++) h.Tick();
         }
 
         Actor StartBattle(Actor foe)
         {
             h.Call("StartEncounter", EncounterTypes.None, null, new List<Actor> { foe });
             NextHeroTurn();
-            Assert.True(HeroMenu());
+            Assert.True(h.HeroMenu());
             return foe;
         }
 
@@ -208,7 +206,7 @@ namespace AudioGame1.Tests
             for (int turn = 0; turn < 20 && h.Encounter.Active; turn++)
             {
                 NextHeroTurn();
-                if (!HeroMenu()) break;
+                if (!h.HeroMenu()) break;
                 hero.MP = hero.MaxMP;
                 h.Choose(8);
                 h.ChooseElement(e => e is MagicLightning);
@@ -246,7 +244,7 @@ namespace AudioGame1.Tests
             for (int turn = 0; turn < 100 && h.Encounter.Active; turn++)
             {
                 NextHeroTurn();
-                if (HeroMenu()) h.Choose(1);
+                if (h.HeroMenu()) h.Choose(1);
             }
             h.Tick();
             string said = h.Heard();

@@ -17,10 +17,6 @@ namespace AudioGame1.Tests
         readonly GameHarness h;
         public BranchTests(GameHarness harness) { h = harness; }
 
-        bool HeroMenu() { return G.ActiveMenu.Type == MenuType.Battle && !G.ActiveMenu.Wait && G.ActiveMenu.MenuItems.Count > 1; }
-
-        static Point Corner(Room r) { return new Point(r.X * 2 + 1, r.Y * 2 + 1); }
-
         [Fact]
         public void ABranchPointsDownStairOffersItsBranchesAndLeadsIntoTheChosenOne()
         {
@@ -29,7 +25,7 @@ namespace AudioGame1.Tests
             // The point that offers the branch whose boss is the party's mirror image.
             DungeonBranch point = h.Get<List<DungeonBranch>>("dungeonBranches").First(p => p.Branches.Any(b => b.BossBattle.Special == SpecialEncounters.MirrorEncounter));
             h.Player.Floor = point.Level;
-            h.Player.Position = Corner(G.Dungeon[point.Level].Rooms.First(r => r.Downstair));
+            h.Player.Position = GameHarness.Corner(G.Dungeon[point.Level].Rooms.First(r => r.Downstair));
             h.Heard();
             h.Call("TakeStairs", true);
             Assert.Equal(MenuType.ChooseBranch, G.ActiveMenu.Type);
@@ -63,7 +59,7 @@ namespace AudioGame1.Tests
             // fights the party.
             Room lair = G.Dungeon[point.BottomLevel].Rooms.First(r => r.Downstair);
             h.Player.Floor = point.BottomLevel;
-            h.Player.Position = Corner(lair);
+            h.Player.Position = GameHarness.Corner(lair);
             h.Heard();
             Assert.True((bool)h.Call("CheckRoomEncounter", G.Dungeon[point.BottomLevel]));
             Assert.Contains(chosen.BossBattle.EncounterText, h.Heard());
@@ -93,7 +89,7 @@ namespace AudioGame1.Tests
                 Dungeon d = G.Dungeon[G.FinalLevel];
                 Room gates = d.Rooms.Single(r => r.Guardians.Count > 0);
                 h.Player.Floor = G.FinalLevel;
-                h.Player.Position = Corner(gates);
+                h.Player.Position = GameHarness.Corner(gates);
                 hero.Speed = gates.Guardians.Max(f => f.Speed) * 2 + 1; // the hero acts first
                 h.Heard();
                 Assert.True((bool)h.Call("CheckRoomEncounter", d));
@@ -101,7 +97,7 @@ namespace AudioGame1.Tests
                 Assert.Contains(gates.EncounterText, h.Heard());
 
                 // The foes fall during the hero's turn; the hero's action then ends the battle.
-                for (int i = 0; i < 200 && !HeroMenu(); i++) h.Tick();
+                for (int i = 0; i < 200 && !h.HeroMenu(); i++) h.Tick();
                 foreach (Actor foe in h.Encounter.Foes) foe.Dead = true;
                 h.Choose(1);
                 h.Tick();

@@ -49,40 +49,40 @@ namespace AudioGame1.Tests
             Assert.Equal(0, h.Player.Floor);
 
             Room down = G.Dungeon[0].Rooms.First(r => r.Downstair);
-            h.Player.Position = Corner(down);
+            h.Player.Position = GameHarness.Corner(down);
             h.Call("TakeStairs", true);
             Assert.Equal(1, h.Player.Floor);
-            Assert.Equal(Corner(G.Dungeon[1].Rooms.First(r => r.Upstair)), h.Player.Position);
+            Assert.Equal(GameHarness.Corner(G.Dungeon[1].Rooms.First(r => r.Upstair)), h.Player.Position);
             Assert.Contains("You are on the 2nd floor.", h.Heard());
 
             h.Call("TakeStairs", false);
             Assert.Equal(0, h.Player.Floor);
-            Assert.Equal(Corner(down), h.Player.Position);
+            Assert.Equal(GameHarness.Corner(down), h.Player.Position);
         }
 
         [Fact]
         public void TheTownLiesOnTheStairsBelowTheSecondFloorEachWay()
         {
             h.NewGame(MonsterTypes.Human, Jobs.Fighter);
-            h.Player.Position = Corner(G.Dungeon[0].Rooms.First(r => r.Downstair));
+            h.Player.Position = GameHarness.Corner(G.Dungeon[0].Rooms.First(r => r.Downstair));
             h.Call("TakeStairs", true);
             Room down1 = G.Dungeon[1].Rooms.First(r => r.Downstair);
             Room up2 = G.Dungeon[G.MainTownLevel].Rooms.First(r => r.Upstair);
 
             // Down into the town, back up, and down again: the town each time, then the floor below.
-            h.Player.Position = Corner(down1);
+            h.Player.Position = GameHarness.Corner(down1);
             h.Heard();
             h.Call("TakeStairs", true);
             Assert.Contains("You arrive in " + G.TownName + ".", h.Heard());
             Assert.True(G.InputDisabled && G.InTown);
             LeaveTown("LeaveUpwards");
             Assert.Equal(1, h.Player.Floor);
-            Assert.Equal(Corner(down1), h.Player.Position);
+            Assert.Equal(GameHarness.Corner(down1), h.Player.Position);
             h.Call("TakeStairs", true);
             Assert.True(G.InTown, "going down again from the floor above passed the town by");
             LeaveTown("LeaveDownwards");
             Assert.Equal(G.MainTownLevel, h.Player.Floor);
-            Assert.Equal(Corner(up2), h.Player.Position);
+            Assert.Equal(GameHarness.Corner(up2), h.Player.Position);
 
             // And the same from below.
             h.Call("TakeStairs", false);
@@ -92,7 +92,7 @@ namespace AudioGame1.Tests
             Assert.True(G.InTown, "going up again from the floor below passed the town by");
             LeaveTown("LeaveUpwards");
             Assert.Equal(1, h.Player.Floor);
-            Assert.Equal(Corner(down1), h.Player.Position);
+            Assert.Equal(GameHarness.Corner(down1), h.Player.Position);
         }
 
         // "Get a Quest" in the tavern: each notice is read and answered, Y for one that has used
@@ -138,8 +138,6 @@ namespace AudioGame1.Tests
             h.ChooseElement(e => e == h.Player.Quests[0]);
             Assert.Contains(h.Player.Quests[0].Description, h.Heard());
         }
-
-        static Point Corner(Room r) { return new Point(r.X * 2 + 1, r.Y * 2 + 1); }
 
         /// <summary>Period or comma in the town window: the window closes and input comes back.</summary>
         static void LeaveTown(string how)
@@ -202,7 +200,7 @@ namespace AudioGame1.Tests
 
             // From the stairs up, then halfway along the walk to the lair.
             h.Player.Floor = floor;
-            h.Player.Position = Corner(Here.Rooms.First(r => r.Upstair));
+            h.Player.Position = GameHarness.Corner(Here.Rooms.First(r => r.Upstair));
             var path = new PathFinder(Here.Walkmap).FindPath(h.Player.Position, lair.Lair);
             Assert.NotEmpty(path);
             h.Heard();

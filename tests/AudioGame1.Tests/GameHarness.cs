@@ -70,6 +70,12 @@ namespace AudioGame1.Tests
             Call("DoMenus", new KeyboardState());
         }
 
+        /// <summary>The hero's battle menu is up.</summary>
+        public bool HeroMenu() { return G.ActiveMenu.Type == MenuType.Battle && !G.ActiveMenu.Wait && G.ActiveMenu.MenuItems.Count > 1; }
+
+        /// <summary>A cell inside the room, in the inflated grid the party walks on.</summary>
+        public static Point Corner(Room r) { return new Point(r.X * 2 + 1, r.Y * 2 + 1); }
+
         public void Tick()
         {
             Call("Update", new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16)));

@@ -221,14 +221,21 @@ namespace AudioGame1.Tests
             Assert.Equal("Fighter", G.ActiveMenu.MenuItems.Single().Name);
         }
 
-        [Fact]
-        public void OneSkillPointIsSpokenInTheSingular()
+        /// <summary>A new hero with these skill points, on the character page's "Spend skill points".</summary>
+        Actor OpenSkillSpending(int points)
         {
             Actor hero = h.NewGame(MonsterTypes.Human, Jobs.Fighter);
-            hero.SkillPoints = 1;
+            hero.SkillPoints = points;
             h.Call("CharacterStatusMenu");
             h.ChooseElement(e => e == hero);
             h.Choose(6);
+            return hero;
+        }
+
+        [Fact]
+        public void OneSkillPointIsSpokenInTheSingular()
+        {
+            OpenSkillSpending(1);
             Assert.Contains("Ann Tester has 1 skill point to spend.", h.Heard());
         }
 
@@ -260,11 +267,7 @@ namespace AudioGame1.Tests
         [Fact]
         public void SkillPointsAreSpentAndTakenBackDownToTheStartingLevel()
         {
-            Actor hero = h.NewGame(MonsterTypes.Human, Jobs.Fighter);
-            hero.SkillPoints = 2;
-            h.Call("CharacterStatusMenu");
-            h.ChooseElement(e => e == hero);
-            h.Choose(6);
+            Actor hero = OpenSkillSpending(2);
             Assert.Contains("Ann Tester has 2 skill points to spend.", h.Heard());
             Menu menu = G.ActiveMenu;
             var skill = (Skill)menu.MenuItems[0].Element;
