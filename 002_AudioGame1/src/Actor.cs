@@ -1323,7 +1323,7 @@ namespace AudioGame1
             long? needed = ExperienceNeededFor(experienceLevel);
             if (needed.HasValue && needed.Value > experience)
                 G.Speak(new SpeakAttributes() { Text = "|0| more experience is needed for the next level.", Item0 = (needed.Value - experience).ToString() });
-            G.Speak(new SpeakAttributes() { Text = "|0| skill point|1| to spend.", Item0 = skillPoints.ToString(), Item1 = skillPoints == 1 ? "" : "s" });
+            G.Speak(new SpeakAttributes() { Text = "|0| to spend.", Item0 = skillPoints + (skillPoints == 1 ? " skill point" : " skill points") });
         }
 
         #endregion

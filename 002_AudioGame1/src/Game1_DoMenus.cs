@@ -1146,6 +1146,9 @@ G.ActiveMenu.Changed=true;
 			                    var dlg = new formLogInOrCreate();
 			                    G.InputDisabled = true;
 			                    dlg.ShowDialog();
+			                    // A party made before the full version was enabled counts too few floors.
+			                    Player.players.Clear();
+			                    player = new Player();
 			                    G.InputDisabled = false;
 			                    G.RegistrationActive = false;
 			                    MainMenu();

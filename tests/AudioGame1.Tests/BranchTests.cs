@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Xunit;
+using static AudioGame1.Tests.Dialogs;
 
 namespace AudioGame1.Tests
 {
@@ -73,19 +74,24 @@ namespace AudioGame1.Tests
         [Fact]
         public void WinningTheFinalBattleAtTheGatesRunsTheEnding()
         {
-            // The full version's dungeon, as registering makes it, reaches G.FinalLevel. As in a
-            // session that registers before its first game, the floors' item cache (sized on
-            // first use) has a list for each floor.
+            // The full version's dungeon reaches G.FinalLevel. As in a session that logs in after a
+            // game has ended, the party and the floors' item cache are made before the full version
+            // is enabled.
+            h.QuitAndBeScored();
             int depth = G.Max_Dungeon_Depth;
-            G.Max_Dungeon_Depth = G.Full_Final + 1;
-            G.Dungeon = new Dungeon[G.Max_Dungeon_Depth];
-            PropertyInfo cache = typeof(Game1).Assembly.GetType("AudioGame1.DungeonCache").GetProperty("Cache");
-            object lists = cache.GetValue(null);
-            cache.SetValue(null, Enumerable.Range(0, G.Max_Dungeon_Depth).Select(i => new List<Item>()).ToArray());
             try
             {
-                h.Set("worldData", new WorldData()); // a new dungeon, as making a character starts one
-                Actor hero = h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+                Submit(() => h.Choose(6), Answer<formLogInOrCreate>(f =>
+                {
+                    // What a found payment enables, behind the registration check, which refuses here.
+                    var login = new formLogIn();
+                    typeof(formLogIn).GetField("user_id", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(login, 7);
+                    typeof(formLogIn).GetMethod("EnableFullVersion", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(login, null);
+                    f.Close();
+                }));
+                Assert.Contains("Full version enabled.", h.Heard());
+                Assert.Equal(G.Full_Final + 1, G.Max_Dungeon_Depth);
+                Actor hero = h.NewGame(MonsterTypes.Human, Jobs.Fighter, false);
                 Dungeon d = G.Dungeon[G.FinalLevel];
                 Room gates = d.Rooms.Single(r => r.Guardians.Count > 0);
                 h.Player.Floor = G.FinalLevel;
@@ -111,7 +117,8 @@ namespace AudioGame1.Tests
             {
                 G.Max_Dungeon_Depth = depth;
                 G.Dungeon = new Dungeon[depth];
-                cache.SetValue(null, lists);
+                G.GameData.LocalUsers.DeleteAllOnSubmit(G.GameData.LocalUsers);
+                G.GameData.SubmitChanges();
             }
         }
     }

@@ -85,11 +85,14 @@ namespace AudioGame1.Tests
         /// Starts a new game the way character creation ends: a named character, the race menu,
         /// then the job menu.
         /// </summary>
-        public Actor NewGame(MonsterTypes race, Jobs job)
+        public Actor NewGame(MonsterTypes race, Jobs job, bool newParty = true)
         {
             // A new game follows the program's start or the end of the last one, each with a new party.
-            Player.players.Clear();
-            Set("player", new Player());
+            if (newParty)
+            {
+                Player.players.Clear();
+                Set("player", new Player());
+            }
             Set("genderChosen", OneCharResult.Male);
             Set("characterInCreation", new Actor { FirstName = "Ann", LastName = "Tester", Named = true });
             var races = new System.Collections.Generic.List<MonsterTemplate> { MonsterTemplate.Template(race) };
@@ -101,6 +104,16 @@ namespace AudioGame1.Tests
             Assert.Equal(MenuType.CharacterCreationChooseJob, G.ActiveMenu.Type);
             ChooseElement(e => (int)e == (int)job);
             return Player.Hero[0];
+        }
+
+        /// <summary>A new game, ended at once with "quit and be scored", then back to the main menu.</summary>
+        public void QuitAndBeScored()
+        {
+            NewGame(MonsterTypes.Human, Jobs.Fighter);
+            Call("OptionsMenu");
+            Choose(3);
+            Assert.Contains("Your adventure has ended.", Heard());
+            Choose(1);
         }
     }
 }

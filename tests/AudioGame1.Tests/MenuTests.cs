@@ -235,8 +235,15 @@ namespace AudioGame1.Tests
         [Fact]
         public void OneSkillPointIsSpokenInTheSingular()
         {
-            OpenSkillSpending(1);
+            Actor hero = OpenSkillSpending(1);
             Assert.Contains("Ann Tester has 1 skill point to spend.", h.Heard());
+            // The character's Experience page, in the singular and the plural.
+            G.ActiveMenu = G.ActiveMenu.PreviousMenu;
+            h.Choose(2);
+            Assert.Contains("1 skill point to spend.", h.Heard());
+            hero.SkillPoints = 2;
+            h.Choose(2);
+            Assert.Contains("2 skill points to spend.", h.Heard());
         }
 
         // The Sounds volume saved from the preferences is the audio engine's GlobalVolume again
@@ -277,6 +284,7 @@ namespace AudioGame1.Tests
             h.Call("ChangeSkill", menu, skill, false);
             Assert.Contains("This skill can't go lower.", h.Heard());
             h.Call("ChangeSkill", menu, skill, true);
+            Assert.Contains(". 1 point left.", h.Heard());
             h.Call("ChangeSkill", menu, skill, true);
             h.Call("ChangeSkill", menu, skill, true);
             Assert.Contains("Not enough skill points.", h.Heard());

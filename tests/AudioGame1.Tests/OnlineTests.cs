@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static AudioGame1.Tests.Dialogs;
 
 namespace AudioGame1.Tests
 {
@@ -127,12 +128,12 @@ namespace AudioGame1.Tests
             Assert.Equal(MenuType.Main, G.ActiveMenu.Type);
 
             // An unregistered game's adventure is not sent; a registered one's is.
-            QuitAndBeScored();
+            h.QuitAndBeScored();
             h.Choose(7);
             Assert.Contains("There are no scores currently!", h.Heard());
             G.GameData.LocalUsers.InsertOnSubmit(new LocalUser { User_id = 7, System_key = "test key" });
             G.GameData.SubmitChanges();
-            try { QuitAndBeScored(); }
+            try { h.QuitAndBeScored(); }
             finally
             {
                 G.GameData.LocalUsers.DeleteAllOnSubmit(G.GameData.LocalUsers);
@@ -143,16 +144,6 @@ namespace AudioGame1.Tests
             Assert.Equal("1st: Ann Tester's party", G.ActiveMenu.MenuItems.Single().Name);
             h.Choose(0);
             Assert.Contains("Ann Tester was a Human Fighter", h.Heard());
-        }
-
-        /// <summary>A new game, ended at once with "quit and be scored", then back to the main menu.</summary>
-        void QuitAndBeScored()
-        {
-            h.NewGame(MonsterTypes.Human, Jobs.Fighter);
-            h.Call("OptionsMenu");
-            h.Choose(3);
-            Assert.Contains("Your adventure has ended.", h.Heard());
-            h.Choose(1);
         }
 
         [Fact]
@@ -215,71 +206,6 @@ namespace AudioGame1.Tests
             Submit(create, "buttonCreate_Click",
                 Answer<formLogIn>(f => Press(f, "formLogIn_KeyDown", new KeyEventArgs(Keys.Escape))));
             Assert.Contains("Account created.", h.Heard());
-        }
-
-        static void Fill(Form form, params string[] boxAndText)
-        {
-            for (int i = 0; i < boxAndText.Length; i += 2)
-                ((Control)form.GetType().GetField(boxAndText[i], Any).GetValue(form)).Text = boxAndText[i + 1];
-        }
-
-        /// <summary>Calls a form's private event handler, with (sender, args) as the form would.</summary>
-        static void Press(Form form, string handler, EventArgs args = null)
-        {
-            try { form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { form, args ?? EventArgs.Empty }); }
-            catch (TargetInvocationException e) { throw e.InnerException; }
-        }
-
-        static KeyValuePair<Type, System.Action<Form>> Answer<T>(System.Action<T> answer) where T : Form
-        {
-            return new KeyValuePair<Type, System.Action<Form>>(typeof(T), f => answer((T)f));
-        }
-
-        /// <summary>
-        /// Calls the form's submit handler. Each dialog the game shows modally meanwhile is
-        /// answered, once it is up, by the answer for its type, and must close when answered. A
-        /// dialog with no answer, or that stays open a second after its answer, is closed and fails
-        /// the test.
-        /// </summary>
-        static void Submit(Form form, string handler, params KeyValuePair<Type, System.Action<Form>>[] answers)
-        {
-            Submit(() => Press(form, handler), answers);
-        }
-
-        /// <summary>As above, for a step that opens the first dialog itself.</summary>
-        static void Submit(System.Action step, params KeyValuePair<Type, System.Action<Form>>[] answers)
-        {
-            var seen = new HashSet<Form>();
-            var answered = new Dictionary<Form, DateTime>();
-            var faults = new List<string>();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-                {
-                    DateTime at;
-                    if (answered.TryGetValue(f, out at) && DateTime.Now - at > TimeSpan.FromSeconds(1))
-                    {
-                        faults.Add(f.GetType().Name + " stayed open");
-                        answered.Remove(f);
-                        f.Close();
-                    }
-                    if (!seen.Add(f)) continue;
-                    System.Action<Form> answer = answers.Where(a => a.Key == f.GetType()).Select(a => a.Value).FirstOrDefault()
-                        ?? (x => { faults.Add(x.GetType().Name + " was not expected"); x.Close(); });
-                    // Posted, so that a dialog the answer opens runs its own loop outside this tick.
-                    f.BeginInvoke((MethodInvoker)(() =>
-                    {
-                        try { answer(f); }
-                        catch (Exception x) { faults.Add(f.GetType().Name + ": " + x.Message); }
-                        answered[f] = DateTime.Now;
-                    }));
-                }
-            };
-            timer.Start();
-            try { step(); }
-            finally { timer.Dispose(); }
-            Assert.Empty(faults);
         }
     }
 }
