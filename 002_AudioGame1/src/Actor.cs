@@ -1323,7 +1323,7 @@ namespace AudioGame1
             long? needed = ExperienceNeededFor(experienceLevel);
             if (needed.HasValue && needed.Value > experience)
                 G.Speak(new SpeakAttributes() { Text = "|0| more experience is needed for the next level.", Item0 = (needed.Value - experience).ToString() });
-            G.Speak(new SpeakAttributes() { Text = "|0| to spend.", Item0 = skillPoints + (skillPoints == 1 ? " skill point" : " skill points") });
+            G.Speak(new SpeakAttributes() { Text = "|0| to spend.", Item0 = skillPoints + " skill point" + SH.S(skillPoints) });
         }
 
         #endregion

@@ -76,15 +76,8 @@ namespace AudioGame1
                 container.Dispose();
             }
             cache = data.cache;
-            if (cache != null)
-            {
-                // The cache has one list per floor; a file from a build with fewer floors leaves
-                // the deeper ones empty.
-                List<Item>[] restored = new List<Item>[G.Max_Dungeon_Depth];
-                for (int i = 0; i < restored.Length; i++)
-                    restored[i] = (i < cache.Length && cache[i] != null) ? cache[i] : new List<Item>();
-                DungeonCache.Cache = restored;
-            }
+            // A file from a dungeon with fewer floors leaves the deeper ones empty.
+            if (cache != null) DungeonCache.Fit(cache);
         }
     }
 }

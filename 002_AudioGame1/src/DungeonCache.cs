@@ -21,6 +21,14 @@ namespace AudioGame1
 				cache[i]=new List<Item>();
         }
         static List<Item>[] cache;
+        /// <summary>
+        /// Makes the cache one list per floor up to G.Max_Dungeon_Depth, keeping the given lists
+        /// for the floors they cover; the other floors start empty.
+        /// </summary>
+        public static void Fit(List<Item>[] lists)
+        {
+            cache = Enumerable.Range(0, G.Max_Dungeon_Depth).Select(i => i < lists.Length && lists[i] != null ? lists[i] : new List<Item>()).ToArray();
+        }
         public static List<Item>[] Cache
         {
             get { return cache; }

@@ -240,7 +240,7 @@ namespace AudioGame1
             }
             menu.MenuItems[menu.Selection].Name = skill.Name + ", level " + skill.Level;
             G.SpeakCancel();
-            G.Speak(new SpeakAttributes() { Text = "|0|. |1| left.", Item0 = menu.GetSelectionName(), Item1 = actorHolding.SkillPoints + (actorHolding.SkillPoints == 1 ? " point" : " points") });
+            G.Speak(new SpeakAttributes() { Text = "|0|. |1| left.", Item0 = menu.GetSelectionName(), Item1 = actorHolding.SkillPoints + " point" + SH.S(actorHolding.SkillPoints) });
         }
 
         void SpeakMenu(Menu menu)

@@ -360,7 +360,7 @@ namespace AudioGame1
                 count++;
             }
             menu.MenuItems.Add(new MenuItem("Save and leave", -1));
-            G.Speak(new SpeakAttributes() { Text = "|0| has |1| to spend.", Item0 = actor.Name, Item1 = actor.SkillPoints + (actor.SkillPoints == 1 ? " skill point" : " skill points") });
+            G.Speak(new SpeakAttributes() { Text = "|0| has |1| to spend.", Item0 = actor.Name, Item1 = actor.SkillPoints + " skill point" + SH.S(actor.SkillPoints) });
             G.ActiveMenu = menu;
         }
 

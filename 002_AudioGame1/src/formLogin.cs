@@ -364,8 +364,8 @@ namespace AudioGame1
                     G.FinalLevel = G.Full_Final;
                     G.Max_Dungeon_Depth = G.Full_Final + 1;
                     G.Dungeon = new AudioGame1.Dungeon[G.Max_Dungeon_Depth];
-                    // The item cache keeps one list per floor as well; the deeper floors start empty.
-                    DungeonCache.Cache = Enumerable.Range(0, G.Max_Dungeon_Depth).Select(i => i < DungeonCache.Cache.Length ? DungeonCache.Cache[i] : new List<Item>()).ToArray();
+                    // The item cache keeps one list per floor as well.
+                    DungeonCache.Fit(DungeonCache.Cache);
                 }
                 try
                 {
