@@ -92,6 +92,15 @@ namespace AudioGame1.Tests
                 Assert.Contains("Full version enabled.", h.Heard());
                 Assert.Equal(G.Full_Final + 1, G.Max_Dungeon_Depth);
                 Actor hero = h.NewGame(MonsterTypes.Human, Jobs.Fighter, false);
+                // The full version's two last floors have random battles, drawn as CheckRandomEncounter draws them.
+                var dp = h.Get<DungeonPopulation>("dp");
+                foreach (int floor in new[] { G.Full_Final - 1, G.Full_Final })
+                {
+                    h.Player.Floor = floor;
+                    var draws = Enumerable.Range(0, 20).Select(i => dp.GetEncounter(new GetEncounterAttributes { Floor = floor })).ToList();
+                    Assert.All(draws, foes => Assert.NotEmpty(foes));
+                    Assert.Contains(draws, foes => foes.Count > 1); // with their allies
+                }
                 Dungeon d = G.Dungeon[G.FinalLevel];
                 Room gates = d.Rooms.Single(r => r.Guardians.Count > 0);
                 h.Player.Floor = G.FinalLevel;
