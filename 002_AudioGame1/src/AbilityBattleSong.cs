@@ -25,9 +25,8 @@ namespace AudioGame1
             Class = AbilityClass.Technique;
             Family = AbilityFamily.Buff;
             DoesntRequireTarget = true;
-            // Registered under BardRegen, while Act reads the BattleSong skill level; a host
-            // without BattleSong makes the level lookup throw.
-            RelatedSkills.Add(SkillTypes.BardRegen);
+            // Registered under BattleSong, the skill whose level Act reads.
+            RelatedSkills.Add(SkillTypes.BattleSong);
         }
 
         public override bool ShouldNotBeUsed(object thingToAssess)
