@@ -74,7 +74,8 @@ namespace AudioGame1
             }
             else
                 success = true;
-            if (!success)
+            // A host with no working body weapon left fails, as it has nothing to snap with.
+            if (!success && Host.Body.Any(b => b.HasBodyWeapon && !b.Useless))
             {
                 Part targPart = targParts[MyMath.RandomInt(0, targParts.Count)];
                 Part offHand = Host.Body.Where(b => b.HasBodyWeapon && !b.Useless).FirstOrDefault();
