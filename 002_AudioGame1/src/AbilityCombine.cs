@@ -108,6 +108,7 @@ namespace AudioGame1
             }
 
             var owningCombatants = new List<Combatant>();
+            CombatantsRemoved = new List<Combatant>();
             // The side is picked by whether the host's ID is among the friendly combatants. Every
             // combatant on that side is recorded for restoring.
             if (aa.Encounter.FriendlyCombatants.Where(c =>c.Fighter.ID == Host.ID).Count() > 0)
