@@ -155,7 +155,7 @@ namespace AudioGame1
             DeckOgr2.Race.Abilities.Clear();
             DeckOgr2.Race.Abilities.Add(new AbilityRestore() { Racial = true, Host = DeckOgr2 });
             DeckOgr2.Race.Abilities.Add(new MagicSummonSkeleton(DeckOgr2) { Racial = true, Caster = DeckOgr2, Host = DeckOgr2 });
-        
+            DeckOgr2.SetLevel(10);
             #endregion // Deck Ogr the Unsticker
             #region Deck Ogr the Unsteamer
             // Lesser Elementals
