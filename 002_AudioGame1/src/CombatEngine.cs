@@ -112,6 +112,7 @@ namespace AudioGame1
                 // later step (size, dodge, armour, shield, knockdown) uses the protector's stats.
                 // The protect multiplier is applied to damage further down.
                 a.Defender = actor;
+                a.TargetPart = actor.GetPartFromLocation(a.TargetPart.Location) ?? actor.GetPartFromLocation(PartLocation.Random);
             }
             float damage = 0;
             bool didThrow = false;
@@ -403,9 +404,8 @@ namespace AudioGame1
 
                 if (!a.Thrown)
                 {
-                    // Sums strength changes from every active condition, whoever the condition is
-                    // on.
-                    IEnumerable<KeyValuePair<SpellEffect, ConditionMold>> strengthMods = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsStrength);
+                    // Sums strength changes from every active condition on the attacker.
+                    IEnumerable<KeyValuePair<SpellEffect, ConditionMold>> strengthMods = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsStrength && ((Actor)c.Value.Target).ID == a.Attacker.ID);
                     float strMod = 0.0f;
                     foreach (KeyValuePair<SpellEffect, ConditionMold> pair in strengthMods)
                     {

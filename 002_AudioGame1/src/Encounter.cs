@@ -1290,7 +1290,11 @@ namespace AudioGame1
             p1.Equipped = attacker.ItemToThrow;
             p1.Wielding = true;
             BodyPositions originalPos = target.BodyPosition;
-            AttackData ad = combatEngine.Attack(new AttackAttributes { Item = heroInAction.ItemToThrow, TargetPart = targetPart, Attacker = attacker, Defender = target, Aimed = aimed, Thrown = true, Encounter = this });
+            AttackAttributes thrown = new AttackAttributes { Item = heroInAction.ItemToThrow, TargetPart = targetPart, Attacker = attacker, Defender = target, Aimed = aimed, Thrown = true, Encounter = this };
+            AttackData ad = combatEngine.Attack(thrown);
+            // Under Protect the protector and its matching part take the blow.
+            target = thrown.Defender;
+            targetPart = thrown.TargetPart;
             bool consumed = false;
             switch (ad.Result )
             {

@@ -330,5 +330,34 @@ namespace AudioGame1.Tests
             h.ChooseElement(e => e == hero);
             Assert.False(G.ActiveMenu.Active);
         }
+
+        // Enfeeble weakens the foe it is cast on, not the others: the hero's blow, drawn with the
+        // same luck, is as hard as before.
+        [Fact]
+        public void EnfeeblingAFoeLeavesTheHerosBlowAsItWas()
+        {
+            var enfeeble = new MagicEnfeeble();
+            Actor hero = MageWith(enfeeble);
+            Learn(hero, SkillTypes.Enfeeble);
+            Actor weak = Goblin(), other = Goblin();
+            Fight(weak, other);
+            Part hand = hero.Body.First(p => p.CanWield);
+            var any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
+            Func<int, float> blow = luck =>
+            {
+                var engine = new CombatEngine();
+                typeof(CombatEngine).GetField("r", any).SetValue(engine, new Random(luck));
+                typeof(MyMath).GetField("m_Rand", any).SetValue(null, new Random(luck));
+                other.BodyPosition = BodyPositions.Standing;
+                return engine.Attack(new AttackAttributes { Item = hand.Equipped ?? hand.BodyItem, AttackingPart = hand, TargetPart = other.Body[0], Attacker = hero, Defender = other, Encounter = h.Encounter }).Damage;
+            };
+            // The first luck that lands a blow.
+            int seed = Enumerable.Range(1, 100).First(k => blow(k) > 0);
+            float before = blow(seed);
+            enfeeble.Cast(new CastAttributes { Target = weak, Encounter = h.Encounter, Location = PartLocation.Random, SpellTracker = Tracker, Caster = hero });
+            Assert.True(Tracker.EffectActiveOnActor(SpellEffects.Enfeeble, weak));
+            Assert.Equal(before, blow(seed));
+            typeof(MyMath).GetField("m_Rand", any).SetValue(null, new Random());
+        }
     }
 }
