@@ -45,7 +45,12 @@ namespace AudioGame1
             stream.Position = 0L;
             DeflateStream stream2 = new DeflateStream(stream, CompressionMode.Decompress);
             // The result is exactly the length named in the prefix.
-            stream2.Read(buffer2, 0, buffer2.Length);
+            int offset = 0;
+            int read;
+            while (offset < buffer2.Length && (read = stream2.Read(buffer2, offset, buffer2.Length - offset)) > 0)
+            {
+                offset += read;
+            }
             return buffer2;
         }
     }
