@@ -81,7 +81,7 @@ namespace AudioGame1
             if (G.SpellTracker.EffectActiveOnActor(SpellEffects.ZombieRot, (Actor)target))
                 return null;
 
-            if (IsResisted(SpellEffects.ZombieRot, (Actor)target) ||
+            if (IsResisted(SpellEffects.ShapeChange, (Actor)target) ||
                 MyMath.RandomNumber(0, 1) < GeneralResistance)
             {
                 G.SpeakAsync(((Actor)target).Name + " resists the infection.");
