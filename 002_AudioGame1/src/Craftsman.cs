@@ -74,15 +74,15 @@ namespace AudioGame1
 
 			// Random roll for exceptional talent
 			var percentile = MyMath.RandomNumber(0.0, 1.0);
-			// The talent roll replaces the upper bound rather than adding to it. A danger 3 fluke
-			// gives 0.2 to 2, while a danger 18 great talent gives 1.1 to 1.2.
+			// The talent roll raises the upper bound rather than adding to it. A danger 3 fluke
+			// gives 0.2 to 2, while a danger 18 great talent keeps 1.1 to 1.4.
 			if (percentile >= 0.985) // 1.5% Flukes
 			{
 				qualityHigh = 2f;
 			}
 			else if (percentile >= 0.90) // 8.5% Great talent
 			{
-				qualityHigh = 1.2f;
+				qualityHigh = Math.Max(qualityHigh, 1.2f);
 			}
 
 			craftsmanLite.Quality = MyMath.RandomNumber(qualityLow, qualityHigh);
