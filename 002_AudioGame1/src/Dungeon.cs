@@ -1302,7 +1302,8 @@ namespace AudioGame1
                                         i.Type = ItemType.Bone;
                                     }
                                 }
-                                toDelete.Add(i);
+                                if (i.SourcePart == null || !i.SourcePart.Rigid)
+                                    toDelete.Add(i);
                             }
                             // Items reaching this point include non-rigid organic items already
                             // queued above. A zero-fame one is both stockpiled and queued a second
