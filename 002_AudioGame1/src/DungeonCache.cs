@@ -65,9 +65,9 @@ namespace AudioGame1
 						// An empty maker list skips this roll entirely, potions and scrolls
 						// included, so a shallow chest can stay empty apart from gold.
 						if (typeList.Count == 0) continue;
-                        // The range 0 to 3 only reaches the first three enum values as cast, so
-                        // the later cases are reached only if the enum order puts them there.
-                        switch ((TreasureChestItem)MyMath.RandomInt(0, 3))
+                        // The range 1 to 6 rolls every kind after None, so every case below can be
+                        // reached.
+                        switch ((TreasureChestItem)MyMath.RandomInt(1, 6))
                         {
 							
                             case TreasureChestItem.Weapon:
@@ -79,6 +79,7 @@ namespace AudioGame1
                                 break;
                             case TreasureChestItem.Armor:
 								Item h = ItemMaker.RandomArmor(typeList[MyMath.RandomInt(0, typeList.Count)],Calendar.Today);
+                                if (h == null) break;
                                 h.MakeMagic((int)(floor * G.SetMagicFloorDivisor) + 1);
                                 chestItem.Contains.Add(h);
                                 break;

@@ -386,6 +386,11 @@ namespace AudioGame1.Tests
 
             h.ChooseElement(e => e == chest);
             Assert.Contains("The " + chest.Name + " is empty.", h.Heard());
+
+            // The new game's secret rooms hold chests with potions, scrolls or ammunition too.
+            var goods = G.Dungeon.SelectMany(d => d.Rooms.Where(r => r.Secret && !r.IsShop).SelectMany(r => Dungeon.GetTopLeftInventoryInRoom(d, r).Items))
+                .Where(i => i.Contains != null).SelectMany(i => i.Contains).ToList();
+            Assert.Contains(goods, i => i.Stackable);
         }
     }
 }
