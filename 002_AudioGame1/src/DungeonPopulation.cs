@@ -47,22 +47,13 @@ namespace AudioGame1
             set { population = value; }
         }
         /// <summary>
-        /// True when a freshly rolled encounter for the floor has a living member; the roll itself
-        /// can reset the player's step counter.
+        /// True when the floor holds a major encounter with a living member.
         /// </summary>
         public bool MajorEncounterPresent(int floor)
         {
-            List<Actor> meChecker = GetEncounter(new GetEncounterAttributes
-            {
-                Floor = floor
-            });
-            int count;
-            if (meChecker.Count > 0)
-            {
-                count = meChecker.Where(n => !n.Dead).Count();
-                if (count > 0)
-                    return true;
-            }
+            List<MajorEncounter> meChecker = majorEncounters[floor];
+            if (meChecker != null && meChecker.Any(m => m.Actors.Any(n => !n.Dead)))
+                return true;
             return false;
         }
         public void CreateNew()
