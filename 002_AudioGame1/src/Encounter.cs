@@ -431,8 +431,8 @@ namespace AudioGame1
         }
         /// <summary>
         /// Confusion picks a side at random on every call, so two calls in the same turn can return
-        /// different lists. TargetNPC or being a player character sides the actor with the heroes.
-        /// Charm flips the side based on which list the actor is in.
+        /// different lists. TargetNPC or being a player character that is not turned sides the
+        /// actor with the heroes. Charm flips the side based on which list the actor is in.
         /// </summary>
         public List<Actor> GetMyFriendsList(Actor me)
         {
@@ -443,7 +443,7 @@ namespace AudioGame1
                 else
                     return Heroes;
             }
-            else if (me.AI.TargetNPC || me.IsPlayerCharacter)
+            else if (me.AI.TargetNPC || (me.IsPlayerCharacter && !me.Turned))
             {
                 if (spellTracker.EffectActiveOnActor(SpellEffects.Charmed, me))
                 {
@@ -473,7 +473,7 @@ namespace AudioGame1
                 else
                     return Heroes;
             }
-            else if (me.AI.TargetNPC || me.IsPlayerCharacter)
+            else if (me.AI.TargetNPC || (me.IsPlayerCharacter && !me.Turned))
             {
                 if (spellTracker.EffectActiveOnActor(SpellEffects.Charmed, me))
                 {
@@ -653,7 +653,6 @@ namespace AudioGame1
                     c.BattleName = battleName;
                 }
             }
-            SetPassiveAbilityEvents(c.Fighter);
             c.Delay = turnBasedQueue.Combatants.Max(d => d.Delay);
             c.Delay += 1;
             c.Fighter.FinalizeAbilities();
@@ -2067,10 +2066,10 @@ namespace AudioGame1
                 float intRedux = 0;
                 if (SpellsTracker != null)
                 {
-                    // intRedux is the sum over every active condition that affects intelligence,
-                    // and it scales the caster's intelligence. Example: Int 10 with intRedux -0.2
+                    // intRedux is the sum over every active condition on the caster that affects
+                    // intelligence, and it scales the caster's intelligence. Example: Int 10 with intRedux -0.2
                     // gives 8 before Base_Stat_Modifier is applied.
-                    IEnumerable<KeyValuePair<SpellEffect, ConditionMold>> conds = SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsIntelligence);
+                    IEnumerable<KeyValuePair<SpellEffect, ConditionMold>> conds = SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsIntelligence && ((Actor)c.Value.Target).ID == attr.Caster.ID);
                     foreach (KeyValuePair<SpellEffect, ConditionMold> cond in conds)
                     {
                         intRedux += cond.Value.IntelligenceChangeAmount;
