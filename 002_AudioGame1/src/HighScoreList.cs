@@ -71,6 +71,7 @@ namespace AudioGame1
             }
             else
                 Loaded = false;
+            container.Dispose();
         }
 
         /// <summary>
