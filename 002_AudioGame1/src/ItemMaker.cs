@@ -2940,7 +2940,7 @@ namespace AudioGame1
                     var armor = RandomArmor(cultures[MyMath.RandomInt(0, cultures.Count)], Calendar.Today);
                     // Armor uses the same magic chance and level formula as weapons. With
                     // G.SetMagicFloorDivisor at 0.25, floor 10 gives (int)2.5 + 1 = 3.
-                    if (MyMath.RandomNumber(0f, 1f) > 1.0f - G.Magic_Item_Probability) armor.MakeMagic((int)(dungeonFloor * G.SetMagicFloorDivisor) + 1);
+                    if (armor != null && MyMath.RandomNumber(0f, 1f) > 1.0f - G.Magic_Item_Probability) armor.MakeMagic((int)(dungeonFloor * G.SetMagicFloorDivisor) + 1);
                     return armor;
                 }
                 case TreasureChestItem.Potion:
@@ -3022,6 +3022,7 @@ namespace AudioGame1
                 if (cultures.Count == 0) continue;
 
                 var item = GetRandomItemOfType(TreasureChestItem.None, floor, null);
+                if (item == null) continue;
                 
                 if (item.Stackable)
                 {
@@ -3037,6 +3038,10 @@ namespace AudioGame1
                     {
                         floorInv.Items.Add(item);
                     }
+                }
+                else
+                {
+                    floorInv.Items.Add(item);
                 }
             }
         }
