@@ -498,7 +498,6 @@ namespace AudioGame1
 
 			G.Debug.Add("Shrink removed Size: " + target.Size);
 
-            Effect.Active=false;
             target.BuildBodyWeapons();
             // Records how the target was shrunk; the wording depends on whether a scroll was used.
             Precondition="shrunk by "+(CastFromScroll ? "a spell scroll cast by "+SH.AAn(Caster)+Caster.Name: SH.AAn(Caster)+Caster.Name);
@@ -521,6 +520,7 @@ namespace AudioGame1
 					foreach(Actor a in (List<Actor>)targets) RemoveFrom(a);	
 					break;
 			}
+			Effect.Active=false;
 		}
 	}
 
