@@ -263,8 +263,12 @@ namespace AudioGame1
                     RemoveFrom((Actor)targets);
                     break;
                 case ObjectTypes.ListActor:
+                    var wasActive = Effect.Active;
                     foreach (Actor p in (List<Actor>)targets)
+                    {
+                        Effect.Active = wasActive;
                         RemoveFrom(p);
+                    }
                     break;
             }
         }
