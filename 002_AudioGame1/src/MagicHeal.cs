@@ -47,7 +47,7 @@ namespace AudioGame1
         }
 
         /// <summary>
-        /// The AI skips this spell when no living, non-undead friend is above 30% health; otherwise
+        /// The AI skips this spell when no living, non-undead friend is below 30% health; otherwise
         /// it picks one at random as the preferred target.
         /// </summary>
         public override bool ShouldNotBeUsed(object thingToAssess)
@@ -55,7 +55,7 @@ namespace AudioGame1
             Encounter encounter = (Encounter)thingToAssess;
             if (CheckStandardSpellFailures(encounter))
                 return true;
-            var targetable = encounter.GetMyFriendsList(Caster).Where(t => t.HealthRatio > 0.3f && t.Undead == UndeadTypes.None && !t.Dead).ToList();
+            var targetable = encounter.GetMyFriendsList(Caster).Where(t => t.HealthRatio < 0.3f && t.Undead == UndeadTypes.None && !t.Dead).ToList();
             if (targetable.Count == 0)
                 return true;
             PreferredTarget = targetable[MyMath.RandomInt(0, targetable.Count)];
@@ -250,7 +250,7 @@ namespace AudioGame1
                 if (part.StruckBY.Count > 0)
                 {
                     shrapnelOn = true;
-                    listOfShards.AddRange(part.StruckBY.Where(i => i.IsBroken == false).ToList());
+                    listOfShards.AddRange(part.StruckBY.Where(i => i.IsBroken == false && i.IsPhantom == false).ToList());
                 }
                 var oldHealth = part.HP;
                 newHealth = oldHealth + healPerBodyPart;
