@@ -44,6 +44,7 @@ namespace AudioGame1
         bool sd = false;
         bool ed = false;
         bool wd = false;
+        bool mp = false;
 
         public PreferenceForm(GameMedia Media, CueCollection Cues, Preferences pref)
         {
@@ -55,16 +56,18 @@ namespace AudioGame1
             {
                 Preference.SetDefaultValues(cues);
             }
-            // Which wind and door cues were playing is recorded before StopAllWindCues pauses
-            // them. This lets FormClosing put the game's ambience back exactly as it was found.
+            // Which wind and door cues (and the music) were playing is recorded before
+            // StopAllWindCues and the focus handlers pause them. This lets FormClosing put the
+            // game's ambience back exactly as it was found.
             if (cues.NorthWind.IsPlaying) nw = true;
             if (cues.SouthWind.IsPlaying) sw = true;
             if (cues.EastWind.IsPlaying) ew = true;
             if (cues.WestWind.IsPlaying) ww = true;
             if (cues.NorthDoor.IsPlaying) nd = true;
+            if (MediaPlayer.State == MediaState.Playing) mp = true;
             // This must run before InitializeComponent and before the ValueChanged handlers are
-            // attached, so the captured nw, sw, ew, ww and nd flags reflect the game's state and
-            // not the form's previews.
+            // attached, so the captured nw, sw, ew, ww, nd and mp flags reflect the game's state
+            // and not the form's previews.
             StopAllWindCues();
             InitializeComponent();
             comboBoxLanguages.Items.Add("English");
@@ -455,6 +458,8 @@ namespace AudioGame1
         /// </summary>
         void PreferenceForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (mp && MediaPlayer.State == MediaState.Paused)
+                MediaPlayer.Resume();
             if (nw)
             {
                 if (!cues.NorthWind.IsPlaying)
