@@ -99,8 +99,8 @@ namespace AudioGame1
             set { foes2 = value; }
         }
         public List<Actor> Foes3 {
-            get { return foes2_b; }
-            set { foes2_b = value; }
+            get { return foes3; }
+            set { foes3 = value; }
         }
         public Cell Cell {
             get { return cell; }
