@@ -64,7 +64,22 @@ namespace AudioGame1
         public int Floor
         {
             get { return floor; }
-            set { floor = value; }
+            set
+            {
+                bool changed = floor != value;
+                floor = value;
+                if (changed && itemMakers != null)
+                    ChooseItemMakersForFloor();
+            }
+        }
+
+        private void ChooseItemMakersForFloor()
+        {
+            itemMakers = Enum.GetValues(typeof(MonsterTypes)).Cast<MonsterTypes>().Where(m => MonsterTemplate.Template(m).IsImplemented && MonsterTemplate.Template(m).MakesThings && (MonsterTemplate.Template(m).FloorRange == null || Floor >= MonsterTemplate.Template(m).FloorRange.Lower && Floor <= MonsterTemplate.Template(m).FloorRange.Upper || MonsterTemplate.Template(m).FloorRange.Upper == 0)).ToList();
+            // A shop already named after its keeper keeps that keeper.
+            if (name != null) return;
+            ShopKeeper = new Actor(MonsterTemplate.Template(itemMakers[MyMath.RandomInt(0, itemMakers.Count)]), false);
+            NameGenerator.GetName(ShopKeeper);
         }
 
         public bool IsSecret
