@@ -76,7 +76,10 @@ namespace AudioGame1
                     // campaign only completes when the deepest floor runs out of monsters.
                     genocide = false;
                     if (dungeonDepth < G.Max_Dungeon_Depth - 1)
+                    {
                         dungeonDepth++;
+                        dungeonPopulation = dp.GetPopulation(dungeonDepth);
+                    }
                     else
                         //Or grind up to the top level and finish off the boss
                         campaignCompleted = true;
@@ -246,7 +249,8 @@ namespace AudioGame1
         //Look through remaining monsters and find one that isn't dead along with his posse
         void GetGroup(List<Actor> possibleEnemies)
         {
-            // An empty population adds no one and leaves teamTwo as it was.
+            // The previous group is cleared first, so an empty population leaves teamTwo empty.
+            teamTwo.Clear();
             if (possibleEnemies.Count == 0)
             {
                 genocide = true;
@@ -462,7 +466,7 @@ namespace AudioGame1
                 List<Actor> allies = enemies == teamOne ? teamTwo : teamOne;
                 Action currentAction = attacker.AI.ChooseAction(enemies, allies, null, attacker, null, true, tracker, new Encounter() { SpellsTracker = G.SpellTracker });
                 // The target is picked separately from the action and receives every attack this
-                // turn.
+                // turn until it dies.
                 Actor defender = attacker.AI.GetTarget(EnemyTeam(attacker));
                 if(verbose)
                     if (attacker.BodyPosition == BodyPositions.Sitting)
@@ -470,11 +474,13 @@ namespace AudioGame1
                 switch (currentAction.Type)
                 {
                     case ActionType.Attack:
-                        // Makes one attack per wielded weapon, each resolved and applied before
-                        // the next.
+                        // Makes one attack per wielded weapon while the defender lives, each
+                        // resolved and applied before the next.
                         List<Item> attackWeapons = attacker.GetWieldedWeapons(QualityTypes.Any);
                         foreach (Item w in attackWeapons)
                         {
+                            if (defender.Dead)
+                                break;
                             Item gun = w;
                             // A normal attack asks for a part with PartLocation.None; a desperate
                             // attack aims at the part FindBestFatalPart picks.
@@ -491,6 +497,8 @@ namespace AudioGame1
                         List<Item> desperateWeapons = attacker.GetWieldedWeapons(QualityTypes.Any);
                         foreach (Item w in desperateWeapons)
                         {
+                            if (defender.Dead)
+                                break;
                             Item gun = w;
                             Part target = attacker.AI.FindBestFatalPart(defender);
                             AttackData killData = combatEngine.Attack(new AttackAttributes() { Item = gun, TargetPart = target, Attacker = attacker, Defender = defender, Aimed = false, Thrown = false, Encounter = null });
