@@ -122,11 +122,11 @@ namespace AudioGame1
             Skill fire = new Skill();
             try
             {
-                // The level is read from the IceBlast skill, not from the Blizzard skill listed in
-                // RelatedSkills. If the caster lacks that skill, FirstOrDefault yields a default
+                // The level is read from the Blizzard skill listed in RelatedSkills. If the caster
+                // lacks that skill, FirstOrDefault yields a default
                 // pair whose Value is null, the access throws, and the catch falls back to
                 // ScrollLevel.
-                fire.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.IceBlast).FirstOrDefault().Value.Level;
+                fire.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Blizzard).FirstOrDefault().Value.Level;
                 // ScrollLevel acts as a floor, so a caster whose skill is below the scroll's level
                 // still casts at the scroll's strength.
                 if (fire.Level < ScrollLevel) fire.Level = ScrollLevel;
