@@ -179,10 +179,11 @@ namespace AudioGame1
                 Loaded = false;
                 return this;
             }
+            System.IO.FileStream stream = null;
             try
             {
                 Loaded = true;
-                System.IO.FileStream stream = System.IO.File.Open(location, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read);
+                stream = System.IO.File.Open(location, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read);
                 System.Runtime.Serialization.IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 
                 SaveGameData data = (SaveGameData)formatter.Deserialize(stream);
@@ -193,6 +194,7 @@ namespace AudioGame1
             }
             catch
             {
+                if (stream != null) stream.Close();
                 G.SpeakAsync("Data error loading game. Have you just upgraded to a new version?Save games are not compatible between releases. You'll need to save again before you can load.");
                 Loaded = false; 
                 return this;
@@ -211,11 +213,12 @@ namespace AudioGame1
                 Loaded = false;
                 return this;
             }
+            System.IO.FileStream stream = null;
             try
             {
                 IsAutoSave = true;
                 Loaded = true;
-                System.IO.FileStream stream = System.IO.File.Open(location, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read);
+                stream = System.IO.File.Open(location, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read);
                 System.Runtime.Serialization.IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 SaveGameData data = (SaveGameData)formatter.Deserialize(stream);
                 stream.Close();
@@ -238,6 +241,7 @@ namespace AudioGame1
             }
             catch
             {
+                if (stream != null) stream.Close();
                 G.InLoadMenu = false;
                 
                 G.SpeakAsync("Data error loading game. Have you just upgraded to a new version?Save games are not compatible between releases. You'll need to save again before you can load.");
@@ -258,6 +262,7 @@ namespace AudioGame1
             string location = FileLocation = System.IO.Path.Combine(container.Path, "EntombedSave.sav");
 
             bool hasAutoSave = System.IO.File.Exists(System.IO.Path.Combine(container.Path, "AutoSave.sav"));
+            System.IO.FileStream stream = null;
             if (!System.IO.File.Exists(location))
             {
                 if (hasAutoSave)
@@ -268,7 +273,7 @@ namespace AudioGame1
                         
                         IsAutoSave = true;
                         Loaded = true;
-                        System.IO.FileStream stream = System.IO.File.Open(location, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read);
+                        stream = System.IO.File.Open(location, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read);
                         System.Runtime.Serialization.IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                         SaveGameData data = (SaveGameData)formatter.Deserialize(stream);
                         stream.Close();
@@ -311,6 +316,7 @@ namespace AudioGame1
                     }
                     catch
                     {
+                        if (stream != null) stream.Close();
                         G.SpeakAsync("Data error loading auto-save. Game not successfully loaded.");
                         Loaded = false;
                         G.InLoadMenu = false;
@@ -356,7 +362,7 @@ namespace AudioGame1
                      }
                 }
                 Loaded = true;
-                System.IO.FileStream stream = System.IO.File.Open(location, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read);
+                stream = System.IO.File.Open(location, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read);
                 System.Runtime.Serialization.IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 SaveGameData data = (SaveGameData)formatter.Deserialize(stream);
                 stream.Close();
@@ -387,6 +393,7 @@ namespace AudioGame1
             }
             catch
             {
+                if (stream != null) stream.Close();
                 G.SpeakAsync("Data error loading game. Have you just upgraded to a new version?Save games are not compatible between releases. You'll need to save again before you can load.");
                 Loaded = false;
                 G.InLoadMenu = false;

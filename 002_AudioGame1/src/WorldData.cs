@@ -155,7 +155,9 @@ namespace AudioGame1
                 StorageDevice device = Guide.EndShowStorageDeviceSelector(res);
                 StorageContainer container = device.OpenContainer("EntombedSaves");
                 string filename = Path.Combine(container.Path, "EntombedWorld.dat");
-                return File.Exists(filename);
+                bool exists = File.Exists(filename);
+                container.Dispose();
+                return exists;
             }
         }
         public WorldData Load(string fileName)
@@ -167,13 +169,15 @@ namespace AudioGame1
             string filename = FileLocation = Path.Combine(container.Path, fileName);
             if (!File.Exists(filename))
             {
+                container.Dispose();
                 Loaded = false;
                 return this;
             }
+            FileStream reader = null;
             try
             {
                 Loaded = true;
-                FileStream reader = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
+                reader = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
                 IFormatter formatter = new BinaryFormatter();
                WorldData data = (WorldData)formatter.Deserialize(reader);
                 reader.Close();
@@ -189,6 +193,8 @@ namespace AudioGame1
             }
             catch
             {
+                if (reader != null) reader.Close();
+                container.Dispose();
                 G.SpeakAsync("Data error loading game. Have you just upgraded to a new version?Save games are not compatible between releases. You'll need to save again before you can load.");
                 Loaded = false;
                 return this;
