@@ -133,19 +133,21 @@ namespace AudioGame1
             if (Player.GetPlayer().LowestLevel > G.MainTownForm.Town.LastQuestMaxDepth)
             {
 
-                foreach (var q in G.MainTownForm.Town.CurrentQuestNotices)
+                var flush = G.MainTownForm.Town.CurrentQuestNotices.Where(p => !p.Accepted).ToList();
+                foreach (var q in flush)
                 {
                     q.Deallocate();
                 }
 
                 //flush them
-                G.MainTownForm.Town.CurrentQuestNotices.Clear();
+                foreach (var q in flush)
+                    G.MainTownForm.Town.CurrentQuestNotices.Remove(q);
 
             }
 
 
             //new quests?
-            if (G.MainTownForm.Town.CurrentQuestNotices.Count <= 0)
+            if (G.MainTownForm.Town.CurrentQuestNotices.Where(p => !p.Accepted).Count() <= 0)
             {
 
                 // The next refresh depth is recorded as the lower bound plus 3, the deepest floor
@@ -155,9 +157,8 @@ namespace AudioGame1
                 for (int i = 0; i < 3; i++)
                 {
 
-                    // This skips an index only when it exceeds the upper floor number itself, not
-                    // the floor count.
-                    if (i > questRange.Upper)
+                    // This skips an index whose floor lies beyond the upper floor of the range.
+                    if (questRange.Lower + i > questRange.Upper)
                     {
                         continue;
                     }

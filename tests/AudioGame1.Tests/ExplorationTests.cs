@@ -119,13 +119,19 @@ namespace AudioGame1.Tests
                 for (int visit = 0; visit < 30 && !heard.Contains(" killed my "); visit++)
                 {
                     G.MainTownForm.Town = new TownInfo();
-                    var tavern = new formTavern();
-                    try { typeof(formTavern).GetMethod("getQuest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tavern, new object[] { tavern, EventArgs.Empty }); }
-                    catch (TargetInvocationException x) { throw x.InnerException; }
-                    tavern.Dispose();
+                    CheckTheNotices();
                     foreach (Quest q in G.MainTownForm.Town.CurrentQuestNotices.Where(n => !n.Accepted)) q.Deallocate();
                     heard += h.Heard();
                 }
+                // Back from deeper floors, new notices replace the old; the taken quest keeps its
+                // foes, and near the bottom no notice names a floor below the last.
+                Quest taken = h.Player.Quests[0];
+                h.Player.LowestLevel = G.MainTownForm.Town.LastQuestMaxDepth + 1;
+                CheckTheNotices();
+                Assert.NotEmpty(G.Dungeon[taken.Floor].Rooms[taken.RoomID].Guardians);
+                h.Player.LowestLevel = G.Max_Dungeon_Depth - 3;
+                G.MainTownForm.Town = new TownInfo();
+                CheckTheNotices();
             }
             Assert.Contains(" killed my ", heard);
             Assert.DoesNotContain("&", heard);
@@ -137,6 +143,14 @@ namespace AudioGame1.Tests
             Assert.Equal(h.Player.Quests.Select(q => q.Name), G.ActiveMenu.MenuItems.Select(m => m.Name));
             h.ChooseElement(e => e == h.Player.Quests[0]);
             Assert.Contains(h.Player.Quests[0].Description, h.Heard());
+        }
+
+        static void CheckTheNotices()
+        {
+            var tavern = new formTavern();
+            try { typeof(formTavern).GetMethod("getQuest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tavern, new object[] { tavern, EventArgs.Empty }); }
+            catch (TargetInvocationException x) { throw x.InnerException; }
+            tavern.Dispose();
         }
 
         /// <summary>Period or comma in the town window: the window closes and input comes back.</summary>
