@@ -6,9 +6,9 @@ using Xunit;
 namespace AudioGame1.Tests
 {
     /// <summary>
-    /// What the spells, abilities and conditions of issue 5 do when used in a battle the game
-    /// starts (StartEncounter), through the battle menus and the encounter's turns, and the two
-    /// that are cast outside battle.
+    /// What spells, abilities and conditions do when used in a battle the game starts
+    /// (StartEncounter), through the battle menus and the encounter's turns, and the two that are
+    /// cast outside battle.
     /// </summary>
     [Collection("Game")]
     public class SpellTests
