@@ -54,8 +54,8 @@ namespace AudioGame1
                     {
                         // Rot lands on a random part that is still usable; a hero with no usable
                         // part leaves the list empty and the index throws.
-                        List<Part> parties = p.Body.Where(pa => !pa.Useless).ToList();
-                        ConditionMold mold = cur.Apply(p, parties[MyMath.RandomInt(0, parties.Count)], cur);
+                        List<Part> usableParts = p.Body.Where(pa => !pa.Useless).ToList();
+                        ConditionMold mold = cur.Apply(p, usableParts[MyMath.RandomInt(0, usableParts.Count)], cur);
                         aa.Encounter.SpellsTracker.TrackCondition(mold);
                     }
                 }

@@ -56,13 +56,13 @@ namespace AudioGame1
             // Host mass is tripled, so a target of equal mass has one chance in three of only
             // being grazed: 100 / 300.
             float myMass = Host.Mass * 3;
-            float theirDown = (aa.Target.Mass / myMass);
+            float grazeChance = (aa.Target.Mass / myMass);
             // Dodge is a quarter of the coordination ratio, so equal coordination gives 0.25; if
             // the host's coordination is zero the division gives infinity or NaN.
             float theirDodge = 0.25f * (aa.Target.CurrentCoordination / Host.CurrentCoordination);
             if (MyMath.RandomNumber(0, 1) > theirDodge)
             {
-                if (MyMath.RandomNumber(0, 1) < theirDown)
+                if (MyMath.RandomNumber(0, 1) < grazeChance)
                 {
                     G.SpeakAsync(Host.Name + " charges into " + SH.AAn(aa.Target) + aa.Target.Name.Trim() + " but only connects lightly.");
                 }

@@ -66,16 +66,16 @@ namespace AudioGame1
                     targParts.RemoveAll(p => p.Fatal);
                 }
             }
-            var success = false;
+            var failed = false;
             if (targParts.Count > 0)
             {
                 if (MyMath.RandomNumber(0, 1) < .25f)
-                    success = true;
+                    failed = true;
             }
             else
-                success = true;
+                failed = true;
             // A host with no working body weapon left fails, as it has nothing to snap with.
-            if (!success && Host.Body.Any(b => b.HasBodyWeapon && !b.Useless))
+            if (!failed && Host.Body.Any(b => b.HasBodyWeapon && !b.Useless))
             {
                 Part targPart = targParts[MyMath.RandomInt(0, targParts.Count)];
                 Part offHand = Host.Body.Where(b => b.HasBodyWeapon && !b.Useless).FirstOrDefault();

@@ -33,14 +33,14 @@ namespace AudioGame1
 
             // Only living enemies that are not already sitting qualify, so a target already down
             // is never picked again.
-            var nonLargeEnemyList = encounter.GetMyEnemyList(Host).Where(p => p.BodyPosition != BodyPositions.Sitting && p.Dead == false).ToList();
-            if (nonLargeEnemyList.Count == 0)
+            var standingEnemies = encounter.GetMyEnemyList(Host).Where(p => p.BodyPosition != BodyPositions.Sitting && p.Dead == false).ToList();
+            if (standingEnemies.Count == 0)
                 return true;
 
             // RandomInt is called with the list count as its upper value, so that bound is taken
             // to be exclusive; the preferred target is one of the qualifying enemies chosen at
             // random.
-            PreferredTarget = nonLargeEnemyList[MyMath.RandomInt(0, nonLargeEnemyList.Count)];
+            PreferredTarget = standingEnemies[MyMath.RandomInt(0, standingEnemies.Count)];
             return false;
         }
 

@@ -495,54 +495,52 @@ namespace AudioGame1
             Part torso = new Part("Torso");
             Part lleg = new Part("Front Left Leg");
             Part rleg = new Part("Front Right Leg");
-            Part bllegfoot = new Part("Left Hind Leg");
-            Part brlegfoot = new Part("Right Hind Leg");
+            Part hindLeftLeg = new Part("Left Hind Leg");
+            Part hindRightLeg = new Part("Right Hind Leg");
             Part lfoot = new Part("Front Left Paw");
             Part rfoot = new Part("Front Right Paw");
-            Part rbfootleg = new Part("Back Left Paw");
-            Part lbfootleg = new Part("Back Right Paw");
-            Part back = new Part("Tail");
+            Part hindLeftPaw = new Part("Back Left Paw");
+            Part hindRightPaw = new Part("Back Right Paw");
+            Part tail = new Part("Tail");
 
             // The shares sum to 1.0: 0.1 head, 0.2 torso, 0.1 tail, four 0.1 legs and four 0.05
             // paws.
             head.Mass = 0.1f * mass;
             torso.Mass = 0.2f * mass;
 
-            back.Mass = 0.1f * mass;
+            tail.Mass = 0.1f * mass;
             lleg.Mass = 0.1f * mass;
             rleg.Mass = 0.1f * mass;
             lfoot.Mass = 0.05f * mass;
             rfoot.Mass = 0.05f * mass;
 
-            bllegfoot.Mass = 0.1f * mass;
-            brlegfoot.Mass = 0.1f * mass;
-            rbfootleg.Mass = 0.05f * mass;
-            lbfootleg.Mass = 0.05f * mass;
+            hindLeftLeg.Mass = 0.1f * mass;
+            hindRightLeg.Mass = 0.1f * mass;
+            hindLeftPaw.Mass = 0.05f * mass;
+            hindRightPaw.Mass = 0.05f * mass;
 
             head.MassRatio = 0.1f;
             torso.MassRatio = 0.2f;
 
-            back.MassRatio = 0.1f;
+            tail.MassRatio = 0.1f;
             lfoot.MassRatio = 0.05f;
             lleg.MassRatio = 0.1f;
             rfoot.MassRatio = 0.05f;
             rleg.MassRatio = 0.1f;
 
-            brlegfoot.MassRatio = 0.1f;
-            rbfootleg.MassRatio = 0.05f;
-            bllegfoot.MassRatio = 0.1f;
-            lbfootleg.MassRatio = 0.05f;
+            hindRightLeg.MassRatio = 0.1f;
+            hindLeftPaw.MassRatio = 0.05f;
+            hindLeftLeg.MassRatio = 0.1f;
+            hindRightPaw.MassRatio = 0.05f;
 
             rfoot.Parent = rleg;
             lfoot.Parent = lleg;
-            // The paw-to-leg links follow the variable names as written, not the left and right in
-            // the part names.
-            lbfootleg.Parent = brlegfoot;
-            rbfootleg.Parent = bllegfoot;
+            hindRightPaw.Parent = hindRightLeg;
+            hindLeftPaw.Parent = hindLeftLeg;
             lleg.Parent = torso;
             rleg.Parent = torso;
-            bllegfoot.Parent = torso;
-            brlegfoot.Parent = torso;
+            hindLeftLeg.Parent = torso;
+            hindRightLeg.Parent = torso;
 
             head.MaxHP = head.HP = 0.1f * maxHP;
             torso.MaxHP = torso.HP = 0.2f * maxHP;
@@ -550,47 +548,47 @@ namespace AudioGame1
             rleg.MaxHP = rleg.HP = 0.1f * maxHP;
             lfoot.MaxHP = lfoot.HP = 0.05f * maxHP;
             rfoot.MaxHP = rfoot.HP = 0.05f * maxHP;
-            bllegfoot.MaxHP = bllegfoot.HP = 0.1f * maxHP;
-            brlegfoot.MaxHP = brlegfoot.HP = 0.1f * maxHP;
-            rbfootleg.MaxHP = rbfootleg.HP = 0.05f * maxHP;
-            lbfootleg.MaxHP = lbfootleg.HP = 0.05f * maxHP;
-            back.MaxHP = back.HP = 0.1f * maxHP;
+            hindLeftLeg.MaxHP = hindLeftLeg.HP = 0.1f * maxHP;
+            hindRightLeg.MaxHP = hindRightLeg.HP = 0.1f * maxHP;
+            hindLeftPaw.MaxHP = hindLeftPaw.HP = 0.05f * maxHP;
+            hindRightPaw.MaxHP = hindRightPaw.HP = 0.05f * maxHP;
+            tail.MaxHP = tail.HP = 0.1f * maxHP;
 
             head.Severable = true;
             lleg.Severable = true;
             rleg.Severable = true;
             lfoot.Severable = true;
             rfoot.Severable = true;
-            bllegfoot.Severable = true;
-            brlegfoot.Severable = true;
-            rbfootleg.Severable = true;
-            lbfootleg.Severable = true;
+            hindLeftLeg.Severable = true;
+            hindRightLeg.Severable = true;
+            hindLeftPaw.Severable = true;
+            hindRightPaw.Severable = true;
             torso.Severable = false;
-            back.Severable = true;
+            tail.Severable = true;
 
             // All eight legs and paws give balance, at 10 each, for a total of 80.
             lfoot.Balance = 10f;
             rfoot.Balance = 10f;
             lleg.Balance = 10f;
             rleg.Balance = 10f;
-            brlegfoot.Balance = 10f;
-            rbfootleg.Balance = 10f;
-            bllegfoot.Balance = 10f;
-            lbfootleg.Balance = 10f;
+            hindRightLeg.Balance = 10f;
+            hindLeftPaw.Balance = 10f;
+            hindLeftLeg.Balance = 10f;
+            hindRightPaw.Balance = 10f;
 
             lfoot.UsedForBalance = true;
             rfoot.UsedForBalance = true;
             lleg.UsedForBalance = true;
             rleg.UsedForBalance = true;
-            brlegfoot.UsedForBalance = true;
-            rbfootleg.UsedForBalance = true;
-            bllegfoot.UsedForBalance = true;
-            lbfootleg.UsedForBalance = true;
+            hindRightLeg.UsedForBalance = true;
+            hindLeftPaw.UsedForBalance = true;
+            hindLeftLeg.UsedForBalance = true;
+            hindRightPaw.UsedForBalance = true;
 
             lleg.ConnectedTo.Add(lfoot);
             rleg.ConnectedTo.Add(rfoot);
-            bllegfoot.ConnectedTo.Add(rbfootleg);
-            brlegfoot.ConnectedTo.Add(lbfootleg);
+            hindLeftLeg.ConnectedTo.Add(hindLeftPaw);
+            hindRightLeg.ConnectedTo.Add(hindRightPaw);
 
             head.Fatal = true;
             torso.Fatal = true;
@@ -601,11 +599,11 @@ namespace AudioGame1
             rleg.Type = PartType.Limb;
             rfoot.Type = PartType.Limb;
             lfoot.Type = PartType.Limb;
-            bllegfoot.Type = PartType.Limb;
-            rbfootleg.Type = PartType.Limb;
-            brlegfoot.Type = PartType.Limb;
-            lbfootleg.Type = PartType.Limb;
-            back.Type = PartType.Limb;
+            hindLeftLeg.Type = PartType.Limb;
+            hindLeftPaw.Type = PartType.Limb;
+            hindRightLeg.Type = PartType.Limb;
+            hindRightPaw.Type = PartType.Limb;
+            tail.Type = PartType.Limb;
 
             head.Type = PartType.Head;
             torso.Type = PartType.Torso;
@@ -619,24 +617,24 @@ namespace AudioGame1
             rleg.Rigid = true;
             lfoot.Rigid = true;
             rfoot.Rigid = true;
-            bllegfoot.Rigid = true;
-            brlegfoot.Rigid = true;
-            rbfootleg.Rigid = true;
-            lbfootleg.Rigid = true;
+            hindLeftLeg.Rigid = true;
+            hindRightLeg.Rigid = true;
+            hindLeftPaw.Rigid = true;
+            hindRightPaw.Rigid = true;
             torso.Rigid = false;
-            back.Rigid = true;
+            tail.Rigid = true;
 
             head.Location = PartLocation.Head | PartLocation.Upper;
             torso.Location = PartLocation.Torso | PartLocation.Mid;
-            back.Location = PartLocation.Torso | PartLocation.Lower;
+            tail.Location = PartLocation.Torso | PartLocation.Lower;
             lleg.Location = PartLocation.Left | PartLocation.Lower;
             lfoot.Location = PartLocation.Left | PartLocation.Lower;
             rleg.Location = PartLocation.Right | PartLocation.Lower;
             rfoot.Location = PartLocation.Right | PartLocation.Lower;
-            bllegfoot.Location = PartLocation.LowerLeft | PartLocation.Lower;
-            rbfootleg.Location = PartLocation.LowerLeft | PartLocation.Lower;
-            brlegfoot.Location = PartLocation.LowerRight | PartLocation.Lower;
-            lbfootleg.Location = PartLocation.LowerRight | PartLocation.Lower;
+            hindLeftLeg.Location = PartLocation.LowerLeft | PartLocation.Lower;
+            hindLeftPaw.Location = PartLocation.LowerLeft | PartLocation.Lower;
+            hindRightLeg.Location = PartLocation.LowerRight | PartLocation.Lower;
+            hindRightPaw.Location = PartLocation.LowerRight | PartLocation.Lower;
 
             torso.DefaultTarget = true;
 
@@ -648,11 +646,11 @@ namespace AudioGame1
             lp.Add(rleg);
             lp.Add(lfoot);
             lp.Add(rfoot);
-            lp.Add(back);
-            lp.Add(bllegfoot);
-            lp.Add(brlegfoot);
-            lp.Add(rbfootleg);
-            lp.Add(lbfootleg);
+            lp.Add(tail);
+            lp.Add(hindLeftLeg);
+            lp.Add(hindRightLeg);
+            lp.Add(hindLeftPaw);
+            lp.Add(hindRightPaw);
 
             Material m1;
             m1 = new Material();

@@ -105,14 +105,14 @@ namespace AudioGame1
                 // Takes the first matching Protect condition. The guard already saw the effect, so
                 // a match is expected here.
                 ConditionMold cm = a.Encounter.SpellsTracker.ActiveConditions.Where(p => p.Key.Effects.Keys.Contains(SpellEffects.Protect) && ((Actor)p.Value.Target).ID == a.Defender.ID).Select(p => p.Value).FirstOrDefault();
-                Actor actor = cm.Instigator;
+                Actor protector = cm.Instigator;
                 damageReductionModifier = ((AbilityProtect)cm.ActingAbility).DamageMultiplier;
-                G.SpeakAsync(actor.Name + " protects " + a.Defender.Name + "!");
+                G.SpeakAsync(protector.Name + " protects " + a.Defender.Name + "!");
                 // From here on the protector is the defender, so the null check below and every
                 // later step (size, dodge, armour, shield, knockdown) uses the protector's stats.
                 // The protect multiplier is applied to damage further down.
-                a.Defender = actor;
-                a.TargetPart = actor.GetPartFromLocation(a.TargetPart.Location) ?? actor.GetPartFromLocation(PartLocation.Random);
+                a.Defender = protector;
+                a.TargetPart = protector.GetPartFromLocation(a.TargetPart.Location) ?? protector.GetPartFromLocation(PartLocation.Random);
             }
             float damage = 0;
             bool didThrow = false;
@@ -421,14 +421,14 @@ namespace AudioGame1
                     damage *= a.Attacker.CurrentCoordination * G.Base_Stat_Modifier;
                 }
                 damage *= damageReductionModifier;
-                float asd = 1.0f;
+                float elementResistance = 1.0f;
                 try
                 {
                     // A failed resistance lookup leaves the factor at 1.
-                    asd = a.Defender.Resistances.GetResistance(a.Element);                    
+                    elementResistance = a.Defender.Resistances.GetResistance(a.Element);                    
                 }
                 catch { }
-                damage *= asd;
+                damage *= elementResistance;
 
                 if (a.Element != MagicElements.None)
                 {
@@ -553,15 +553,15 @@ namespace AudioGame1
 
                         // Melee damage conditions are applied last, after the hit result and
                         // assassination are settled.
-                        ConditionMold accuracyMod = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsMeleeDamageDefensively && ((Actor)c.Value.Target).ID == a.Defender.ID).Select(c => c.Value).FirstOrDefault();
-                        if (accuracyMod != null)
+                        ConditionMold damageMod = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsMeleeDamageDefensively && ((Actor)c.Value.Target).ID == a.Defender.ID).Select(c => c.Value).FirstOrDefault();
+                        if (damageMod != null)
                         {
-                            damage *= accuracyMod.MeleeDamageChangeDefensively;
+                            damage *= damageMod.MeleeDamageChangeDefensively;
                         }
-                        accuracyMod = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsMeleeDamageOffensively && ((Actor)c.Value.Target).ID == a.Attacker.ID).Select(c => c.Value).FirstOrDefault();
-                        if (accuracyMod != null)
+                        damageMod = a.Encounter.SpellsTracker.ActiveConditions.Where(c => c.Value.AffectsMeleeDamageOffensively && ((Actor)c.Value.Target).ID == a.Attacker.ID).Select(c => c.Value).FirstOrDefault();
+                        if (damageMod != null)
                         {
-                            damage *= accuracyMod.MeleeDamageChangeOffensively;
+                            damage *= damageMod.MeleeDamageChangeOffensively;
                         }
                     }
                     ad.TargetedPart = a.TargetPart;

@@ -20,9 +20,9 @@ namespace AudioGame1
             var stream = new MemoryStream();
             // The stream is left open so the buffered deflate output can still be read back after
             // Close flushes it.
-            DeflateStream stream2 = new DeflateStream(stream, CompressionMode.Compress, true);
-            stream2.Write(data, 0, data.Length);
-            stream2.Close();
+            DeflateStream deflateStream = new DeflateStream(stream, CompressionMode.Compress, true);
+            deflateStream.Write(data, 0, data.Length);
+            deflateStream.Close();
             stream.Position = 0L;
             byte[] dst = new byte[stream.Length + 4L];
             // The prefix uses the machine's byte order from BitConverter, so Decompress has to run
@@ -41,17 +41,17 @@ namespace AudioGame1
             int count = BitConverter.ToInt32(compressedData, 0);
             var stream = new MemoryStream();
             stream.Write(compressedData, 4, compressedData.Length - 4);
-            byte[] buffer2 = new byte[count];
+            byte[] decompressed = new byte[count];
             stream.Position = 0L;
-            DeflateStream stream2 = new DeflateStream(stream, CompressionMode.Decompress);
+            DeflateStream deflateStream = new DeflateStream(stream, CompressionMode.Decompress);
             // The result is exactly the length named in the prefix.
             int offset = 0;
             int read;
-            while (offset < buffer2.Length && (read = stream2.Read(buffer2, offset, buffer2.Length - offset)) > 0)
+            while (offset < decompressed.Length && (read = deflateStream.Read(decompressed, offset, decompressed.Length - offset)) > 0)
             {
                 offset += read;
             }
-            return buffer2;
+            return decompressed;
         }
     }
 }

@@ -2295,12 +2295,12 @@ namespace AudioGame1
                     if (hero.GainsExperience)
                     {
                         hero.Experience += (long)(totalExp * hero.ExperiencePenalty);
-                        IQueryable<long?> why = from experience in G.GameData.ExperienceTables
+                        IQueryable<long?> thresholds = from experience in G.GameData.ExperienceTables
                                                 where hero.ExperienceLevel == experience.Level
                                                 select experience.Experience_needed;
                         // Each matching threshold that the new total meets raises the level by one
                         // and runs LevelUp.
-                        foreach (long? exp in why)
+                        foreach (long? exp in thresholds)
                         {
                             if (hero.Experience >= (exp))
                             {

@@ -35,13 +35,13 @@ case MenuType.ShopBuy:
 	// While the quantity or confirm dialog below is open, G.InLoadMenu is set, so a second
 	// selection arriving meanwhile is ignored instead of opening another dialog.
 	if (G.InLoadMenu) { return; }
-	var itemtoBuy=(Item)G.ActiveMenu.GetSelectionObject();
+	var shopItem=(Item)G.ActiveMenu.GetSelectionObject();
 	var buyAmount = 1;
-	if (itemtoBuy.Stackable && itemtoBuy.InStack > 1)
+	if (shopItem.Stackable && shopItem.InStack > 1)
 	{
 		// Only a stackable item holding more than one unit asks for a quantity. Every other
 		// purchase buys exactly one unit.
-		G.Speak(new SpeakAttributes() {  Text = "There are |0| in this stack. Buy how many? ", Item0 = itemtoBuy.InStack.ToString() });
+		G.Speak(new SpeakAttributes() {  Text = "There are |0| in this stack. Buy how many? ", Item0 = shopItem.InStack.ToString() });
 		// The flag is cleared straight after ShowDialog returns, so it covers only the time the
 		// modal box is on screen.
 		G.InLoadMenu = true;
@@ -63,21 +63,21 @@ case MenuType.ShopBuy:
 		    }
 		    // Asking for more than the stack holds is clamped down to the whole stack, not
 		    // refused.
-		    if (buyAmount > itemtoBuy.InStack)
+		    if (buyAmount > shopItem.InStack)
 		    {
-		        buyAmount = itemtoBuy.InStack;
+		        buyAmount = shopItem.InStack;
 		    }
 		}
 		                // Price is worth times units times the shop's markup, rounded.
 		                // Non-stackable items are priced as one unit. For example, worth 10, 3
 		                // units and markup 1.5 give Math.Round(45.0), which is 45.
-		                var cost = (int)Math.Round(itemtoBuy.Worth * (itemtoBuy.Stackable ? buyAmount : 1) * G.CurrentShop.Markup);
+		                var cost = (int)Math.Round(shopItem.Worth * (shopItem.Stackable ? buyAmount : 1) * G.CurrentShop.Markup);
 		                // A very low worth or markup can round down to 0. The floor of 1 gold
 		                // means nothing is ever free.
 		                if (cost < 1) cost = 1;
 		                // A confirmation is asked only for a partial stack. Buying a whole stack
 		                // or a single item goes straight on.
-		                if (itemtoBuy.Stackable&& buyAmount != itemtoBuy.InStack)
+		                if (shopItem.Stackable&& buyAmount != shopItem.InStack)
 		                {
 		                    G.Speak(new SpeakAttributes() { Text = "|0| will cost you |1| gold. Is this okay?", Item0 = buyAmount.ToString(), Item1 = cost.ToString() });
 		                   // Game input stays disabled while the yes/no box is modal, and it is
@@ -100,20 +100,20 @@ case MenuType.ShopBuy:
 		                else
 		                {
 		                    player.Gold -= cost;
-		                    if (itemtoBuy.Stackable && itemtoBuy.InStack > 1)
+		                    if (shopItem.Stackable && shopItem.InStack > 1)
 		                    {
 		                        // For a partial purchase the shop keeps the original object with a
 		                        // smaller count, and the player receives a clone holding the
 		                        // bought amount. The two stacks then live on separately.
-		                        if (buyAmount < itemtoBuy.InStack)
+		                        if (buyAmount < shopItem.InStack)
 		                        {
-		                            itemtoBuy.InStack -= buyAmount;
-		                        var itemToBuy = (Item)itemtoBuy.Clone();
+		                            shopItem.InStack -= buyAmount;
+		                        var itemToBuy = (Item)shopItem.Clone();
 		                        itemToBuy.InStack = buyAmount;
 		                        Inventory.PlayerItemAdd(Player.GetPlayer(), itemToBuy);
 		                        // Refresh the menu label, which includes the stack count, so the
 		                        // remaining quantity is read correctly.
-		                        G.ActiveMenu.MenuItems[G.ActiveMenu.Selection].Name = itemtoBuy.Name;
+		                        G.ActiveMenu.MenuItems[G.ActiveMenu.Selection].Name = shopItem.Name;
 		                        G.Speak(new SpeakAttributes() {  Text = "You purchase the |0|.", Item0 = itemToBuy.Name});
 		                    }
 		                    else
@@ -121,18 +121,18 @@ case MenuType.ShopBuy:
 		                            // For a whole stack, the shop's own object moves into the
 		                            // player's inventory and is dropped from both the menu and the
 		                            // shop list.
-		                            Inventory.PlayerItemAdd(Player.GetPlayer(),itemtoBuy);
+		                            Inventory.PlayerItemAdd(Player.GetPlayer(),shopItem);
 		                            G.ActiveMenu.RemoveSelection(G.ActiveMenu.GetSelectionID());
-		                            G.CurrentShop.Items.Remove(itemtoBuy);
-		                            G.Speak(new SpeakAttributes() {  Text="You purchase |0|.", Item0 = itemtoBuy.Name});
+		                            G.CurrentShop.Items.Remove(shopItem);
+		                            G.Speak(new SpeakAttributes() {  Text="You purchase |0|.", Item0 = shopItem.Name});
 		                        }
 		                    }
 		                        else
 		                    {
-		                        Inventory.PlayerItemAdd(Player.GetPlayer(), itemtoBuy);
+		                        Inventory.PlayerItemAdd(Player.GetPlayer(), shopItem);
 		                        G.ActiveMenu.RemoveSelection(G.ActiveMenu.GetSelectionID());
-		                        G.CurrentShop.Items.Remove(itemtoBuy);
-		                        G.Speak(new SpeakAttributes() { Text = "You purchase the |0|.", Item0 = itemtoBuy.Name });
+		                        G.CurrentShop.Items.Remove(shopItem);
+		                        G.Speak(new SpeakAttributes() { Text = "You purchase the |0|.", Item0 = shopItem.Name });
 		                    }
 
 		                    G.soundBank.PlayCue("Coins");

@@ -98,17 +98,17 @@ namespace AudioGame1
 
         public override void Activate(ItemActivationAttributes ia)
         {
-            Actor qaffer = ia.Target as Actor;
+            Actor quaffer = ia.Target as Actor;
             // Anything that isn't an Actor gets nothing and the potion stays unidentified.
-            if (qaffer == null)
+            if (quaffer == null)
             {
                 Item i = ia.Target as Item;
                 G.SpeakAsync("You empty the potion over the " + (i != null ? i.Name : "ground") + " but nothing happens.");
                 return;
             }
-            if (qaffer.Dead)
+            if (quaffer.Dead)
             {
-                G.SpeakAsync("You stuff the potion into " + qaffer.Name.Trim() + "'s lifeless throat, but nothing happens.");
+                G.SpeakAsync("You stuff the potion into " + quaffer.Name.Trim() + "'s lifeless throat, but nothing happens.");
                 return;
             }
 
@@ -117,7 +117,7 @@ namespace AudioGame1
 
             if (!ia.Thrown)
             {
-                G.SpeakAsync(qaffer.Name + " quaffs " + SH.AAn(SingularName) + SingularName + ".");
+                G.SpeakAsync(quaffer.Name + " quaffs " + SH.AAn(SingularName) + SingularName + ".");
             }
             else
             {
@@ -132,14 +132,14 @@ namespace AudioGame1
             // carrying the effect on this actor is ended.
             SpellTracker tracker = ia.SpellTracker;
             if (tracker == null && ia.Encounter != null) tracker = ia.Encounter.SpellsTracker;
-            if (tracker != null && tracker.EffectActiveOnActor(cures, qaffer))
+            if (tracker != null && tracker.EffectActiveOnActor(cures, quaffer))
             {
-                tracker.RemoveEffectBySpellEffect(cures, qaffer);
-                G.SpeakAsync(qaffer.Name + " is cured of " + EffectName(cures).ToLower() + ".");
+                tracker.RemoveEffectBySpellEffect(cures, quaffer);
+                G.SpeakAsync(quaffer.Name + " is cured of " + EffectName(cures).ToLower() + ".");
             }
             else
             {
-                G.SpeakAsync(qaffer.Name + " feels no different.");
+                G.SpeakAsync(quaffer.Name + " feels no different.");
             }
         }
     }

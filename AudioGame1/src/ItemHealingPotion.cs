@@ -39,17 +39,17 @@ namespace AudioGame1
 
         public override void Activate(ItemActivationAttributes ia)
         {
-            Actor qaffer = ia.Target as Actor;
+            Actor quaffer = ia.Target as Actor;
             // Anything that isn't an Actor gets nothing and the potion stays unidentified.
-            if (qaffer == null)
+            if (quaffer == null)
             {
                 Item i = ia.Target as Item;
                 G.SpeakAsync("You empty the potion over the " + (i != null ? i.Name : "ground") + " but nothing happens.");
                 return;
             }
-            if (qaffer.Dead)
+            if (quaffer.Dead)
             {
-                G.SpeakAsync("You stuff the potion into " + qaffer.Name.Trim() + "'s lifeless throat, but nothing happens.");
+                G.SpeakAsync("You stuff the potion into " + quaffer.Name.Trim() + "'s lifeless throat, but nothing happens.");
                 return;
             }
 
@@ -58,7 +58,7 @@ namespace AudioGame1
 
             if (!ia.Thrown)
             {
-                G.SpeakAsync(qaffer.Name + " quaffs " + SH.AAn(SingularName) + SingularName + ".");
+                G.SpeakAsync(quaffer.Name + " quaffs " + SH.AAn(SingularName) + SingularName + ".");
             }
             else
             {
@@ -72,10 +72,10 @@ namespace AudioGame1
             // nor broken, each part capped at its own MaxHP; the actor's HP is then the sum of
             // its parts, as whole-body healing magic does. With MaxHP 60 and 6 intact parts each
             // part gains 2.
-            List<Part> parts = qaffer.Body.Where(p => !p.Severed && !p.Broken).ToList();
+            List<Part> parts = quaffer.Body.Where(p => !p.Severed && !p.Broken).ToList();
             if (parts.Count > 0)
             {
-                float perPart = qaffer.MaxHP * 0.2f / parts.Count;
+                float perPart = quaffer.MaxHP * 0.2f / parts.Count;
                 foreach (Part part in parts)
                 {
                     float oldHealth = part.HP;
@@ -89,10 +89,10 @@ namespace AudioGame1
                         G.SpeakAsync(part.Name + " has mended.");
                     }
                 }
-                qaffer.HP = qaffer.Body.Select(h => h.HP).Sum();
+                quaffer.HP = quaffer.Body.Select(h => h.HP).Sum();
             }
 
-            G.SpeakAsync(qaffer.Name + " looks healthier.");
+            G.SpeakAsync(quaffer.Name + " looks healthier.");
         }
     }
 }

@@ -38,12 +38,12 @@ namespace AudioGame1
         bool thrown = false;
         public override void Activate(ItemActivationAttributes ia)
         {
-            Actor qaffer = new Actor();
+            Actor quaffer = new Actor();
             // A target that isn't an Actor makes the cast throw; the catch treats it as an Item,
             // announces that nothing happens, and returns before identifying the potion.
             try
             {
-                qaffer = (Actor)ia.Target;
+                quaffer = (Actor)ia.Target;
             }
             catch
             {
@@ -53,9 +53,9 @@ namespace AudioGame1
             }
             thrown = ia.Thrown;
             // Corpses get nothing and the potion stays unidentified.
-            if (qaffer.Dead)
+            if (quaffer.Dead)
             {
-                G.SpeakAsync("You stuff the potion into " + qaffer.Name.Trim() + "'s lifeless throat, but nothing happens.");
+                G.SpeakAsync("You stuff the potion into " + quaffer.Name.Trim() + "'s lifeless throat, but nothing happens.");
             }
             else
             {
@@ -64,7 +64,7 @@ namespace AudioGame1
 
                 if (!thrown)
                 {
-                    G.SpeakAsync(qaffer.Name + " quaffs " + SH.AAn(SingularName) + SingularName + ".");
+                    G.SpeakAsync(quaffer.Name + " quaffs " + SH.AAn(SingularName) + SingularName + ".");
                 }
                 else
                 {
@@ -77,11 +77,11 @@ namespace AudioGame1
                 G.soundBank.PlayCue("PotionUseHeal");
                 // Restores a fifth of maximum magic: with MaxMP 50 this adds 10, so MP 45 becomes
                 // 55 and is clamped back to 50 below.
-                qaffer.MP += qaffer.MaxMP * 0.2f;
-                if (qaffer.MP > qaffer.MaxMP)
-                    qaffer.MP = qaffer.MaxMP;
+                quaffer.MP += quaffer.MaxMP * 0.2f;
+                if (quaffer.MP > quaffer.MaxMP)
+                    quaffer.MP = quaffer.MaxMP;
 
-                G.SpeakAsync(qaffer.Name + " restores some magic.");
+                G.SpeakAsync(quaffer.Name + " restores some magic.");
             }
         }
     }

@@ -2061,10 +2061,10 @@ namespace AudioGame1
                         Material staffMaterial = materials[MyMath.RandomInt(0, materials.Count)].Copy();
                         // This is the staff piece. Body order is cord, staff, pouch, and the name
                         // comes from the staff.
-                        Piece sword = new Piece("Staff");
-                        sword.M = staffMaterial;
-                        sword.Density = wa.Quality;
-                        sword.Craftsmanship = wa.Quality;
+                        Piece staff = new Piece("Staff");
+                        staff.M = staffMaterial;
+                        staff.Density = wa.Quality;
+                        staff.Craftsmanship = wa.Quality;
                         // The pouch fields are set here, after the staff draw. The pouch is 1.5 in
                         // mass against 0.3 for the plain sling.
                         pouch.Craftsmanship = wa.Quality;
@@ -2074,7 +2074,7 @@ namespace AudioGame1
                         cord.Culture = pouch.Culture = wa.Creator;
 
                         weapon.Body.Add(cord);
-                        weapon.Body.Add(sword);
+                        weapon.Body.Add(staff);
                         weapon.Body.Add(pouch);
                         
                         weapon.BaseDamage = 8;
@@ -2082,7 +2082,7 @@ namespace AudioGame1
                         weapon.BaseAccuracy = 0.8f;
                         weapon.Type = ItemType.Weapon;
                         weapon.WearType = WearType.Hands;
-                        weapon.Name = sword.M.Name + " staff sling";
+                        weapon.Name = staff.M.Name + " staff sling";
                         weapon.Initialize();
                         weapon.AmmoType = StackType.Rock;
                         weapon.UsesAmmo = true;
@@ -2115,19 +2115,19 @@ namespace AudioGame1
                             !details.MakeUpRestrictions.Contains(m.MakeUp)).ToList();
             
                         Material rockMaterial = materials[MyMath.RandomInt(0, materials.Count)].Copy();
-                        Piece sword = new Piece("Rock");
-                        sword.M = rockMaterial;
-                        sword.Density = wa.Quality;
-                        sword.Craftsmanship = wa.Quality;
-                        sword.Type = PieceType.Shaft;
-                        sword.Mass = 0.1f;
-                        weapon.Body.Add(sword);
+                        Piece rock = new Piece("Rock");
+                        rock.M = rockMaterial;
+                        rock.Density = wa.Quality;
+                        rock.Craftsmanship = wa.Quality;
+                        rock.Type = PieceType.Shaft;
+                        rock.Mass = 0.1f;
+                        weapon.Body.Add(rock);
                         weapon.BaseDamage = 8;
                         weapon.Size = 0.1f;
                         weapon.BaseAccuracy = 0.8f;
                         weapon.Type = ItemType.Ammunition;
                         weapon.WearType = WearType.None;
-                        weapon.Name = sword.M.Name + " rock";
+                        weapon.Name = rock.M.Name + " rock";
                         weapon.Initialize();
                         // Rocks stack under StackType.Rock, the type the sling cases name as
                         // AmmoType.
@@ -2203,11 +2203,11 @@ namespace AudioGame1
                         List<Material> materials = Material.Materials.Values.Where(m => m.Sophistication <= details.MaterialSophistication && m.UsedInWeapons && rarity >= m.Rarity && m.MakeUp == MaterialMakeUp.Wood &&
                             !details.MakeUpRestrictions.Contains(m.MakeUp)).ToList();                        
                         Material limbMaterial = materials[MyMath.RandomInt(0, materials.Count)].Copy();
-                        Piece body = new Piece("Limb");
-                        body.M = limbMaterial;
-                        body.Density = wa.Quality;
-                        body.Craftsmanship = wa.Quality;
-                        body.Type = PieceType.Shaft;
+                        Piece limb = new Piece("Limb");
+                        limb.M = limbMaterial;
+                        limb.Density = wa.Quality;
+                        limb.Craftsmanship = wa.Quality;
+                        limb.Type = PieceType.Shaft;
                         
                         rarity = MyMath.RandomNumber(0f, 1f);
 
@@ -2228,15 +2228,15 @@ namespace AudioGame1
                             grip.M.Name = fabrics[MyMath.RandomInt(0, fabrics.Count)].Name;
                         }
                         grip.Craftsmanship = wa.Quality;
-                        body.Mass = 4;
-                        body.Culture = grip.Culture = wa.Creator;
+                        limb.Mass = 4;
+                        limb.Culture = grip.Culture = wa.Creator;
                         var bowstring = new Piece("Bowstring");
                         // The string is a fresh Material with only a name. It is not drawn from
                         // Material.Materials, so no rarity or culture filter applies.
                         bowstring.M = new Material {Name = "Taught"};
                         bowstring.Craftsmanship = wa.Quality;
 
-                        weapon.Body.Add(body);
+                        weapon.Body.Add(limb);
                         weapon.Body.Add(grip);
                         weapon.Body.Add(bowstring);
 
@@ -2245,7 +2245,7 @@ namespace AudioGame1
                         weapon.BaseAccuracy = 0.8f;
                         weapon.Type = ItemType.Weapon;
                         weapon.WearType = WearType.Hands;
-                        weapon.Name = body.M.Name + " short bow";
+                        weapon.Name = limb.M.Name + " short bow";
                         weapon.Initialize();
                         // The bow takes one additional hand while held, and arrows as ammunition.
                         weapon.AdditionalHandsUsedWhenHeld = 1;
@@ -2824,7 +2824,7 @@ namespace AudioGame1
             var crafts = Craftsman.GetCraftsman(MonsterTemplate.Template(culture));
             var quality = crafts.Quality;
             Item item = new Item();
-            bool ok;
+            bool blankName;
             do
             {
                 // Every armor type in the culture's Armors keys is equally likely; the dictionary
@@ -2837,8 +2837,8 @@ namespace AudioGame1
                 // The loop repeats only while a non-null item comes back with a blank name. A null
                 // from Armor means no material passed its filters. It ends the loop and is
                 // returned to the caller as is.
-                ok = item != null && item.Name.Trim() == "";
-            } while (ok);
+                blankName = item != null && item.Name.Trim() == "";
+            } while (blankName);
             return item;
         }
 
@@ -2849,19 +2849,19 @@ namespace AudioGame1
             var crafts = Craftsman.GetCraftsman(MonsterTemplate.Template(culture));
             var quality = crafts.Quality;
             Item item = new Item();
-            bool ok;
+            bool blankName;
             do
             {
                 // Every weapon type in the culture's Weapons keys is equally likely; the values
                 // are not read.
-                List<WeaponTypes> at = MonsterTemplate.Template(culture).CraftsDetails.Weapons.Keys.ToList(); 
-                WeaponTypes weaponType = at[MyMath.RandomInt(0, at.Count)];
+                List<WeaponTypes> weaponTypes = MonsterTemplate.Template(culture).CraftsDetails.Weapons.Keys.ToList(); 
+                WeaponTypes weaponType = weaponTypes[MyMath.RandomInt(0, weaponTypes.Count)];
                 item = Weapon(new WeaponAttributes { Type = weaponType, Quality = quality, Creator = crafts.MonsterType });
                 // The loop repeats only while a non-null item comes back with a blank name. Weapon
                 // returns an Item, never null, for every type, so in practice the loop keeps
                 // drawing types until a case yields a named item.
-                ok = item != null && item.Name.Trim() == "";
-            } while (ok);
+                blankName = item != null && item.Name.Trim() == "";
+            } while (blankName);
             return item;
         }
 

@@ -185,9 +185,9 @@ namespace AudioGame1
 			// Targets without a job can use every new racial ability for free.
 			if (target.Job[0].Type == Jobs.None)
 			{
-				foreach (AbilityMold attackToRemove in target.Race.Abilities)
+				foreach (AbilityMold ability in target.Race.Abilities)
 				{
-					attackToRemove.AbilityPointCost = 0;
+					ability.AbilityPointCost = 0;
 				}
 			}
 			if (attr.Encounter.Active)
@@ -439,9 +439,9 @@ namespace AudioGame1
             }
 			// The divisor grows with skill. Example: skill 2 gives 1 + 0.5*2 = 2, halving size and
 			// mass; skill 0 gives 1 and changes nothing.
-			float MadePersistent=1+(baseAmount*pSkill.Level);
-			effect.Effects.Add(SpellEffects.Size,MadePersistent);
-			effect.Effects.Add(SpellEffects.Mass,MadePersistent);
+			float shrinkFactor=1+(baseAmount*pSkill.Level);
+			effect.Effects.Add(SpellEffects.Size,shrinkFactor);
+			effect.Effects.Add(SpellEffects.Mass,shrinkFactor);
 			effect.Targets.Add(target);
 			effect.ID=G.Spell_ID++;
 			effect.Name="Shrink";
@@ -460,17 +460,17 @@ namespace AudioGame1
             if (CastFromScroll==false) caster.MP-=mpCost;
 
 			G.Debug.Add("Shrink Original Size: " + target.Size);
-			G.Debug.Add("Shrink shrunken Size: " + (target.Size / MadePersistent));
+			G.Debug.Add("Shrink shrunken Size: " + (target.Size / shrinkFactor));
 				
 			// The divisor is stored in the effect so RemoveFrom can multiply by the same factor
 			// and restore the original values.
-			target.Size /= MadePersistent;
-			target.Mass /= MadePersistent;
+			target.Size /= shrinkFactor;
+			target.Mass /= shrinkFactor;
 			
 			foreach (Part p in target.Body)
 			{
-				p.Size /= MadePersistent;
-				p.Mass /= MadePersistent;
+				p.Size /= shrinkFactor;
+				p.Mass /= shrinkFactor;
 			}
 
 			// Body weapons depend on part size and mass, so they are rebuilt after the parts

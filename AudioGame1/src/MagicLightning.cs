@@ -21,7 +21,7 @@ namespace AudioGame1
         [NonSerialized]
         private Encounter encounter;
         /// <summary>
-        /// Collects every creature that passed the base cast checks; Kazaam damages them all at
+        /// Collects every creature that passed the base cast checks; StrikeTargets damages them all at
         /// once. Cleared at the start of each cast.
         /// </summary>
         private List<Actor> targetList = new List<Actor>();
@@ -127,7 +127,7 @@ namespace AudioGame1
                             }
                         }
                     }
-                    Kazaam(arcList);
+                    StrikeTargets(arcList);
                     // MP is charged only after every target and arc has been handled.
                     if (!CastFromScroll) caster.MP -= mpCost;
                     break;
@@ -142,7 +142,7 @@ namespace AudioGame1
                     if (result == 0)
                         return new CastResult(false, caster.Name + " lacks the magic power to cast this spell.");
                     if (!CastFromScroll) caster.MP -= mpCost;
-                    Kazaam(null);
+                    StrikeTargets(null);
                     break;
             }
             return new CastResult(true);
@@ -164,7 +164,7 @@ namespace AudioGame1
             return new CastResult(true);
         }
 
-        private void Kazaam(List<Actor> arcList)
+        private void StrikeTargets(List<Actor> arcList)
         {
             G.soundBank.PlayCue(soundCue);
             Thread.Sleep(soundDelay);

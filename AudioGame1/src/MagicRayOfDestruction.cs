@@ -83,19 +83,19 @@ namespace AudioGame1
             G.soundBank.PlayCue(soundCue);
             System.Threading.Thread.Sleep(soundDelay);
 
-            Skill things = new Skill();
+            Skill skill = new Skill();
             try
             {
                 // Throws when the caster lacks the skill, because FirstOrDefault yields a default
                 // pair with no Value; the catch then falls back to ScrollLevel.
-                things.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.RayOfDestruction).FirstOrDefault().Value.Level;
+                skill.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.RayOfDestruction).FirstOrDefault().Value.Level;
                 // Scroll level is a floor, so a weak caster reading a scroll still hits at
                 // ScrollLevel.
-                if (things.Level < ScrollLevel) things.Level = ScrollLevel;
+                if (skill.Level < ScrollLevel) skill.Level = ScrollLevel;
             }
             catch
             {
-                things.Level = ScrollLevel;
+                skill.Level = ScrollLevel;
             }
             // Priming is spent before damage is dealt, so each prime pays for one ray.
             attr.Encounter.SpellsTracker.RemoveEffectBySpellEffect(SpellEffects.Primed, Caster);
@@ -105,7 +105,7 @@ namespace AudioGame1
             {
                 // Both bounds shift by baseAmount per level: level 5 gives 30+10 to 60+10, i.e. 40
                 // to 70.
-                var dmg = new FloatRange(DamageRange.Lower + (baseAmount * things.Level), DamageRange.Upper + (baseAmount * things.Level));
+                var dmg = new FloatRange(DamageRange.Lower + (baseAmount * skill.Level), DamageRange.Upper + (baseAmount * skill.Level));
                 
                 // The target's name is spoken before each hit so the player hears who is struck.
                 G.SpeakAsync(monster.Name);

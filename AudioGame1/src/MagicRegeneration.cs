@@ -48,15 +48,15 @@ namespace AudioGame1
             if (CheckStandardSpellFailures((Encounter)thingToAssess)) return true;
             else{
             Encounter encounter = (Encounter)thingToAssess;
-            var inefficientList = encounter.GetMyFriendsList(Caster).Where(p => !encounter.SpellsTracker.EffectActiveOnActor(SpellEffects.Regeneration, p) && !p.Dead && p.Undead == UndeadTypes.None).ToList();
-            if (inefficientList == null || inefficientList.Count < 1)
+            var eligibleFriends = encounter.GetMyFriendsList(Caster).Where(p => !encounter.SpellsTracker.EffectActiveOnActor(SpellEffects.Regeneration, p) && !p.Dead && p.Undead == UndeadTypes.None).ToList();
+            if (eligibleFriends == null || eligibleFriends.Count < 1)
             {
                 return true;
             }
             else
             {
-                //find inefficient target
-                PreferredTarget = inefficientList[MyMath.RandomInt(0, inefficientList.Count)];
+                //find a target
+                PreferredTarget = eligibleFriends[MyMath.RandomInt(0, eligibleFriends.Count)];
             }
             return false;
             }
@@ -96,21 +96,21 @@ namespace AudioGame1
                 G.soundBank.PlayCue(soundCue);
                 System.Threading.Thread.Sleep(soundDelay);
 
-                Skill a = new Skill();
+                Skill skill = new Skill();
                 try
                 {
                     // Missing skill throws on the null Value; the catch falls back to ScrollLevel,
                     // which also acts as a floor.
-                    a.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Regeneration).FirstOrDefault().Value.Level;
-                    if (a.Level < ScrollLevel) a.Level = ScrollLevel;
+                    skill.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Regeneration).FirstOrDefault().Value.Level;
+                    if (skill.Level < ScrollLevel) skill.Level = ScrollLevel;
                 }
                 catch
                 {
-                    a.Level = ScrollLevel;
+                    skill.Level = ScrollLevel;
                 }
                 ConditionRegeneration c = new ConditionRegeneration();
                 // Heal rate grows linearly with skill level over the condition's base percentage.
-                c.RegeneratePercentage = c.BaseRegenerationPercentage + (c.RegenerationBaseImprovement * a.Level);
+                c.RegeneratePercentage = c.BaseRegenerationPercentage + (c.RegenerationBaseImprovement * skill.Level);
                 ConditionMold mold = c.Apply((Actor)attr.Target);
                 attr.SpellTracker.TrackCondition(mold);
                 // In active combat the current combatant pays an extra attack delay for casting.

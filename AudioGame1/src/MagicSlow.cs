@@ -83,17 +83,17 @@ namespace AudioGame1
             if (!CastFromScroll)
                 this.Caster.MP -= this.mpCost;
             
-            Skill hd = new Skill();
+            Skill skill = new Skill();
             // Skill level comes from the caster's Slow skill, floored at ScrollLevel; a caster
             // without the skill makes the lookup throw, which also falls back to ScrollLevel.
             try
                 {
-                    hd.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Slow).FirstOrDefault().Value.Level;
-                    if (hd.Level < ScrollLevel) hd.Level = ScrollLevel;
+                    skill.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Slow).FirstOrDefault().Value.Level;
+                    if (skill.Level < ScrollLevel) skill.Level = ScrollLevel;
                 }
                 catch
                 {
-                    hd.Level = ScrollLevel;
+                    skill.Level = ScrollLevel;
                 }
             G.soundBank.PlayCue(soundCue);
             System.Threading.Thread.Sleep(soundDelay);
@@ -101,7 +101,7 @@ namespace AudioGame1
             // Resistance chance drops 0.05 per skill level: at level 2 the general roll resists
             // below 0.30 - 0.10 = 0.20. A resisted spell still counts as cast, so the MP spent is
             // kept.
-            if (this.IsResisted(Magics.Slow, target) || MyMath.RandomNumber(0, 1) < this.GeneralResistance - (hd.Level*.05f))
+            if (this.IsResisted(Magics.Slow, target) || MyMath.RandomNumber(0, 1) < this.GeneralResistance - (skill.Level*.05f))
             {
                 G.SpeakAsync(target.Name + " resists the spell!");
                 return new CastResult(true, "");

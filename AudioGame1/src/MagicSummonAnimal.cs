@@ -76,17 +76,17 @@ namespace AudioGame1
              if (!CastFromScroll) 
                 this.Caster.MP -= this.mpCost;
                G.soundBank.PlayCue(soundCue); System.Threading.Thread.Sleep(soundDelay);
-               Skill hd = new Skill();
+               Skill skill = new Skill();
                try
                {
                    // A missing SummonAnimal skill throws in this lookup and falls back to
                    // ScrollLevel, which also serves as the minimum level.
-                   hd.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.SummonAnimal).FirstOrDefault().Value.Level;
-                   if (hd.Level < ScrollLevel) hd.Level = ScrollLevel;
+                   skill.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.SummonAnimal).FirstOrDefault().Value.Level;
+                   if (skill.Level < ScrollLevel) skill.Level = ScrollLevel;
                }
                catch
                {
-                   hd.Level = ScrollLevel;
+                   skill.Level = ScrollLevel;
                }
             float summonRoll = MyMath.RandomNumber(0, 1);
             // Eligible animals have a summon probability at least the roll and a floor range
@@ -100,8 +100,8 @@ namespace AudioGame1
             newSummoned.PrefixName("Summoned ");
            // Summons start weaker than the template and grow with skill: at level 3 with the
            // default 0.05 step, health is 0.40x and weapon damage 0.60x.
-           float healthGainRate =  .25f + (hd.Level * SkillImprovementPercentage);
-            float damageGainRate = .45f + (hd.Level * SkillImprovementPercentage);
+           float healthGainRate =  .25f + (skill.Level * SkillImprovementPercentage);
+            float damageGainRate = .45f + (skill.Level * SkillImprovementPercentage);
             newSummoned.SetNewHpMaximum(newSummoned.MaxHP * healthGainRate);
             foreach(Item i in newSummoned.BodyWeapons)
             {

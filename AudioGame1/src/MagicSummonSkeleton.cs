@@ -124,21 +124,21 @@ namespace AudioGame1
 
             G.soundBank.PlayCue("WetHit"); System.Threading.Thread.Sleep(soundDelay);
             G.soundBank.PlayCue(soundCue); System.Threading.Thread.Sleep(soundDelay);
-            Skill hd = new Skill();
+            Skill skill = new Skill();
             try
             {
-                hd.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.SummonBones).FirstOrDefault().Value.Level;
-                if (hd.Level < ScrollLevel) hd.Level = ScrollLevel;
+                skill.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.SummonBones).FirstOrDefault().Value.Level;
+                if (skill.Level < ScrollLevel) skill.Level = ScrollLevel;
             }
             catch
             {
-                hd.Level = ScrollLevel;
+                skill.Level = ScrollLevel;
             }
             //Increase stats of target by a percentage
-            toSummon.Threshold -= (hd.Level * 0.04f);
-            foreach (var boo in toSummon.BodyWeapons)
+            toSummon.Threshold -= (skill.Level * 0.04f);
+            foreach (var weapon in toSummon.BodyWeapons)
             {
-                boo.BaseDamage += boo.BaseDamage * (hd.Level * 0.04f);
+                weapon.BaseDamage += weapon.BaseDamage * (skill.Level * 0.04f);
             }
             // A player's skeleton also joins the player's Hero party so it stays after combat.
             if (caster.IsPlayerCharacter)

@@ -68,15 +68,15 @@ namespace AudioGame1
              if (!CastFromScroll)
                 this.Caster.MP -= this.mpCost;
             G.soundBank.PlayCue(soundCue); System.Threading.Thread.Sleep(soundDelay);
-            Skill hd = new Skill();
+            Skill skill = new Skill();
             try
             {
-                hd.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Surge).FirstOrDefault().Value.Level;
-                if (hd.Level < ScrollLevel) hd.Level = ScrollLevel;
+                skill.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Surge).FirstOrDefault().Value.Level;
+                if (skill.Level < ScrollLevel) skill.Level = ScrollLevel;
             }
             catch
             {
-                hd.Level = ScrollLevel;
+                skill.Level = ScrollLevel;
             }
             // Hits each living enemy of the caster in turn, each with a separate magic attack to
             // the torso.
@@ -84,7 +84,7 @@ namespace AudioGame1
             {
                 // Both ends of the damage range rise by baseAmount per skill level: at level 3 it
                 // becomes 3+6 to 5+6, so 9 to 11.
-                FloatRange basedamage = new FloatRange(DamageRange.Lower + baseAmount * hd.Level, DamageRange.Upper + baseAmount * hd.Level);
+                FloatRange basedamage = new FloatRange(DamageRange.Lower + baseAmount * skill.Level, DamageRange.Upper + baseAmount * skill.Level);
                
                 G.SpeakAsync(p.Name);
                 attr.Encounter.MagicAttack(new MagicAttackAttributes()

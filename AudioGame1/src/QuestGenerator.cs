@@ -228,13 +228,13 @@ namespace AudioGame1
 
             c.Job.RemoveRange(0, c.Job.Count);
             c.Job.Add(new Job());
-            bool shitTooHot = false;
+            bool drawAgain = false;
             // The loop picks again until it draws a job handled below; if the list has none of
             // those jobs, it never ends.
             List<Jobs> availableJobs = G.MonsterJobCompatibility[c.Race.MonsterType];
             do
             {
-                shitTooHot = false;
+                drawAgain = false;
                 switch (availableJobs[MyMath.RandomInt(0, availableJobs.Count)])
                 {
                     case Jobs.Druid:
@@ -287,10 +287,10 @@ namespace AudioGame1
                         break;
 
                     default:
-                        shitTooHot = true;
+                        drawAgain = true;
                         break;
                 }
-            }while(shitTooHot);
+            }while(drawAgain);
                       
             c.Job[0].LoadJobAbilities(c);
             c.SkillPoints = 1;

@@ -139,24 +139,24 @@ namespace AudioGame1
         void DistributeSpoils(int floor)
         {
             //If team 1 is alive, give them the spoils
-            List<Actor> toFight;
-            List<Actor> toStrip;
+            List<Actor> losers;
+            List<Actor> winners;
             // The side with anyone still alive keeps its gear. The other side's gear is pooled,
             // and only Named actors on the surviving side draw from it.
             if (LivingOpponents(teamTwo))
             {
-                toFight = teamOne;
-                toStrip = teamTwo;
+                losers = teamOne;
+                winners = teamTwo;
             }
             else
             {
-                toFight = teamTwo;
-                toStrip = teamOne;
+                losers = teamTwo;
+                winners = teamOne;
             }
             //Scan for Named Opponents (VIPs)
-            List<Actor> vip = GetVIPs(toStrip);
+            List<Actor> vip = GetVIPs(winners);
             //Presort the spoils and pool everything together
-            List<Item> itemsPool = PoolSpoils(toFight);
+            List<Item> itemsPool = PoolSpoils(losers);
             // VIPs choose in list order, so earlier ones get first pick of the pool.
             foreach (Actor a in vip)
             {

@@ -119,21 +119,21 @@ namespace AudioGame1
             // The thread is blocked for the length of the cue, so the announcements and damage
             // come after the sound rather than over it.
             Thread.Sleep(soundDelay);
-            Skill fire = new Skill();
+            Skill blizzard = new Skill();
             try
             {
                 // The level is read from the Blizzard skill listed in RelatedSkills. If the caster
                 // lacks that skill, FirstOrDefault yields a default
                 // pair whose Value is null, the access throws, and the catch falls back to
                 // ScrollLevel.
-                fire.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Blizzard).FirstOrDefault().Value.Level;
+                blizzard.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Blizzard).FirstOrDefault().Value.Level;
                 // ScrollLevel acts as a floor, so a caster whose skill is below the scroll's level
                 // still casts at the scroll's strength.
-                if (fire.Level < ScrollLevel) fire.Level = ScrollLevel;
+                if (blizzard.Level < ScrollLevel) blizzard.Level = ScrollLevel;
             }
             catch
             {
-                fire.Level = ScrollLevel;
+                blizzard.Level = ScrollLevel;
             }
             // Dead enemies are filtered out so they are neither announced nor attacked. With no
             // living enemies the spell still costs mana and plays its sound, then hits nothing.
@@ -142,7 +142,7 @@ namespace AudioGame1
 
                 // Each living enemy gets its own damage roll, both bounds shifted up by baseAmount
                 // per skill level: at level 3, 10..25 becomes 16..31.
-                FloatRange Range = new FloatRange(DamageRange.Lower + baseAmount * fire.Level,DamageRange.Upper+baseAmount*fire.Level);
+                FloatRange Range = new FloatRange(DamageRange.Lower + baseAmount * blizzard.Level,DamageRange.Upper+baseAmount*blizzard.Level);
                 G.SpeakAsync( m.Name);
                 attr.Encounter.MagicAttack(new MagicAttackAttributes() { Caster = attr.Caster, DamageRange = Range, Spell = this, Location = PartLocation.Random, Targets = new List<Actor>() { m } });
             }
@@ -542,15 +542,15 @@ namespace AudioGame1
                 Name = "Curse"
 
             };
-            ConditionCurse confusionCondition = new ConditionCurse()
+            ConditionCurse curseCondition = new ConditionCurse()
             {
                 ActiveTurns = 2+curse.Level,
                 Target = act,
                 NeverExpires=true,
                 Precondition = "cursed from " + (CastFromScroll ? "a spell scroll cast by " + SH.AAn(Caster) + Caster.Name : Caster.Named ? "a spell cast by " + Caster.Name : "a spell cast by" + SH.AAn(Caster) + Caster.Name)
             };
-            confusionCondition.Effect = effect;
-            ConditionMold cond = confusionCondition.Apply(act, confusionCondition);
+            curseCondition.Effect = effect;
+            ConditionMold cond = curseCondition.Apply(act, curseCondition);
             attr.Encounter.SpellsTracker.TrackCondition(cond);
             return new CastResult(true, ""); ;
         }

@@ -63,7 +63,7 @@ namespace AudioGame1
         }
 
 
-        private bool ValidSumbission()
+        private bool ValidSubmission()
         {
             if (textBoxCurrentPassword.Text == "" || textBoxNewPassword.Text == "" || textBoxNewPasswordConfirm.Text == "" || textBoxNickName.Text == "")
             {
@@ -97,7 +97,7 @@ namespace AudioGame1
 
         private void buttonSubmit_Click(object sender, EventArgs e)
         {
-            if (!ValidSumbission())
+            if (!ValidSubmission())
             {
                 return;
             }

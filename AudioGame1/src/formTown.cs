@@ -223,11 +223,11 @@ namespace AudioGame1
                 }
             }
 
-            formShop fx = new formShop(this.Town.Shop);
+            formShop shopForm = new formShop(this.Town.Shop);
             // Game input stays disabled while the modal shop is open and is restored when it
             // closes.
             G.InputDisabled = true;
-            fx.ShowDialog();
+            shopForm.ShowDialog();
             G.InputDisabled = false;
         }
 
@@ -243,14 +243,14 @@ namespace AudioGame1
 
         private void visitTavern_Click(object sender, EventArgs e)
         {
-            formTavern ti = new formTavern();
+            formTavern tavernForm = new formTavern();
             try
             {
                 G.SpeakNoAsync("You enter the Twilight Tavern.");
             }
             catch { }
             // The tavern opens even if the greeting fails to speak.
-            ti.ShowDialog();
+            tavernForm.ShowDialog();
         }
     }
 }
