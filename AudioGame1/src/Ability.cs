@@ -108,7 +108,7 @@ namespace AudioGame1
                 // Damage runs from 1 up to the card's enum value. Major arcana are shifted by 15
                 // so they sit above the minor arcana; for example a major arcana value of 3
                 // becomes 18, giving a range of 1 to 18.
-                FloatRange range = new FloatRange(1, (int)(c.IsMajorArcana ? (FortuneTellerCards)(15 + (int)c.MajorArcana) : (FortuneTellerCards)c.MinorArcana));
+                FloatRange range = new FloatRange(1, (int)(c.IsMajorArcana ? (FortuneTellerCards)(15 + (int)c.MajorArcana) : c.MinorArcana));
                 // The turn delay is added once per card drawn, so drawing more cards makes the
                 // whole action cost more time.
                 enc.CurrentCombatant.Delay += enc.ComputeDelay(enc.CurrentCombatant.Fighter.Speed, G.Base_Attack_Delay_Penalty);

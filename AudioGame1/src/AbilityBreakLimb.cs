@@ -88,7 +88,7 @@ namespace AudioGame1
                 targPart.HP -= targPart.MaxHP * 5;
                 aa.Encounter.SurveyDamage(targPart, Host, aa.Target, offHand, offHand.BodyItem, targPart.MaxHP * 5);
                 aa.Encounter.FinishAttack(new AttackAttributes() { Attacker = Host, Defender = aa.Target, AttackingPart = offHand }, AttackResult.Hit);
-                aa.Encounter.CheckBattleCompletion((Player)Player.GetPlayer());
+                aa.Encounter.CheckBattleCompletion(Player.GetPlayer());
             }
             else
             {

@@ -40,7 +40,7 @@ namespace AudioGame1
             base.Act(aa);
             // Twice the base attack penalty, so breathing fire costs more time than a normal
             // attack.
-            enc.CurrentCombatant.Delay +=enc.ComputeDelay(enc.CurrentCombatant.Fighter.Speed, (int)(G.Base_Attack_Delay_Penalty *2));
+            enc.CurrentCombatant.Delay +=enc.ComputeDelay(enc.CurrentCombatant.Fighter.Speed, G.Base_Attack_Delay_Penalty *2);
             G.soundBank.PlayCue("FlameBreath");
             // Blocks for 2.5 seconds so the cue plays out before the target names are spoken.
             System.Threading.Thread.Sleep(2500);

@@ -96,7 +96,7 @@ namespace AudioGame1
             Encounter encounter = aa.Encounter;
             Actor defender = aa.Target;
             // Twice the base attack delay penalty.
-            encounter.CurrentCombatant.Delay += encounter.ComputeDelay(encounter.CurrentCombatant.Fighter.Speed, (int)(G.Base_Attack_Delay_Penalty * 2));
+            encounter.CurrentCombatant.Delay += encounter.ComputeDelay(encounter.CurrentCombatant.Fighter.Speed, G.Base_Attack_Delay_Penalty * 2);
             // create one weapon combining all usable weapons, matching the attack type of the first
             AttackTypes atype = weps[0].Parameters.AttackType;
             // Attack types not listed below leave WeaponTypes.None. Only the first weapon's attack

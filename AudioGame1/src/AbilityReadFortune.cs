@@ -67,7 +67,7 @@ namespace AudioGame1
 
             // The two multipliers always add up to 2. For example, a hero multiplier of 1.3 gives
             // foes 0.7.
-            float damageMultiplier = (float)MyMath.RandomNumber(.5, 1.5);
+            float damageMultiplier = MyMath.RandomNumber(.5, 1.5);
             en.HeroDefaultDamageMultiplier = damageMultiplier;
             en.FoeDefaultDamageMultiplier = 2 - damageMultiplier;
             if (damageMultiplier > 1)

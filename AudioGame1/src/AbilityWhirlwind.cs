@@ -89,7 +89,7 @@ namespace AudioGame1
             var encounter = aa.Encounter;
             // One delay charge of four base penalties covers the whole sweep, however many enemies
             // are struck.
-            encounter.CurrentCombatant.Delay += encounter.ComputeDelay(encounter.CurrentCombatant.Fighter.Speed, (int)(G.Base_Attack_Delay_Penalty * 4));
+            encounter.CurrentCombatant.Delay += encounter.ComputeDelay(encounter.CurrentCombatant.Fighter.Speed, G.Base_Attack_Delay_Penalty * 4);
             // Each enemy gets its own attack at a random body location; this includes dead
             // enemies, since the list is not filtered.
             foreach(var enemy in encounter.GetMyEnemyList(Host))

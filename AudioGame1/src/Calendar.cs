@@ -58,7 +58,7 @@ namespace AudioGame1
         public static void AdvanceMonth()
         {
             day = 1;
-            month = (Months)month + 1;  
+            month = month + 1;  
             // Once the month's text reads "5", it wraps to month 0 and the year goes up by one.
             if (month.ToString() == "5") 
             { 

@@ -619,7 +619,7 @@ namespace AudioGame1
                 {
                     // Without a balance part, balance lost is BalanceMax scaled by the blow's
                     // share of body mass. Half the body's mass costs half of BalanceMax.
-                    float bal = defender.Balance - defender.BalanceMax * ((float)totalMass / (float)defender.Mass);
+                    float bal = defender.Balance - defender.BalanceMax * (totalMass / defender.Mass);
                     if (bal <= defender.Balance * defender.BalanceTreshold && defender.BodyPosition == BodyPositions.Standing)
                     {
                         defender.BodyPosition = BodyPositions.Sitting;

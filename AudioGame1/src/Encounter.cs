@@ -1742,7 +1742,7 @@ namespace AudioGame1
         public static void AddScore(Actor attacker,Actor target)
         {
             if (!Player.GetPlayer().Hero.Contains(target))
-                Player.GetPlayer().Score += (int)(((float)target.DangerLevel / (float)attacker.DangerLevel) * G.Score_Per_Danger_Level);
+                Player.GetPlayer().Score += (int)((target.DangerLevel / attacker.DangerLevel) * G.Score_Per_Danger_Level);
         }
         /// <summary>
         /// When spell is null, weapon must not be null. The natural weapon is recorded unless the
@@ -1888,7 +1888,7 @@ namespace AudioGame1
                     float chance = Combo * .1F;
                     if (MyMath.RandomNumber(0.0, 1.0) <= chance)
                     {
-                        comboRedux = (float)MyMath.RandomNumber(.1, .3 + chance);
+                        comboRedux = MyMath.RandomNumber(.1, .3 + chance);
                     }
                 }
                 foreach (Part p in orderedAttacks)

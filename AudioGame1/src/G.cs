@@ -80,12 +80,12 @@ namespace AudioGame1
                     join r in GameData.JobRaces on j.Job_id equals r.Job_id
                     select new
                     {
-                        // The cast keeps a null race type representable, but .Value further down
+                        // The nullable type keeps a null race type representable, but .Value further down
                         // requires every joined race to have one.
-                        MonsterID = (int?)r.RaceMaster.Race_monster_type,
+                        MonsterID = r.RaceMaster.Race_monster_type,
                         JobType = j.Job_id,
-                        MustUnlock = (bool?)j.Must_unlock,
-                        AIOnly = (bool?)j.Ai_only
+                        MustUnlock = j.Must_unlock,
+                        AIOnly = j.Ai_only
                     };
 
             // Every JobMaster is added, whatever the filters below decide. Calling LoadJobs a

@@ -1736,7 +1736,7 @@ CastSpellInEncounter(kbs, gspell);
 			        if(kbs.IsKeyDown(Keys.NumPad3) || kbs.IsKeyDown(Keys.D3)) { chosenLocation = PartLocation.LowerRight; }
 			        // Outside combat, the user is the first living party member not controlled by
 			        // AI.
-			        useItem.Activate(new ItemActivationAttributes() { User = (encounter != null && encounter.Active) ? encounter.HeroInAction : player.Hero.Cast<Actor>().Where(ph => ph.Dead == false && ph.AIOnly == false).FirstOrDefault(), SpellTracker = spellTracker, Encounter = encounter, Location = chosenLocation, Target = G.ActiveMenu.GetSelectionObject(), CurrentDungeon = G.Dungeon[player.Floor] });
+			        useItem.Activate(new ItemActivationAttributes() { User = (encounter != null && encounter.Active) ? encounter.HeroInAction : player.Hero.Where(ph => ph.Dead == false && ph.AIOnly == false).FirstOrDefault(), SpellTracker = spellTracker, Encounter = encounter, Location = chosenLocation, Target = G.ActiveMenu.GetSelectionObject(), CurrentDungeon = G.Dungeon[player.Floor] });
 			        var identified1 = false;
 			        // Using the item may identify it. A stackable item also marks its whole group
 			        // as identified.

@@ -127,7 +127,7 @@ namespace AudioGame1
                 {
                     // With no Heal skill, FirstOrDefault gives a default pair whose Value is null;
                     // the exception is caught and the scroll level is used instead.
-                    sk.Level = (int)caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Heal).FirstOrDefault().Value.Level;
+                    sk.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Heal).FirstOrDefault().Value.Level;
                     if (sk.Level < ScrollLevel)
                         sk.Level = ScrollLevel;
                 }
@@ -222,7 +222,7 @@ namespace AudioGame1
             }
             catch
             {
-                sk = new Skill() { Level = (int)ScrollLevel };
+                sk = new Skill() { Level = ScrollLevel };
             }
             
             float amount = MyMath.RandomNumber(DamageRange.Lower + baseAmount * sk.Level, DamageRange.Upper + baseAmount * sk.Level);

@@ -81,7 +81,7 @@ namespace AudioGame1
             {
                 // A missing IceBlast skill throws and is caught, and the level falls back to
                 // ScrollLevel.
-                skill.Level = (int)caster.GetSkills().Where(p => p.Value.Type == SkillTypes.IceBlast).FirstOrDefault().Value.Level;
+                skill.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.IceBlast).FirstOrDefault().Value.Level;
                 if (skill.Level < ScrollLevel)
                     skill.Level = ScrollLevel;
             }

@@ -106,7 +106,7 @@ namespace AudioGame1
                         Skill skill = new Skill();
                         try
                         {
-                            skill.Level = (int)caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Lightning).FirstOrDefault().Value.Level;
+                            skill.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Lightning).FirstOrDefault().Value.Level;
                             if (skill.Level < ScrollLevel)
                                 skill.Level = ScrollLevel;
                         }
@@ -172,7 +172,7 @@ namespace AudioGame1
             Skill skill = new Skill();
             try
             {
-                skill.Level = (int)caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Lightning).FirstOrDefault().Value.Level;
+                skill.Level = caster.GetSkills().Where(p => p.Value.Type == SkillTypes.Lightning).FirstOrDefault().Value.Level;
                 if (skill.Level < ScrollLevel)
                     skill.Level = ScrollLevel;
             }

@@ -394,7 +394,7 @@ namespace AudioGame1
                         UseType = (int)chosenItem.UseSkill,
                         Cost = int.Parse(this.dataGridInventory.CurrentRow.Cells[1].Value.ToString()),
                         UserID = userID,
-                        QualityLevel = (int)quality
+                        QualityLevel = quality
                     });
                 if (!outcome)
                 {
