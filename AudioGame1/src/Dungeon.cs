@@ -1178,8 +1178,7 @@ namespace AudioGame1
             }
             r = rooms[MyMath.RandomInt(0, rooms.Count)];
             // Always returns the room's top-left centre cell.
-            Cell c2 = d.InflatedGrid[r.X * 2 + 1, r.Y * 2 + 1];
-            return c2;
+            return d.InflatedGrid[r.X * 2 + 1, r.Y * 2 + 1];
         }
 
         public static Inventory GetTopLeftInventoryInRoom(Dungeon d, Room r)

@@ -869,8 +869,7 @@ namespace AudioGame1
                 {
                     if (heroInAction.Ready == false)
                     {
-                        Actor act = battleQueue.Dequeue();
-                        heroInAction = act;
+                        heroInAction = battleQueue.Dequeue();
                     }
                     else
                     {
@@ -2487,8 +2486,7 @@ namespace AudioGame1
         {
             if (battleQueue.Count > 0)
             {
-                Menu m = battleQueue.Peek().GetBattleMenu();
-                return m;
+                return battleQueue.Peek().GetBattleMenu();
             }
             else
             {

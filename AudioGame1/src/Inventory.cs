@@ -84,18 +84,16 @@ namespace AudioGame1
                 List<Item> il = new List<Item>();
                 foreach (Item i in items)
                 {
-                    Item i2 = i;
-                    if (i2.WearType == type && type != WearType.None && i2.InUse == false)
+                    if (i.WearType == type && type != WearType.None && i.InUse == false)
                     {
-                        il.Add(i2);
+                        il.Add(i);
                     }
                 }
                 il.Sort(ItemSortByBetter);
                 int ic = 0;
                 foreach (Item i in il) 
                 {
-                    Item i2 = i;
-                    l.Add(new MenuItem(i2.Name, ic, i2));
+                    l.Add(new MenuItem(i.Name, ic, i));
                     ic += 1;
                 }
                 return l;
@@ -136,8 +134,7 @@ namespace AudioGame1
 
                     foreach (Item i in il)
                     {
-                        Item i2 = i;
-                        MenuItem mi = new MenuItem(i2.Name, ic, i2);
+                        MenuItem mi = new MenuItem(i.Name, ic, i);
                         l.Add(mi);
                         ic += 1;
                     }
@@ -147,8 +144,7 @@ namespace AudioGame1
                     List<Item> il2 = items.Where(i => i.InUse == true).ToList();
                     foreach (Item i in il2)
                     {
-                        Item i2 = i;
-                        MenuItem mi = new MenuItem(i2.Name, ic, i2);
+                        MenuItem mi = new MenuItem(i.Name, ic, i);
                         l.Add(mi);
                         ic += 1;
                     }

@@ -2945,13 +2945,11 @@ namespace AudioGame1
                 }
                 case TreasureChestItem.Potion:
                 {
-                    var potion = RandomPotion();
-                    return potion;
+                    return RandomPotion();
                 }
                 case TreasureChestItem.Scroll:
                 {
-                    var scroll = ItemScroll.GetRandomScroll(new IntRange(1, dungeonFloor + 1));
-                    return scroll;
+                    return ItemScroll.GetRandomScroll(new IntRange(1, dungeonFloor + 1));
                 }
                 case TreasureChestItem.Ammunition:
                     // Draws 0 to 3. Three draws in four give a stack of 9 to 20 arrows; the fourth

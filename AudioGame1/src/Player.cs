@@ -437,8 +437,6 @@ namespace AudioGame1
             
             Score *= HardMode ? 2 : 1;
             if (UsedCheats) Score = 0;
-            Actor a;
-            string s;
 
             if (AllHeroesDefeated)
             {
@@ -450,8 +448,7 @@ namespace AudioGame1
                 result += " who " + hero[0].Crime + " " + hero[0].Name.Trim() + "'s party wandered the dungeon's halls for " +  DateStartedAdventure.TimeElapsed(DateEndedAdventure) + ". ";
                 foreach (Actor ap in hero)
                 {
-                    a = ap;
-                    if (a.Dead) result += " " + a.DeathDetails.Describe(a);
+                    if (ap.Dead) result += " " + ap.DeathDetails.Describe(ap);
                 }
                 result += " Notable Exploits: ";
                 // "quest" is singular for exactly one completed quest and plural for more. With
@@ -461,8 +458,7 @@ namespace AudioGame1
                 // spacing and punctuation.
                 foreach (string s1 in Exploits)
                 {
-                    s = s1;
-                    result += s;
+                    result += s1;
                 }
                 // This line is only written if any gold was ever gained. The ending depends on
                 // whether any gold is left now.
@@ -482,8 +478,7 @@ namespace AudioGame1
                     result += "Although triumphant, there were some casualties. ";
                     foreach (Actor ap in hero)
                     {
-                        a = ap;
-                        if (a.Dead) result += " " + a.DeathDetails.Describe(a);
+                        if (ap.Dead) result += " " + ap.DeathDetails.Describe(ap);
                     }
                 }
                 else
@@ -495,15 +490,13 @@ namespace AudioGame1
                 if (QuestsCompleted > 0) result += QuestsCompleted.ToString() + " " + (QuestsCompleted > 1 ? "quests " : "quest ") + "completed. ";
                 foreach (String s1 in Exploits)
                 {
-                    s = s1;
-                    result += s;
+                    result += s1;
                 }
 
                 if (TotalGoldHandled > 0) result += " Handled a total of " + TotalGoldHandled + " gold coins " + (Gold > 0 ? " and finished with a stash of " + Gold + " still left over. " : " but finished without a single coin. ");
             }
             result += " Score: " + Score;
-            s = result;
-            return s;
+            return result;
         }
         /// <summary>
         /// This returns the first Player created and throws if none exists yet.

@@ -481,14 +481,13 @@ namespace AudioGame1
                         {
                             if (defender.Dead)
                                 break;
-                            Item gun = w;
                             // A normal attack asks for a part with PartLocation.None; a desperate
                             // attack aims at the part FindBestFatalPart picks.
                             Part target = defender.GetPartFromLocation(PartLocation.None);
-                            AttackData killData = combatEngine.Attack(new AttackAttributes() { Item = gun, TargetPart = target, Attacker = attacker, Defender = defender, Aimed = false, Thrown = false, Encounter = null });
+                            AttackData killData = combatEngine.Attack(new AttackAttributes() { Item = w, TargetPart = target, Attacker = attacker, Defender = defender, Aimed = false, Thrown = false, Encounter = null });
                             float dam = killData.Damage;
                             AttackResult results = killData.Result;
-                            ProcessResults(attacker, defender, gun, target, results, dam);
+                            ProcessResults(attacker, defender, w, target, results, dam);
                         }
                         break;
                     case ActionType.DesperateAttack:
@@ -499,12 +498,11 @@ namespace AudioGame1
                         {
                             if (defender.Dead)
                                 break;
-                            Item gun = w;
                             Part target = attacker.AI.FindBestFatalPart(defender);
-                            AttackData killData = combatEngine.Attack(new AttackAttributes() { Item = gun, TargetPart = target, Attacker = attacker, Defender = defender, Aimed = false, Thrown = false, Encounter = null });
+                            AttackData killData = combatEngine.Attack(new AttackAttributes() { Item = w, TargetPart = target, Attacker = attacker, Defender = defender, Aimed = false, Thrown = false, Encounter = null });
                             float dam = killData.Damage;
                             AttackResult results = killData.Result;
-                            ProcessResults(attacker, defender, gun, target, results, dam);
+                            ProcessResults(attacker, defender, w, target, results, dam);
                         }
                         break;
                     case ActionType.Stand:
