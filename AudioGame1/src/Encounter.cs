@@ -2222,7 +2222,7 @@ namespace AudioGame1
                     if (u == null)
                     {
                         //one is not already unlockedl
-                        unlockedList.Add(new Unlockable { ID = G.GameData.KeyItemUnlockables.Where(i => i.Id == 2).FirstOrDefault().Id, Description = G.GameData.KeyItemUnlockables.Where(i => i.Id == 2).FirstOrDefault().Description, Name = G.GameData.KeyItemUnlockables.Where(i => i.Id == 2).FirstOrDefault().Name, Type = UnlockableTypes.Job, Unlocked = true, UnlockedObject = 7 });
+                        unlockedList.Add(new Unlockable { ID = G.GameData.KeyItemUnlockables.Where(i => i.Id == 2).FirstOrDefault().Id, Description = G.GameData.KeyItemUnlockables.Where(i => i.Id == 2).FirstOrDefault().Description, Name = G.GameData.KeyItemUnlockables.Where(i => i.Id == 2).FirstOrDefault().Name, Type = UnlockableTypes.Job, Unlocked = true, UnlockedObject = (int)Jobs.FortuneTeller });
                         unlockedList.Save();
                         G.SpeakAsync("You've unlocked the Crystal Card key item. The Fortune Teller job is now available.");
                     }
