@@ -281,8 +281,8 @@ namespace AudioGame1
 
         public override void Act(AbilityAttributes aa)
         {
-            var hands = Host.Body.Where(p => p.Type == PartType.Limb && !p.Useless).FirstOrDefault();
-            if(hands==null)
+            var hand = Host.Body.Where(p => p.Type == PartType.Limb && !p.Useless).FirstOrDefault();
+            if(hand==null)
             {
                 G.SpeakAsync(Host.Name + " is lacking limbs to grab with.");
                 return;
@@ -310,31 +310,31 @@ namespace AudioGame1
             float chance = .5f * (t.CurrentStrength / Host.CurrentStrength );
             if (MyMath.RandomNumber(0, 1) > chance)
             {
-                var i = w[MyMath.RandomInt(0, w.Count)].Equipped;
-                G.SpeakAsync(Host.Name + " successfully grabs " + SH.AAn(i.Name) + i.Name + "!");
+                var grabbed = w[MyMath.RandomInt(0, w.Count)].Equipped;
+                G.SpeakAsync(Host.Name + " successfully grabs " + SH.AAn(grabbed.Name) + grabbed.Name + "!");
                 // The item is unequipped from the target's body before it is taken out of the
                 // inventory. Players go through the Inventory helpers; other actors use their item
                 // list directly.
-                t.Remove(i);
+                t.Remove(grabbed);
                 if (t.IsPlayerCharacter)
                 {
-                    Inventory.PlayerItemRemove(Player.GetPlayer(), i);
+                    Inventory.PlayerItemRemove(Player.GetPlayer(), grabbed);
                 }
                 else
-                    t.Inv.Items.Remove(i);
+                    t.Inv.Items.Remove(grabbed);
                 if (Host.IsPlayerCharacter)
                 {
-                    Inventory.PlayerItemAdd(Player.GetPlayer(), i);
+                    Inventory.PlayerItemAdd(Player.GetPlayer(), grabbed);
                 }
                 else
                 {
-                    Host.Inv.Items.Add(i);
-                    if (Host.HasSkill(i.UseSkill))
+                    Host.Inv.Items.Add(grabbed);
+                    if (Host.HasSkill(grabbed.UseSkill))
                     {
                         float b = 0;
                         foreach(Item x in Host.GetWieldedWeapons(QualityTypes.NoBody))
                         {
-                            b += x.IsBetter(i);
+                            b += x.IsBetter(grabbed);
                         }
                         // b becomes the average IsBetter score across the host's wielded weapons.
                         // The host equips the grabbed weapon only when that average exceeds 1.
@@ -342,8 +342,8 @@ namespace AudioGame1
                             b /= Host.GetWieldedWeapons(QualityTypes.NoBody).Count;
                         if (b> 1)
                         {
-                            Host.Equip(i);
-                            G.SpeakAsync(Host.Name + " equips the " + i.Name + ".");
+                            Host.Equip(grabbed);
+                            G.SpeakAsync(Host.Name + " equips the " + grabbed.Name + ".");
                         }
                     }
                 }

@@ -2014,10 +2014,10 @@ namespace AudioGame1
             {
                 if (a.Dead)
                     continue;
-                float r1 = 1f;
+                float resistance = 1f;
                 try
                 {
-                    r1 = a.Resistances.GetResistance(attr.Spell.Element);
+                    resistance = a.Resistances.GetResistance(attr.Spell.Element);
                 }
                 catch
                 {
@@ -2026,25 +2026,25 @@ namespace AudioGame1
                 // Damage is rolled in the range and scaled by the target's resistance. If the
                 // target has no resistance entry for the element, the exception is caught and the
                 // factor stays 1.
-                float damage = MyMath.RandomNumber(attr.DamageRange.Lower, attr.DamageRange.Upper) * r1;
+                float damage = MyMath.RandomNumber(attr.DamageRange.Lower, attr.DamageRange.Upper) * resistance;
                 // Gear adjusts elemental damage by 1 + opposing-element value - same-element
                 // value. Example: 0.2 in the spell's own element gives a factor of 0.8. A missing
                 // key throws and is ignored, which counts as 0.
                 if (attr.Spell.Element != MagicElements.None)
                 {
                     Dictionary<MagicElements, float> gear = a.GetMyItemElements();
-                    float i = 1;
+                    float gearFactor = 1;
                     try
                     {
-                        i += gear[MagicMold.GetOpposingElement(attr.Spell.Element)];
+                        gearFactor += gear[MagicMold.GetOpposingElement(attr.Spell.Element)];
                     }
                     catch { }
                     try
                     {
-                        i -= gear[attr.Spell.Element];
+                        gearFactor -= gear[attr.Spell.Element];
                     }
                     catch { }
-                    damage *= i;
+                    damage *= gearFactor;
                 }
                 // Curse fixes the roll. A cursed target that is hit by an uncursed caster always
                 // takes the upper bound, and a cursed caster against an uncursed target always
@@ -2054,11 +2054,11 @@ namespace AudioGame1
                 {
                     if (SpellsTracker.EffectActiveOnActor(SpellEffects.Curse, a) && !SpellsTracker.EffectActiveOnActor(SpellEffects.Curse, attr.Caster))
                     {
-                        damage = attr.DamageRange.Upper * r1;
+                        damage = attr.DamageRange.Upper * resistance;
                     }
                     if (SpellsTracker.EffectActiveOnActor(SpellEffects.Curse, attr.Caster) && !SpellsTracker.EffectActiveOnActor(SpellEffects.Curse, a))
                     {
-                        damage = attr.DamageRange.Lower * r1;
+                        damage = attr.DamageRange.Lower * resistance;
                     }
                 }
                 damage *= damageMultiplier;

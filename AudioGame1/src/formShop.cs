@@ -393,11 +393,11 @@ namespace AudioGame1
                         // Sale value uses MarkDown in place of Markup; for example worth 3, count
                         // 4 and markdown 0.5 gives 6. Unlike a purchase, there is no 1-gold
                         // minimum, so this can round to 0.
-                        var markdown = (int)Math.Round(sellItem.Worth * (sellItem.Stackable ? multi : 1) * Shop.MarkDown);
+                        var salePrice = (int)Math.Round(sellItem.Worth * (sellItem.Stackable ? multi : 1) * Shop.MarkDown);
 
                         if (sellItem.Stackable && multi != sellItem.InStack)
                         {
-                            G.Speak(new SpeakAttributes() { Text = "|0| will earn you |1| gold. Is this okay?", Item0 = multi.ToString(), Item1 = markdown.ToString(), NoAsync = true });
+                            G.Speak(new SpeakAttributes() { Text = "|0| will earn you |1| gold. Is this okay?", Item0 = multi.ToString(), Item1 = salePrice.ToString(), NoAsync = true });
 
                             G.InputDisabled = true;
                             G.InLoadMenu = true;
@@ -421,10 +421,10 @@ namespace AudioGame1
 
                         // Gold is credited before the item is removed. GoldGiven keeps a running
                         // total of what this shop has paid out.
-                        p.Gold += markdown;
+                        p.Gold += salePrice;
 
 
-                        Shop.GoldGiven += markdown;
+                        Shop.GoldGiven += salePrice;
 
 
 
@@ -452,7 +452,7 @@ namespace AudioGame1
 
                             // Only the statement right after else is the row update; this speech
                             // runs in both the emptied-stack and partial-sale cases.
-                            G.Speak(new SpeakAttributes() { Text = "You sold |0| for |1| gold.", Item0 = multi.ToString(), Item1 = markdown.ToString(), NoAsync = true, CancelAll = true });
+                            G.Speak(new SpeakAttributes() { Text = "You sold |0| for |1| gold.", Item0 = multi.ToString(), Item1 = salePrice.ToString(), NoAsync = true, CancelAll = true });
 
                         }
                         else
@@ -464,7 +464,7 @@ namespace AudioGame1
 
                             listBox1.Items.Remove(listBox1.SelectedItem);
 
-                            G.Speak(new SpeakAttributes() { Text = "You sold the |0| for |1| gold.", Item0 = sellItem.Name, Item1 = markdown.ToString(), NoAsync = true, CancelAll = true });
+                            G.Speak(new SpeakAttributes() { Text = "You sold the |0| for |1| gold.", Item0 = sellItem.Name, Item1 = salePrice.ToString(), NoAsync = true, CancelAll = true });
 
                         }
 
