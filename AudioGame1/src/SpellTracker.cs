@@ -137,14 +137,12 @@ namespace AudioGame1
             List<ConditionMold> toReInit = new List<ConditionMold>();
             foreach (var condition in activeConditions.Values)
             {
-                ConditionMold item = condition;
-                toReInit.Add(item);
+                toReInit.Add(condition);
             }
 
-            foreach (var item2 in toReInit)
+            foreach (var condition in toReInit)
             {
-                ConditionMold target = item2;
-                this.TrackCondition(item2);
+                this.TrackCondition(condition);
             }
         }
 
