@@ -23,9 +23,7 @@ namespace AudioGame1
 
         public Shop()
         {
-            itemMakers = Enum.GetValues(typeof(MonsterTypes)).Cast<MonsterTypes>().Where(m => MonsterTemplate.Template(m).IsImplemented && MonsterTemplate.Template(m).MakesThings  && (MonsterTemplate.Template(m).FloorRange == null || Floor >= MonsterTemplate.Template(m).FloorRange.Lower && Floor <= MonsterTemplate.Template(m).FloorRange.Upper || MonsterTemplate.Template(m).FloorRange.Upper == 0)).ToList();
-            ShopKeeper = new Actor(MonsterTemplate.Template(itemMakers[MyMath.RandomInt(0, itemMakers.Count)]), false);
-            NameGenerator.GetName(ShopKeeper);
+            ChooseItemMakersForFloor();
             Type = ShopTypes.Armor;
             Markup = 1.4f;
             MarkDown = .5f;
