@@ -101,12 +101,6 @@ namespace AudioGame1
             {
                 return new CastResult(false, target.Name + " has no bones!");
             }
-            // Unlike the AI check, this call is made with false.
-            if (toSummon.TurnIntoUndead(UndeadTypes.Skeleton, false) == false)
-            {
-                return new CastResult(false, target.Name + " is too battered to form into anything cohesive.");
-            }
-
             //Bosses are the only thing that can't be turned into undead via magic 
             if (toSummon.Challenge == ChallengeType.Boss || toSummon.Challenge == ChallengeType.MajorEncounter)
             {
@@ -118,6 +112,11 @@ namespace AudioGame1
                 {
                      return new CastResult(false, this.caster.Name + " lacks the magic power to cast this spell.");
                 }
+            }
+            // Unlike the AI check, this call is made with false.
+            if (toSummon.TurnIntoUndead(UndeadTypes.Skeleton, false) == false)
+            {
+                return new CastResult(false, target.Name + " is too battered to form into anything cohesive.");
             }
              if (!CastFromScroll) 
                 this.Caster.MP -= this.mpCost;
