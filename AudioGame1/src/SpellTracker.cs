@@ -322,6 +322,11 @@ namespace AudioGame1
             #endregion
             #endregion
 
+            if (delay != 0)
+                this.lastDelay = delay;
+
+            this.Updating = false;
+
             // A battle end that arrived during this update was deferred by AuditAfterBattle. It
             // runs here, after the loops have finished.
             if (this.BattleEndedDuringUpdate)
@@ -329,10 +334,6 @@ namespace AudioGame1
             else
                 AuditExpired();
 
-            if (delay != 0)
-                this.lastDelay = delay;
-
-            this.Updating = false;
             this.BattleEndedDuringUpdate = false;
         }
 
