@@ -81,13 +81,13 @@ namespace AudioGame1
                 RemoveMethod();
             }
 
-            if (effect.Effects.Keys.Contains(SpellEffects.Charmed))
+            if (wasActive && effect.Effects.Keys.Contains(SpellEffects.Charmed))
             {
                 this.Effect.Active = false;
                 Actor targ = (Actor)Target;
 
-                // Charm flips which side the actor targets; removing it flips back, so this must
-                // run once per charm.
+                // Charm flips which side the actor targets; removing it flips back, so this runs
+                // only on the call that ends the charm.
                 targ.AI.TargetNPC = !targ.AI.TargetNPC;
 
                 if (targ.ForcedAI)

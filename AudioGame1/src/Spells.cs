@@ -293,10 +293,12 @@ namespace AudioGame1
 
         public override void Remove()
         {
+            // Undoes the toggle made in Cast once only; a second call would flip the actor back
+            // to the charmed side.
+            if (!Effect.Active)
+                return;
             Effect.Active = false;
             Actor act = (Actor)targets;
-            // Undoes the toggle made in Cast. This must run once only; a second call would flip
-            // the actor back to the charmed side.
             act.AI.TargetNPC = !act.AI.TargetNPC;
             // AIOnly is cleared only when Cast forced it on, which keeps naturally AI-controlled
             // actors under AI control.
