@@ -588,8 +588,7 @@ namespace AudioGame1
             Encounter en = (Encounter)thingToAssess;
             if (CheckStandardSpellFailures((Encounter)thingToAssess))
                 return true;
-            // The candidates come from the enemy list, even though Empower is a beneficial spell.
-            List<Actor> actors = en.GetMyEnemyList(Caster).Where(p => !en.SpellsTracker.EffectActiveOnActor(SpellEffects.Empower, p) && !p.Dead).ToList();
+            List<Actor> actors = en.GetMyFriendsList(Caster).Where(p => !en.SpellsTracker.EffectActiveOnActor(SpellEffects.Empower, p) && !p.Dead).ToList();
             if (actors.Count == 0)
                 return true;
             PreferredTarget = actors[MyMath.RandomInt(0, actors.Count)];
