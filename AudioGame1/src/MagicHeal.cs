@@ -153,6 +153,7 @@ namespace AudioGame1
                     {
                         shrapnelOn = true;
                         listOfShards.AddRange(part.StruckBY.Where(i => i.IsBroken == false && i.IsPhantom == false).ToList());
+                        part.StruckBY.Clear();
                     }
                     var oldHealth = part.HP;
                     newHealth = oldHealth + healPerBodyPart;
@@ -251,6 +252,7 @@ namespace AudioGame1
                 {
                     shrapnelOn = true;
                     listOfShards.AddRange(part.StruckBY.Where(i => i.IsBroken == false && i.IsPhantom == false).ToList());
+                    part.StruckBY.Clear();
                 }
                 var oldHealth = part.HP;
                 newHealth = oldHealth + healPerBodyPart;
