@@ -95,7 +95,7 @@ namespace AudioGame1
         /// by chance when RandomHideChainOrScale is set. Callers apply the name suffix, the
         /// hardness change and the skills for the returned value themselves.
         /// </summary>
-        public static  SpecialArmorCrafts CheckSpecialArmor(ArmorAttributes aa, Material guardMaterial, List<Material> materials, bool canBeLeather, bool canBeChain, bool canBeScale)
+        public static  SpecialArmorCrafts CheckSpecialArmor(ArmorAttributes aa, ref Material guardMaterial, List<Material> materials, bool canBeLeather, bool canBeChain, bool canBeScale)
         {                
             // Hide is forced by MakeHide, or rolled only when RandomHideChainOrScale is set and
             // the drawn material is already leather. The roll must exceed G.Hide_Armor_Chance, so
@@ -188,7 +188,7 @@ namespace AudioGame1
                         // rename and hardness change below lands on this one material.
                         Material guardMaterial = materials[MyMath.RandomInt(0, materials.Count)].Copy();         
                  
-                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, guardMaterial, materials, true, false,false);
+                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, ref guardMaterial, materials, true, false,false);
 
                         Piece piece = new Piece("Loin Cloth");
                         piece.M = guardMaterial;
@@ -314,7 +314,7 @@ namespace AudioGame1
                         
                         // All three special crafts are possible. Random hide needs a leather draw,
                         // and random chain or scale needs a metal draw.
-                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, guardMaterial, materials, true, true, true);
+                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, ref guardMaterial, materials, true, true, true);
 
                         Piece piece = new Piece("Helmet");
                         piece.M = guardMaterial;
@@ -411,7 +411,7 @@ namespace AudioGame1
 
                         Material guardMaterial = materials[MyMath.RandomInt(0, materials.Count)].Copy();
 
-                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, guardMaterial, materials, true, true, true);
+                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, ref guardMaterial, materials, true, true, true);
                         
                         // A single "Boot" piece is built. IsPair is where boots are reported as a
                         // pair.
@@ -511,7 +511,7 @@ namespace AudioGame1
 
                         Material guardMaterial = materials[MyMath.RandomInt(0, materials.Count)].Copy();
                              
-                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, guardMaterial, materials, true, true, true);
+                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, ref guardMaterial, materials, true, true, true);
                         
                         Piece piece = new Piece("Leggings");
                         piece.M = guardMaterial;
@@ -614,7 +614,7 @@ namespace AudioGame1
 
                         Material guardMaterial = materials[MyMath.RandomInt(0, materials.Count)].Copy();
                              
-                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, guardMaterial, materials, true, true, true);
+                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, ref guardMaterial, materials, true, true, true);
                         
                         Piece piece = new Piece("Glove");
                         piece.M = guardMaterial;
@@ -875,7 +875,7 @@ namespace AudioGame1
 
                         Material guardMaterial = materials[MyMath.RandomInt(0, materials.Count)].Copy();
                              
-                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, guardMaterial, materials, true, true, true);
+                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, ref guardMaterial, materials, true, true, true);
                         
                         Piece piece = new Piece("Breast Plate");
                         piece.M = guardMaterial;
@@ -989,7 +989,7 @@ namespace AudioGame1
                         if (materials.Count == 0) return null;
                         Material guardMaterial = materials[MyMath.RandomInt(0, materials.Count)].Copy();                        
                     
-                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, guardMaterial, materials, true, true, true);
+                        SpecialArmorCrafts armorType = CheckSpecialArmor(aa, ref guardMaterial, materials, true, true, true);
 
                         Piece piece = new Piece("Tunic");
                         piece.M = guardMaterial;
