@@ -9,8 +9,8 @@ using Microsoft.Xna.Framework.Input;
 namespace AudioGame1
 {
     /// <summary>
-    /// Reveals an unidentified item. Any failure, including a target that is not an Item, just
-    /// yields "Nothing happens."
+    /// Reveals an unidentified item. A target that is not an Item, or one already identified,
+    /// just yields "Nothing happens."
     /// </summary>
     [Serializable]
     public class MagicIdentify : MagicMold
@@ -42,6 +42,11 @@ namespace AudioGame1
                 {
                     return new CastResult(false, "Nothing happens.");
                 }
+
+                if (!EnoughMP())
+                    return new CastResult(false, caster.Name + " lacks the magic power to cast this spell.");
+                if (!CastFromScroll)
+                    Caster.MP -= mpCost;
 
                 G.soundBank.PlayCue(soundCue);
                 System.Threading.Thread.Sleep(soundDelay);
