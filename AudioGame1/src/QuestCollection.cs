@@ -60,14 +60,16 @@ namespace AudioGame1
 
         public bool IsQuestRoom(Room roomToCheck) {
             foreach (Quest quest in this) {
-                return true;
+                if (quest.RoomID == roomToCheck.ID && quest.Floor == roomToCheck.Floor)
+                    return true;
             }
             return false;
         }
 
         public Quest GetQuestFromRoom(Room roomToCheck) {
             foreach (Quest quest in this) {
-                return quest;
+                if (quest.RoomID == roomToCheck.ID && quest.Floor == roomToCheck.Floor)
+                    return quest;
             }
             return null;
         }
