@@ -1027,9 +1027,9 @@ case MenuType.ShopBuy:
         if(kbs.IsKeyDown(Keys.NumPad6) || kbs.IsKeyDown(Keys.D6)) { chosenLocation = PartLocation.Right; }
         if (kbs.IsKeyDown(Keys.NumPad1) || kbs.IsKeyDown(Keys.D1)) { chosenLocation = PartLocation.LowerLeft; }
         if(kbs.IsKeyDown(Keys.NumPad3) || kbs.IsKeyDown(Keys.D3)) { chosenLocation = PartLocation.LowerRight; }
-			            // The acting job is the hero's job that owns this ability instance. If
-			            // none matches, it is null.
-			            encounter.HeroInAction.SelectedAbility.Act(new AbilityAttributes() { Encounter = encounter, Target = (Actor)G.ActiveMenu.GetSelectionObject(), Location = chosenLocation, ActingJob = encounter.HeroInAction.Job.SelectMany(j=>j.Abilities,(j,a)=>new {j,a}).Where(a=>a.a== encounter.HeroInAction.SelectedAbility).Select(a=>a.j).FirstOrDefault() });
+			            // The acting job is the hero's job that holds an ability of this kind (the
+			            // selected one is a clone). If none matches, it is null.
+			            encounter.HeroInAction.SelectedAbility.Act(new AbilityAttributes() { Encounter = encounter, Target = (Actor)G.ActiveMenu.GetSelectionObject(), Location = chosenLocation, ActingJob = encounter.HeroInAction.Job.SelectMany(j=>j.Abilities,(j,a)=>new {j,a}).Where(a=>a.a.GetType()== encounter.HeroInAction.SelectedAbility.GetType()).Select(a=>a.j).FirstOrDefault() });
 			            NextTurn((int)encounter.HeroInAction.SelectedAbility.Delay,true);
 			        }
 			        break;
