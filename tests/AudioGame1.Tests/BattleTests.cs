@@ -163,6 +163,9 @@ namespace AudioGame1.Tests
             foreach (Part p in hero.Body) p.HP = p.MaxHP / 2;
             hero.HP = hero.MaxHP / 2;
             float hp = hero.HP;
+            // A thrown knife lodged in the hero.
+            Item knife = ItemMaker.Weapon(new WeaponAttributes { Type = WeaponTypes.Knife, Quality = 1f, Creator = MonsterTypes.Human });
+            hero.Body[0].StruckBY.Add(knife);
             h.Heard();
             h.Call("MagicMenu");
             Assert.Equal(MenuType.CharactersWithMagic, G.ActiveMenu.Type);
@@ -175,8 +178,20 @@ namespace AudioGame1.Tests
             h.ChooseElement(e => e == hero);
             Assert.True(hero.HP > hp);
             Assert.True(hero.MP < hero.MaxMP);
-            Assert.Contains("feels", h.Heard());
+            string heard = h.Heard();
+            Assert.Contains("feels", heard);
+            Assert.Contains("rips projectiles out of", heard);
             Assert.False(G.ActiveMenu.Active);
+
+            // Healed again, the knife already pulled out is not dropped a second time.
+            hero.MP = hero.MaxMP;
+            h.Call("MagicMenu");
+            h.ChooseElement(e => e == hero);
+            h.ChooseElement(e => (MagicSchoolType)e == MagicSchoolType.Rejuvination);
+            h.ChooseElement(e => e is MagicHeal);
+            h.ChooseElement(e => e == hero);
+            Assert.True(hero.MP < hero.MaxMP);
+            Assert.Single(Player.GetPlayerLocationInventory().Items, i => i == knife);
         }
 
         [Fact]

@@ -10,7 +10,8 @@ using static AudioGame1.Tests.Dialogs;
 namespace AudioGame1.Tests
 {
     /// <summary>
-    /// The dungeon's branches, chosen on a branch point's down stair, and the final battle.
+    /// The dungeon's branches, chosen on a branch point's down stair, a branch boss's gear, and the
+    /// final battle.
     /// </summary>
     [Collection("Game")]
     public class BranchTests
@@ -69,6 +70,19 @@ namespace AudioGame1.Tests
             Assert.Same(h.Encounter.Heroes, h.Encounter.GetMyEnemyList(image));
             h.Encounter.Active = false;
             h.Tick();
+        }
+
+        // The Ossuary's captain has his tunic made as chain, so it is drawn in metal.
+        [Fact]
+        public void TheOssuarysCaptainsTunicIsMetalChain()
+        {
+            h.NewGame(MonsterTypes.Human, Jobs.Fighter);
+            for (int i = 0; i < 5; i++)
+            {
+                Item tunic = ItemMaker.Armor(new ArmorAttributes() { Type = ArmorTypes.Tunic, Quality = 1.5F, Creator = MonsterTypes.Human, MakeChain = true });
+                Assert.Equal(MaterialMakeUp.Metal, tunic.Body[0].M.MakeUp);
+                Assert.Equal(SkillTypes.Chain, tunic.UseSkill);
+            }
         }
 
         [Fact]

@@ -7,8 +7,8 @@ namespace AudioGame1.Tests
 {
     /// <summary>
     /// What spells, abilities and conditions do when used in a battle the game starts
-    /// (StartEncounter), through the battle menus and the encounter's turns, and the two that are
-    /// cast outside battle.
+    /// (StartEncounter), through the battle menus and the encounter's turns, and those cast
+    /// outside battle.
     /// </summary>
     [Collection("Game")]
     public class SpellTests
@@ -234,7 +234,9 @@ namespace AudioGame1.Tests
             var restore = new AbilityRestore();
             var divide = new AbilityDivide();
             var curse = new MagicCurse();
-            Actor hero = MageWith(hide, restore, divide, curse);
+            var charm = new MagicCharm();
+            Actor hero = MageWith(hide, restore, divide, curse, charm);
+            hero.RaceSkills.Add(new Skill { Type = SkillTypes.Charm, Level = 8 }); // a level no roll resists
             hero.Speed = 1000; // the foes wait
             // A staff that paralyzes whatever it strikes.
             Item staff = ItemMaker.Weapon(new WeaponAttributes { Type = WeaponTypes.Staff, Quality = 1f, Creator = MonsterTypes.Human });
@@ -274,6 +276,21 @@ namespace AudioGame1.Tests
             Assert.True(Tracker.EffectActiveOnActor(SpellEffects.Paralyze, bear));
             Assert.False(Tracker.EffectActiveOnActor(SpellEffects.Hidden, hero), "hiding ends when the hero acts");
 
+            // A charmed goblin that the bear restores is back on its own side for good.
+            TurnOf(hero);
+            Cast(charm, goblin);
+            Assert.True(goblin.AI.TargetNPC);
+            new AbilityRestore().Act(new AbilityAttributes { Encounter = h.Encounter, Target = goblin, ActingActor = bear });
+            Assert.Contains(goblin.Name + " is no longer charmed!", h.Heard());
+            TurnOf(hero);
+            Assert.False(goblin.AI.TargetNPC);
+
+            // A foe weighing Empower picks one of its own side.
+            var empower = new MagicEmpower { Caster = goblin };
+            goblin.MP = 1000;
+            Assert.False(empower.ShouldNotBeUsed(h.Encounter));
+            Assert.Contains((Actor)empower.PreferredTarget, h.Encounter.Foes);
+
             TurnOf(hero);
             Use(divide);
             Assert.Contains("Ann Tester splits in two!", h.Heard());
@@ -310,6 +327,26 @@ namespace AudioGame1.Tests
             Assert.True(far.Hidden);
             Assert.Equal(1000 - 10, hero.MP);
 
+            // Identify costs its MP, and a boss's corpse refuses to rise before any is spent.
+            var identify = new MagicIdentify { Caster = hero };
+            var summon = new MagicSummonSkeleton { Caster = hero };
+            hero.Job[0].Abilities.Add(identify);
+            hero.Job[0].Abilities.Add(summon);
+            Item sword = ItemMaker.Sword();
+            sword.Identified = false;
+            sword.IdentifiedName = "Sword of Justice";
+            Inventory.PlayerItemAdd(h.Player, sword);
+            CastOutsideBattle(hero, MagicSchoolType.General, identify, sword);
+            Assert.True(sword.Identified);
+            Assert.Equal(1000 - 10 - 10, hero.MP);
+            Actor boss = Goblin();
+            boss.Challenge = ChallengeType.Boss;
+            boss.Kill();
+            CastOutsideBattle(hero, MagicSchoolType.Necromancy, summon, Player.GetPlayerLocationInventory().Items.Single(i => i.CorpseOwner == boss), false);
+            Assert.Contains("too much will power", h.Heard());
+            Assert.True(boss.Dead);
+            Assert.Equal(UndeadTypes.None, boss.Undead);
+
             Wound(hero);
             float hp = hero.HP;
             CastOutsideBattle(hero, MagicSchoolType.Nature, regen);
@@ -320,15 +357,44 @@ namespace AudioGame1.Tests
             Assert.False(Tracker.EffectActiveOnActor(SpellEffects.Regeneration, hero));
         }
 
-        /// <summary>M, the caster, the school, the spell and the target, as the magic menu goes.</summary>
-        void CastOutsideBattle(Actor hero, MagicSchoolType school, MagicMold spell)
+        // A poison tick that kills the last foe ends the battle in the middle of the tracker's
+        // update; what fades after battle still fades.
+        [Fact]
+        public void APoisonedFoesDeathEndsTheBattleAndLiftsTheCurseOnTheHero()
+        {
+            var paralyze = new MagicParalyze();
+            Actor hero = MageWith(paralyze);
+            Actor goblin = Goblin();
+            Learn(goblin, SkillTypes.Curse);
+            Fight(goblin);
+            TurnOf(hero);
+            Cast(paralyze, goblin);
+            FoeCasts(new MagicCurse(), goblin, hero);
+            Part heart = goblin.Body.First(p => p.Fatal);
+            heart.HP = 1;
+            var poison = new ConditionPoison();
+            Tracker.TrackCondition(poison.Apply(goblin, heart, poison));
+            h.Heard();
+            for (int i = 0; i < 300 && h.Encounter.Active; i++)
+            {
+                if (G.ActiveMenu.Type == MenuType.Battle && !G.ActiveMenu.Wait && h.Encounter.HeroInAction.Ready) h.Choose(1);
+                else h.Tick();
+            }
+            string heard = h.Heard();
+            Assert.Contains("dies from acute poisoning", heard);
+            Assert.Contains("Ann Tester is no longer cursed!", heard);
+            Assert.False(Tracker.EffectActiveOnActor(SpellEffects.Curse, hero));
+        }
+
+        /// <summary>M, the caster, the school, the spell and the target (the caster if none is given), as the magic menu goes.</summary>
+        void CastOutsideBattle(Actor hero, MagicSchoolType school, MagicMold spell, object target = null, bool cast = true)
         {
             h.Call("MagicMenu");
             h.ChooseElement(e => e == hero);
             h.Choose((int)school);
             h.ChooseElement(e => e == spell);
-            h.ChooseElement(e => e == hero);
-            Assert.False(G.ActiveMenu.Active);
+            h.ChooseElement(e => e == (target ?? hero));
+            Assert.Equal(cast, !G.ActiveMenu.Active);
         }
 
         // Enfeeble weakens the foe it is cast on, not the others: the hero's blow, drawn with the
